@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class COD_CRButton : MonoBehaviour
+{
+	public int number;
+
+	public GameObject errorSound;
+
+	public GameObject manager;
+
+	private COD_CRManager mgrScr;
+
+	public virtual void Start()
+	{
+		mgrScr = (COD_CRManager)manager.GetComponent(typeof(COD_CRManager));
+	}
+
+	public virtual void Actions()
+	{
+		if (!mgrScr.codeEntered && mgrScr.cardSwiped)
+		{
+			mgrScr.AddNumber(number);
+			audio.volume = 0.01f * COD_GameManager.soundVolume;
+			audio.Play();
+		}
+		else
+		{
+			errorSound.audio.volume = 0.01f * COD_GameManager.soundVolume;
+			errorSound.audio.Play();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class COD_CRSwiper : MonoBehaviour
+{
+	private Transform crMgr;
+
+	private COD_CRManager crScr;
+
+	public virtual void Start()
+	{
+		// The manager is expected two levels up in the hierarchy.
+		crMgr = transform.parent.transform.parent;
+		crScr = (COD_CRManager)crMgr.GetComponent(typeof(COD_CRManager));
+	}
+
+	public virtual void SpecialActions()
+	{
+		// This sets only the in-memory flag; nothing is written to "CardSwiped" here.
+		crScr.cardSwiped = true;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class COD_IntroGraphic : MonoBehaviour {
+
+	private bool fadeIn;
+	private bool fadeOut;
+	private float alpha;
+
+	/// <summary>
+	/// Centres a square graphic sized to the screen height.
+	/// </summary>
+	public virtual void Start () {
+		float h = Screen.height;
+		guiTexture.pixelInset = new Rect(-h/2,-h/2,h,h);
+
+		alpha = 0;
+		Color temp = guiTexture.color;
+		// Alpha is stored halved, so a full fade-in reaches at most half opacity.
+		temp.a = alpha/2;
+		Color temp1;
+		guiTexture.color = temp1 = temp;
+	}
+
+	public virtual void Update () {
+		Color temp = guiTexture.color;
+		temp.a = alpha/2;
+		Color temp1;
+		guiTexture.color = temp1 = temp;
+
+		if(fadeIn) {
+			// At 1 per second, a full fade takes about one second whatever the frame rate.
+			alpha += (1*Time.deltaTime);
+			alpha = Mathf.Clamp(alpha,0,1);
+			if(alpha == 1) fadeIn = false;
+		}
+		if(fadeOut) {
+			alpha -= (1*Time.deltaTime);
+			alpha = Mathf.Clamp(alpha,0,1);
+			if(alpha == 0) fadeOut = false;
+		}
+	}
+
+	/// <summary>
+	/// The fade always restarts from fully transparent, even if it was already partly visible.
+	/// </summary>
+	public virtual void FadeIn () {
+		alpha = 0;
+		fadeIn = true;
+	}
+
+	public virtual void FadeOut () {
+		alpha = 1;
+		fadeOut = true;
+	}
+}
