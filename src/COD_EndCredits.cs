@@ -38,7 +38,7 @@ public class COD_EndCredits : MonoBehaviour {
 		}
 	}
 	
-	void Setup() {
+	public void Setup() {
 		Color col = guiTexture.color;
 		col.a = 0;
 		guiTexture.color = col;

@@ -47,7 +47,7 @@ public class COD_MusicController : MonoBehaviour {
 	/// Takes an object so SendMessage callers can pass an int such as 0; the direction of the fade
 	/// comes from comparing it with the current modifier.
 	/// </summary>
-	void ChangeModifier(object newValue) {
+	public void ChangeModifier(object newValue) {
 		oldModifier = modifier;
 		newModifier = System.Convert.ToSingle(newValue);
 		// An equal target sets neither flag, so no fade runs.

@@ -66,7 +66,7 @@ public class COD_TextManager : MonoBehaviour {
 	/// Any call replaces the text and restarts the 3 second timer, whether or not a subtitle is
 	/// showing.
 	/// </summary>
-	void ChangeText (string newText) {
+	public void ChangeText (string newText) {
 		if (!textOn) {
 			text = newText;
 			textTimer = 3;
