@@ -84,6 +84,9 @@ public class COD_GameManager : MonoBehaviour
         // The first scene does not raise OnLevelWasLoaded for this object, so settings are loaded
         // here with level 0.
         OnLevelWasLoaded(0);
+        // The first scene's music started before the volumes were loaded, so it takes them again.
+        GameObject music = GameObject.Find("MusicMgr");
+        if (music != null) music.SendMessage("Start");
     }
 
     public void OnLevelWasLoaded(int level)
