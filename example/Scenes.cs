@@ -79,6 +79,7 @@ public static class Scenes {
 		Gui(inv.invTile.transform, "Selected", 1, "SelectedGraphic", typeof(COD_SelectedIcon));
 		inv.crosshair = Engine.Prefab("Crosshair");
 		inv.crosshair.AddComponent<GUITexture>().enabled = false;
+		inv.crosshair.AddComponent<COD_DragItem>();
 		Gui(InventoryManager.transform, "Arrow", 0, "Untagged");
 		Child(InventoryManager.transform, "ItemDB", 0, typeof(COD_ItemDatabase));
 

@@ -19,8 +19,9 @@ public class COD_CRSwiper : MonoBehaviour
 
 	public virtual void SpecialActions()
 	{
-		// This sets only the in-memory flag; nothing is written to "CardSwiped" here.
 		crScr.cardSwiped = true;
+		PlayerPrefs.SetInt("CardSwiped", 1);
+		PlayerPrefs.Save();
 	}
 
 	public virtual void Main()
