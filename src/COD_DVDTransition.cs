@@ -29,6 +29,7 @@ public class COD_DVDTransition : MonoBehaviour
 		if (!transitionScr.fading)
 		{
 			transitionScr.BackButtonOverride(returnDest.transform);
+			destination.SendMessage("ShowPlanes", SendMessageOptions.DontRequireReceiver);
 			transitionScr.CrossFade(mainCam.camera, destination.transform);
 		}
 	}
