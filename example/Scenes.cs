@@ -30,6 +30,7 @@ public static class Scenes {
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(0, 0, z);
+		go.transform.localRotation = Quaternion.identity;
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}

@@ -148,7 +148,10 @@ namespace UnityEngine {
 
 		// Messages ---------------------------------------------------------------------------------
 
+		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+
 		static MethodInfo Find(Type type, string name, bool withValue) {
+			if (methods.TryGetValue((type, name, withValue), out MethodInfo found)) return found;
 			MethodInfo exact = null, other = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -156,7 +159,7 @@ namespace UnityEngine {
 					if ((m.GetParameters().Length == 1) == withValue) exact = exact ?? m;
 					else other = other ?? m;
 				}
-			return exact ?? other;
+			return methods[(type, name, withValue)] = exact ?? other;
 		}
 
 		/// <summary>Calls a method by name as Unity does: any access, value converted, coroutines started.</summary>
