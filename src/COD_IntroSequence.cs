@@ -49,7 +49,7 @@ public class COD_IntroSequence : MonoBehaviour
         mM.audio.Pause();
         gM.SendMessage("ChangeText", "Please ensure your device has sound enabled.");
         yield return new WaitForSeconds(((float)(3)));
-        audio.volume = COD_GameManager.soundVolume;
+        audio.volume = 0.01f * COD_GameManager.soundVolume;
         audio.Play();
         // Subtitles run in parallel; their waits total about 47 seconds, close to the 52 seconds
         // of waits here, so changing either timing desynchronises text from the audio.

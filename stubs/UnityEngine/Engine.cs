@@ -130,6 +130,7 @@ namespace UnityEngine {
 			DestroyPending();
 			Build(level);
 			foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Call(b, "OnLevelWasLoaded", level, true);
+			DestroyPending();
 		}
 
 		internal static void Awake(Component c) {

@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest {
+	static readonly Vector2 Middle = new Vector2(512, 300);
+	// What each test puts in a level besides the frame, as the level's scene file would hold it.
+	Action<int> room = level => { };
+	// The level each level's door (in front of the start view) leads to.
+	readonly int[] door = { 0, 2, 1, 0 };
+
+	public LevelTests() { Levels(); }
+
+	void Levels() {
+		for (int l = 1; l <= 3; l++) {
+			int n = l;
+			Engine.RegisterLevel(n, () => { Scenes.LevelFrame(); room(n); });
+		}
+	}
+
+	/// <summary>Quits and starts the game again: the saved prefs stay, everything else is new.</summary>
+	void Relaunch() {
+		Engine.Reset();
+		Scenes.Register();
+		Levels();
+		StartMenu();
+	}
+
+	void NewGame() {
+		Host.Tap(Host.Centre("NewGame"));
+		Engine.Run(2);
+	}
+
+	static GameObject Overlay(string name, float z, Type script) {
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(0.5f, 0.5f, z);
+		go.AddComponent<GUITexture>().enabled = false;
+		go.AddComponent(script);
+		return go;
+	}
+
+	/// <summary>A box the camera ray can hit, with a renderer, tagged and scripted.</summary>
+	static GameObject Box(Transform parent, string name, Vector3 position, string tag, Type script) {
+		GameObject go = Scenes.Child(parent, name, 0, typeof(BoxCollider), typeof(Renderer));
+		go.transform.position = position;
+		go.transform.localScale = new Vector3(4, 4, 4);
+		go.tag = tag;
+		go.AddComponent(script);
+		return go;
+	}
+
+	void Door(int level) {
+		Box(null, "Door", new Vector3(0.5f, 0.5f, 10), "interact", typeof(COD_SwitchLevel)).GetComponent<COD_SwitchLevel>().level = door[level];
+	}
+
+	static int Count(string name) { return Engine.SceneObjects().Count(o => o.name == name); }
+	static float Alpha(GameObject go) { return go.guiTexture.color.a; }
+
+	/// <summary>The main camera looks the way these world angles point.</summary>
+	static void Facing(Vector3 euler) {
+		Assert.InRange(Vector3.Distance(Camera.main.transform.forward, Quaternion.Euler(euler) * Vector3.forward), 0, 0.01f);
+	}
+
+	readonly List<string> subtitles = new List<string>();
+
+	/// <summary>Runs the game for a while, noting each new subtitle that OnGUI draws.</summary>
+	void Play(float seconds) {
+		for (int i = Mathf.CeilToInt(seconds * 60 - 0.001f); i > 0; i--) {
+			Engine.Frame();
+			foreach (string s in Engine.Drawn) if (!s.StartsWith("texture ") && (subtitles.Count == 0 || subtitles.Last() != s)) subtitles.Add(s);
+		}
+	}
+
+	// J9: managers made once and kept over levels 1-3, dropped in level 0; progress saved; the
+	// level's fade-in with the music ramp, the phase-in, and the intro played once.
+	[Fact]
+	public void LevelStartKeepsManagersFadesInAndPlaysTheIntroOnce() {
+		StartMenu();
+		PlayerPrefs.SetFloat("SoundVolume", 40);
+		PlayerPrefs.Save();
+		Relaunch();
+		room = level => {
+			Door(level);
+			if (level == 1) {
+				Overlay("FadeIn", 200, typeof(COD_FadeLevelIn));
+				GameObject intro = Overlay("Intro", 300, typeof(COD_IntroSequence));
+				intro.AddComponent<AudioSource>().clip = Scenes.Clip(55);
+				COD_IntroSequence seq = intro.GetComponent<COD_IntroSequence>();
+				seq.companyLogo = Overlay("CompanyLogo", 301, typeof(COD_IntroGraphic));
+				seq.quabetraLogo = Overlay("QuabetraLogo", 301, typeof(COD_IntroGraphic));
+			}
+			if (level == 2) Overlay("PhaseIn", 200, typeof(COD_PhaseIn)).GetComponent<COD_PhaseIn>().reference = "Level2Phase";
+		};
+		Host.Tap(Host.Centre("NewGame"));
+		Engine.Run(1);
+		Assert.Equal(1, Application.loadedLevel);
+		GameObject[] managers = { GameObject.Find("InventoryManager"), GameObject.Find("NoteManager"), GameObject.Find("OptionsManager") };
+		foreach (GameObject m in managers) Assert.Equal(1, Count(m.name));
+		Assert.Equal(1, PlayerPrefs.GetInt("lastLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("GameInProgress"));
+		GameObject fade = GameObject.Find("FadeIn"), intro = GameObject.Find("Intro");
+		AudioSource music = GameObject.Find("MusicMgr").audio;
+		Play(0.1f);
+		Assert.True(fade.guiTexture.enabled);
+		Assert.InRange(Alpha(fade), 0.7f, 0.75f);
+		Assert.InRange(music.volume, 0, 0.05f);
+		Engine.Key(KeyCode.Escape); // the intro has the controls off: no exit window
+		Play(3.4f);
+		Assert.Null(GameObject.Find("ConfirmationScreen(Clone)"));
+		Assert.True(intro.audio.isPlaying);
+		Assert.Equal(0.4f, intro.audio.volume, 3); // 0.01 x SoundVolume 40
+		Assert.Equal(0.5f, music.volume, 3);
+		Assert.True(fade);
+		Play(0.5f);
+		Assert.False(fade);
+		GameObject company = GameObject.Find("CompanyLogo"), quabetra = GameObject.Find("QuabetraLogo");
+		Play(15.5f);
+		Assert.Equal(0.5f, Alpha(company));
+		Play(7);
+		Assert.Equal(0, Alpha(company));
+		Assert.Equal(0, Alpha(quabetra));
+		Assert.False(PlayerPrefs.HasKey("IntroPlayed"));
+		Play(24);
+		Assert.Equal(0.5f, Alpha(quabetra));
+		Play(6);
+		Assert.Equal(0, Alpha(quabetra));
+		Assert.Equal(1, PlayerPrefs.GetInt("IntroPlayed"));
+		Assert.True(intro);
+		Play(4);
+		Assert.False(intro);
+		Assert.Equal(19, subtitles.Count);
+		Assert.Equal(new[] { "Please ensure your device has sound enabled.", "*Footsteps*", "Man: Sir, you're coming with us." }, subtitles.Take(3));
+		Assert.Equal("Man: Yes ma'am, understood.", subtitles.Last());
+
+		// The controls are back: the door leads to level 2, where the phase-in plays.
+		PlayerPrefs.SetInt("Level2Phase", 1);
+		Host.Tap(Middle);
+		Assert.Equal(2, Application.loadedLevel);
+		for (int i = 0; i < 3; i++) Assert.Same(managers[i], GameObject.Find(managers[i].name));
+		foreach (GameObject m in managers) Assert.Equal(1, Count(m.name));
+		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
+		GameObject phase = GameObject.Find("PhaseIn");
+		music = GameObject.Find("MusicMgr").audio;
+		Play(0.1f);
+		Assert.InRange(Alpha(phase), 0.48f, 0.5f);
+		Assert.True(Camera.main.fov > 90);
+		Assert.InRange(music.volume, 0, 0.05f);
+		Play(3);
+		Assert.False(phase);
+		Assert.Equal(45, Camera.main.fov);
+		Assert.Equal(0, PlayerPrefs.GetInt("Level2Phase"));
+		Assert.Equal(0.5f, music.volume, 3);
+
+		// Back in level 1 the intro is gone at once; from there the door leads to level 0.
+		door[1] = 0;
+		Host.Tap(Middle);
+		Assert.Equal(1, Application.loadedLevel);
+		subtitles.Clear();
+		Play(4);
+		Assert.Null(GameObject.Find("Intro"));
+		Assert.Empty(subtitles);
+		Host.Tap(Middle);
+		Assert.Equal(0, Application.loadedLevel);
+		foreach (GameObject m in managers) Assert.Equal(0, Count(m.name));
+		NoErrors();
+	}
+
+	// J10: drags on the background turn the camera, the pitch kept within minY..maxY; the angle
+	// saved on leaving (Escape, Yes) comes back when the level is loaded again.
+	[Fact]
+	public void DragTurnsCameraAndSavedAngleComesBack() {
+		StartMenu();
+		NewGame();
+		COD_SphericalCamera look = Camera.main.GetComponent<COD_SphericalCamera>();
+		Host.Drag(new Vector2(700, 10), new Vector2(300, 590));
+		Assert.Equal(80, look.rotationX, 3);
+		Assert.Equal(look.minY, look.rotationY);
+		Host.Drag(new Vector2(500, 590), new Vector2(500, 10));
+		Assert.Equal(56, look.rotationY, 3);
+		Host.Drag(new Vector2(500, 590), new Vector2(500, 10));
+		Assert.Equal(look.maxY, look.rotationY);
+		Engine.Run(1);
+		Facing(new Vector3(-60, 80, 0));
+
+		Engine.Key(KeyCode.Escape);
+		Engine.Frame();
+		Engine.Run(1);
+		Host.Tap(Host.Centre("Yes"));
+		Engine.Frame();
+		Assert.True(Engine.QuitRequested);
+		Relaunch();
+		Host.Tap(Host.Centre("LoadGame"));
+		Engine.Run(1);
+		Assert.Equal(1, Application.loadedLevel);
+		look = Camera.main.GetComponent<COD_SphericalCamera>();
+		Assert.Equal(80, look.rotationX, 3);
+		Assert.Equal(60, look.rotationY);
+		Engine.Run(1);
+		Facing(new Vector3(-60, 80, 0));
+		NoErrors();
+	}
+
+	/// <summary>An area of views whose planes COD_HidePlanes hides until a jump leads in.</summary>
+	static GameObject Area(string name, float yaw) {
+		GameObject area = Scenes.View(name, Quaternion.Euler(0, yaw, 0));
+		area.transform.Find("CamPos").localRotation = Quaternion.identity;
+		Scenes.Child(area.transform, "Wall", 0, typeof(Renderer));
+		area.AddComponent<COD_HidePlanes>();
+		return area;
+	}
+
+	/// <summary>A hatch in an area that a double tap jumps through (COD_FullInteract's SpecAction).</summary>
+	static void Hatch(GameObject area, Vector3 position, GameObject destination) {
+		COD_FullInteract hatch = Box(area.transform, "Hatch", position, "envInteract", typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
+		hatch.text = hatch.text2 = hatch.fText = "";
+		hatch.reference = area.name + "Hatch";
+		hatch.specActions = hatch.isDestroyed = hatch.tempDestroyed = true;
+		Scenes.Child(hatch.transform, "SpecAction", 0, typeof(COD_BlackBox)).GetComponent<COD_BlackBox>().destination = destination;
+	}
+
+	// J11: a trigger cross-fades to its view with rotation off; black boxes jump between hidden
+	// areas without a fade; the back button cross-fades back to the start view, rotation on.
+	[Fact]
+	public void TriggersBlackBoxesAndBackButtonMoveBetweenViews() {
+		StartMenu();
+		room = level => {
+			GameObject cupboard = Area("Cupboard", 90), inside = Area("Inside", 180);
+			cupboard.AddComponent<AudioSource>().clip = Scenes.Clip(2);
+			cupboard.AddComponent<COD_CheckBoxOpen>();
+			Box(null, "Shelf", new Vector3(0.5f, 0.5f, 10), "interact", typeof(COD_GenericTrigger)).GetComponent<COD_GenericTrigger>().destination = cupboard;
+			Hatch(cupboard, new Vector3(10.5f, 0.5f, 0), inside);
+			Hatch(inside, new Vector3(0.5f, 0.5f, -10), cupboard);
+		};
+		NewGame();
+		Transform cam = Camera.main.transform, start = cam.parent;
+		GameObject fader = GameObject.Find("TransitionManager"), cupboard = GameObject.Find("Cupboard"), inside = GameObject.Find("Inside");
+		COD_FadeCamera fade = fader.GetComponent<COD_FadeCamera>();
+		Host.Tap(Middle);
+		Assert.True(fade.fading && fader.guiTexture.enabled);
+		Engine.Run(0.25f);
+		Assert.InRange(Alpha(fader), 0.25f, 0.3f);
+		Assert.Same(start, cam.parent);
+		Engine.Run(0.25f);
+		Assert.Same(cupboard.transform, cam.parent);
+		Assert.InRange(Alpha(fader), 0.45f, 0.5f);
+		Engine.Run(0.5f);
+		Assert.False(fade.fading || fader.guiTexture.enabled);
+		Assert.Equal(0, Alpha(fader));
+		Assert.Equal(cupboard.transform.Find("CamPos").position, cam.position);
+		Host.Drag(new Vector2(300, 560), new Vector2(700, 560));
+		Engine.Run(0.5f);
+		Facing(new Vector3(0, 90, 0));
+		Assert.Same(start, cam.Find("BackButton").GetComponent<COD_BackButton>().dest);
+
+		Renderer cupboardWall = cupboard.transform.Find("Wall").renderer, insideWall = inside.transform.Find("Wall").renderer;
+		Assert.False(cupboardWall.enabled || insideWall.enabled);
+		Host.Tap(Middle);
+		Host.Tap(Middle);
+		Facing(new Vector3(0, 180, 0));
+		Assert.False(fade.fading || fader.guiTexture.enabled);
+		Assert.True(insideWall.enabled);
+		Assert.False(cupboardWall.enabled);
+		Transform hatch = cupboard.transform.Find("Hatch");
+		Assert.True(hatch.renderer.enabled && hatch.collider.enabled);
+		Assert.False(cupboard.audio.enabled);
+		Engine.Run(1.5f);
+		Host.Tap(Middle);
+		Host.Tap(Middle);
+		Facing(new Vector3(0, 90, 0));
+		Assert.True(cupboardWall.enabled);
+		Assert.False(insideWall.enabled);
+		Engine.Run(1.5f);
+
+		Host.Tap(Host.Centre("BackButton"));
+		Engine.Run(1);
+		Assert.Same(start, cam.parent);
+		Assert.False(fade.fading);
+		Facing(Vector3.zero);
+		Host.Drag(new Vector2(300, 300), new Vector2(700, 300));
+		Engine.Run(1);
+		Facing(new Vector3(0, -80, 0));
+		NoErrors();
+	}
+
+	// COD_FadeCamera's rules: a cross-fade asked for during one is ignored; the camera stands at
+	// the view itself when it has no CamPos; ResizeCam and BackButtonOverride hold for one switch,
+	// after which the camera is perspective and the back button leads to the view left.
+	[Fact]
+	public void FadeCameraUsesSizeAndOverrideOnce() {
+		StartMenu();
+		room = level => {
+			Scenes.View("Desk", Quaternion.identity);
+			GameObject hall = new GameObject("Hall");
+			hall.transform.position = new Vector3(0.5f, 0.5f, -5);
+			hall.transform.rotation = Quaternion.Euler(0, -90, 0);
+		};
+		NewGame();
+		COD_FadeCamera fade = Find<COD_FadeCamera>("TransitionManager");
+		Camera camera = Camera.main;
+		Transform desk = GameObject.Find("Desk").transform, hall = GameObject.Find("Hall").transform;
+		COD_BackButton back = camera.transform.Find("BackButton").GetComponent<COD_BackButton>();
+		camera.SendMessage("DisableRotation");
+		fade.ResizeCam(10);
+		fade.BackButtonOverride(desk);
+		fade.CrossFade(camera, hall);
+		Engine.Frame();
+		fade.CrossFade(camera, desk);
+		Engine.Run(1);
+		Assert.Same(hall, camera.transform.parent);
+		Assert.Equal(hall.position, camera.transform.position);
+		Facing(new Vector3(0, -90, 0));
+		Assert.True(camera.orthographic);
+		Assert.Equal(10, camera.orthographicSize);
+		Assert.Same(desk, back.dest);
+		fade.CrossFade(camera, desk);
+		Engine.Run(1);
+		Assert.Same(desk, camera.transform.parent);
+		Assert.False(camera.orthographic);
+		Assert.Same(hall, back.dest);
+		NoErrors();
+	}
+
+	static void Tap(Transform button) {
+		Rect r = button.guiTexture.ScreenRect();
+		Host.Tap(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
+	}
+
+	// J15: the options button fades the pane in over the notes button; Audio and Controls open
+	// their panels and come back; the back button closes the pane; Exit quits.
+	[Fact]
+	public void InGameOptionsOpenPanelsCloseAndExit() {
+		StartMenu();
+		NewGame();
+		GameObject options = GameObject.Find("OptionsManager"), notes = GameObject.Find("NoteManager");
+		Transform ui = options.transform.Find("OptionsUI"), group = ui.Find("Options");
+		Assert.Equal(0.5f, Alpha(notes));
+		Host.Tap(Host.Centre("OptionsManager"));
+		Engine.Run(1);
+		Assert.Equal(0.5f, Alpha(ui.gameObject));
+		Assert.False(options.guiTexture.enabled);
+		Assert.Equal(0, Alpha(notes));
+		Assert.Equal(0.5f, Alpha(group.Find("Audio").gameObject));
+		foreach (string panel in new[] { "Audio", "Controls" }) {
+			Tap(group.Find(panel));
+			Engine.Run(1.5f);
+			Transform shown = ui.Find(panel);
+			Assert.False(group.gameObject.active);
+			Assert.Equal(0.5f, Alpha(shown.Find("Header").gameObject));
+			Tap(shown.Find("BackButton"));
+			Engine.Run(1.5f);
+			Assert.False(shown.gameObject.active);
+			Assert.Equal(0.5f, Alpha(group.Find("Header").gameObject));
+		}
+		Tap(group.Find("BackButton"));
+		Engine.Run(1);
+		Assert.False(ui.gameObject.active);
+		Assert.True(options.guiTexture.enabled);
+		Assert.Equal(0.5f, Alpha(options));
+		Assert.Equal(0.5f, Alpha(notes));
+		Host.Tap(Host.Centre("OptionsManager"));
+		Engine.Run(1);
+		Tap(group.Find("Exit"));
+		Assert.True(Engine.QuitRequested);
+		NoErrors();
+	}
+}
