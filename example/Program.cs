@@ -19,7 +19,8 @@ public static class Program {
 			string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0) continue;
 			if (a[0] == "quit") break;
-			else if (a[0] == "tap" && a.Length == 2) Host.Tap(Host.Centre(a[1]));
+			else if (a[0] == "tap" && a.Length == 2 && Host.Shown().Any(g => g.name == a[1])) Host.Tap(Host.Centre(a[1]));
+			else if (a[0] == "tap" && a.Length == 2) Console.WriteLine("nothing named " + a[1] + " is shown");
 			else if (a[0] == "tap" && a.Length == 3) Host.Tap(new Vector2(F(a[1]), F(a[2])));
 			else if (a[0] == "drag" && a.Length == 5) Host.Drag(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])));
 			else if (a[0] == "key" && a.Length == 2 && a[1] == "escape") { Engine.Key(KeyCode.Escape); Engine.Frame(); }

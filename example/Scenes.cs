@@ -221,7 +221,8 @@ public static class Scenes {
 		look.maxY = 60;
 		look.sensitivityX = 0.2f;
 		look.sensitivityY = 0.2f;
-		Gui(cam.transform, "BackButton", 0, "UITrigger", typeof(COD_BackButton));
+		// In the start view the back button leads back to the start view itself.
+		Gui(cam.transform, "BackButton", 0, "UITrigger", typeof(COD_BackButton)).GetComponent<COD_BackButton>().dest = startView.transform;
 
 		// The background around the start view: six walls, 50 units out.
 		for (int i = 0; i < 6; i++) {
