@@ -30,6 +30,7 @@ public static class Scenes {
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(0, 0, z);
+		go.transform.localRotation = Quaternion.identity;
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}
@@ -79,6 +80,7 @@ public static class Scenes {
 		Gui(inv.invTile.transform, "Selected", 1, "SelectedGraphic", typeof(COD_SelectedIcon));
 		inv.crosshair = Engine.Prefab("Crosshair");
 		inv.crosshair.AddComponent<GUITexture>().enabled = false;
+		inv.crosshair.AddComponent<COD_DragItem>();
 		Gui(InventoryManager.transform, "Arrow", 0, "Untagged");
 		Child(InventoryManager.transform, "ItemDB", 0, typeof(COD_ItemDatabase));
 

@@ -102,7 +102,7 @@ public class COD_3x3Start : MonoBehaviour {
 	}
 
 	public virtual void UnlockSound () {
-		audio.volume = COD_GameManager.soundVolume;
+		audio.volume = 0.01f * COD_GameManager.soundVolume;
 		audio.Play();
 	}
 }

@@ -310,9 +310,6 @@ public class COD_OldNoteMgr : MonoBehaviour
 
 		camPos = ((Transform) ((Component) this).transform.FindChild("CamPos"));
 
-		if (backButton != null) 
-			((GUITexture) ((Transform) backButton).guiTexture).enabled = (false);
-
 		oldPosition = mainCam.transform.localPosition;
 		oldParent = mainCam.transform.parent;
 		oldRotation = mainCam.transform.localEulerAngles;
@@ -346,6 +343,9 @@ public class COD_OldNoteMgr : MonoBehaviour
 		Component[] guiTextures = ((Component) this).GetComponentsInChildren(typeof(GUITexture));
 		foreach (GUITexture texture in guiTextures)
 			((GUITexture) texture).enabled = (true);
+
+		if (backButton != null) 
+			((GUITexture) ((Transform) backButton).guiTexture).enabled = (false);
 	}
 
 	/// <summary>

@@ -1,0 +1,540 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J22 to J25: the drawer puzzles, the 3x3 puzzle, the phase dial and the old note cipher,
+/// each in level 1's frame with its room built by the helpers at the end of this file.</summary>
+public class PuzzleTests : GameTest {
+	// J22: the chest opens the sliding puzzle, then the rotating one, then the drawers, and at once when both are done.
+	[Fact]
+	public void DrawerPuzzlesRunInOrderAndOpenTheDrawers() {
+		Play(DrawerRoom);
+		NewGame();
+		Transform cam = Camera.main.transform;
+		Host.Tap(Px(At("ToChest")));
+		Engine.Run(1.1f);
+		DoubleTap(Px(At("Chest")));
+		Engine.Run(1.1f);
+		Assert.Equal("Sliding_Puzzle", cam.parent.name);
+		Assert.Equal("ChestView", Find<COD_BackButton>("BackButton").dest.name);
+		// A drag mostly to the right keeps block A on its row; released short of a cell it snaps on.
+		Transform a = GameObject.Find("A").transform;
+		Host.Drag(Px(a.position), Px(a.position) + new Vector2(0.8f, 0.3f) * Cell);
+		Engine.Run(0.5f);
+		Near(new Vector3(-3.88f, -0.73f, 1), a.localPosition);
+		// A long drag stops at the last cell its rays find free, next to block B.
+		Host.Drag(Px(a.position), Px(a.position) + new Vector2(3, 0) * Cell);
+		Engine.Run(0.5f);
+		Near(new Vector3(-5.1f, -0.73f, 1), a.localPosition);
+
+		// Nothing in src/ ends the sliding puzzle or solves the rotating one: send their messages.
+		GameObject.Find("Sliding_Puzzle").SendMessage("EndPuzzle");
+		Engine.Run(2);
+		Assert.Equal(1, PlayerPrefs.GetInt("SlidingComplete"));
+		Assert.Null(GameObject.Find("Sliding_Puzzle"));
+		Assert.Equal("Rotating_Puzzle", cam.parent.name);
+		Assert.Equal(10, Camera.main.orthographicSize);
+		Assert.True(Camera.main.orthographic);
+		Assert.Equal("ChestView", Find<COD_BackButton>("BackButton").dest.name);
+
+		GameObject.Find("Rotating_Puzzle").transform.parent.SendMessage("RotatingComplete");
+		Engine.Run(1.1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("RotatingComplete"));
+		Assert.Equal("ChestView", cam.parent.name);
+		Assert.False(Camera.main.orthographic);
+		GameObject drawer = GameObject.Find("Drawers_Bottom");
+		Assert.Equal(0, drawer.renderer.material.color.a);
+		Assert.False(drawer.collider.enabled);
+		AudioSource sound = Find<AudioSource>("SpecAction");
+		Engine.Run(1);
+		Assert.False(sound.isPlaying);
+		DoubleTap(Px(At("Chest")));
+		Assert.True(sound.isPlaying);
+		Assert.Equal("ChestView", cam.parent.name);
+		Assert.False(Find<COD_FadeCamera>("TransitionManager").fading);
+		NoErrors();
+	}
+
+	// J22: COD_SlidingStart cross-fades to its puzzle with the back button on its origin (the desk), where
+	// COD_RotatingStart puts the camera straight on its puzzle, orthographic.
+	[Fact]
+	public void SlidingStartAndRotatingStartOpenTheirPuzzles() {
+		Play(StartersRoom);
+		NewGame();
+		Transform cam = Camera.main.transform;
+		Host.Tap(Px(At("SlidingStart")));
+		Engine.Run(1.1f);
+		Assert.Equal("SlidingStart", cam.parent.parent.name);
+		Near(cam.parent.Find("CamPos").position, cam.position);
+		Host.Tap(Host.Centre("BackButton"));
+		Engine.Run(1.1f);
+		Assert.Equal("Desk", cam.parent.name);
+		Host.Tap(Px(At("RotatingStart")));
+		Near(new Vector3(0.5f, 0.5f, 40), cam.position);
+		Assert.True(Camera.main.orthographic);
+		Assert.Equal(2.56f, Camera.main.orthographicSize);
+		NoErrors();
+	}
+
+	// J23 with COD_GridPuzzle: the piece unlocks the box and starts the grid, a piece follows the drag at
+	// 30 px a unit (600 / 20), slides one slot and snaps, and the solved grid finishes once.
+	[Fact]
+	public void GridPuzzleNeedsThePieceAndFinishesOnce() {
+		Play(GridRoom);
+		PlayerPrefs.SetFloat("SoundVolume", 40);
+		PlayerPrefs.Save();
+		Restart();
+		NewGame();
+		Host.Tap(Px(At("Puzzle Piece")));
+		Host.Tap(Px(At("ToPuzzle")));
+		Engine.Run(1.1f);
+		Vector2 box = Px(At("Box3x3"));
+		DoubleTap(box);
+		Assert.Contains("Something is missing.", Engine.Drawn);
+		Assert.Null(GameObject.Find("GridPuzzle"));
+		Host.Drag(Host.Centre("Arrow"), Host.Centre("Arrow") + new Vector2(150, 0));
+		Vector2 slot = Host.Centre("0");
+		Host.Drag(slot, box);
+		Assert.Equal(1, PlayerPrefs.GetInt("3x3Unlocked"));
+		Engine.Run(1.1f);
+		Transform cam = Camera.main.transform;
+		Assert.Equal("GridPuzzle", cam.parent.name);
+		Assert.Equal(10, Camera.main.orthographicSize);
+
+		Transform piece = GameObject.Find("P").transform;
+		Vector2 p = Px(piece.position);
+		Host.Drag(p, p - new Vector2(200, 0));
+		Assert.Equal(6.25f, piece.position.x, 2);
+		Host.Drag(slot, Px(At("PieceSlot")));
+		Press(p);
+		Move(p, p - new Vector2(90, 0));
+		Assert.Equal(3.25f, piece.position.x, 2);
+		// Held on its destination the piece is still selected, so the grid waits for the release.
+		Move(p - new Vector2(90, 0), p - new Vector2(200, 0));
+		Assert.Equal(0, piece.position.x, 2);
+		Assert.Equal(0, PlayerPrefs.GetInt("3x3Comp"));
+		Lift(p - new Vector2(200, 0));
+		Engine.Run(0.1f);
+		AudioSource unlock = Find<AudioSource>("SpecAction");
+		Assert.True(unlock.isPlaying);
+		Assert.Equal(0.4f, unlock.volume, 3);
+		Assert.Equal(1, PlayerPrefs.GetInt("3x3Comp"));
+		Engine.Run(1.1f);
+		Assert.Equal("PuzzleView", cam.parent.name);
+		Assert.False(Camera.main.orthographic);
+		Engine.Run(1);
+		Assert.Equal("PuzzleView", cam.parent.name);
+		Continue();
+		Assert.NotNull(GameObject.Find("ToPuzzle"));
+		Assert.Null(GameObject.Find("Box3x3"));
+		NoErrors();
+	}
+
+	// J24: the dial opens after the clue, 1-8-7-8 phases to level 1, and then COD_PhaseTo2 phases to level 2.
+	[Fact]
+	public void PhaseDialOpensAfterTheClueAndPhasesBetweenLevels() {
+		Play(PhaseRoom);
+		NewGame();
+		Transform cam = Camera.main.transform;
+		Host.Tap(Px(At("PhaseTo2")));
+		Engine.Run(1.1f);
+		Assert.Equal("Beyond", cam.parent.name);
+		Host.Tap(Host.Centre("BackButton"));
+		Engine.Run(1.1f);
+		DoubleTap(Px(At("Dial")));
+		Assert.Contains("Guessing it would be pointless. There must be clues somewhere...", Engine.Drawn);
+		// A double tap's second release starts another count, so the dial takes taps again 1.5 s on.
+		Engine.Run(1.6f);
+		DoubleTap(Px(At("Diary")));
+		Assert.Equal(1, PlayerPrefs.GetInt("DN"));
+		Engine.Run(0.6f);
+		DoubleTap(Px(At("Dial")));
+		Engine.Run(1.1f);
+		Assert.Equal("DialView", cam.parent.name);
+		Turn("Down2", 1);
+		Assert.Equal(9, PlayerPrefs.GetInt("PN2"));
+		Turn("Up2", 1);
+		Assert.Equal(0, PlayerPrefs.GetInt("PN2"));
+		Turn("Down2", 2);
+		Turn("Down3", 3);
+		Turn("Down4", 2);
+		Assert.Equal("7", GameObject.Find("N3").renderer.material.mainTexture.name);
+		Assert.Equal("8", GameObject.Find("PhaseN4").renderer.material.mainTexture.name);
+		Assert.Equal(1, PlayerPrefs.GetInt("PComp"));
+		Engine.Run(1.1f);
+		Assert.Equal("StartView", cam.parent.name);
+		Assert.True(Find<GUITexture>("WhiteOut").enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1Phase"));
+		Engine.Run(2);
+		Assert.Null(GameObject.Find("Dial"));
+		Assert.False(Find<GUITexture>("WhiteOut").enabled);
+		Host.Tap(Px(At("PhaseTo2")));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2Phase"));
+		Engine.Run(2.1f);
+		Assert.Equal(2, Application.loadedLevel);
+		NoErrors();
+	}
+
+	// J25: a symbol tap steps its value with wrap and sets, flashes and saves its letter; reset asks first;
+	// two taps close the note; opening it again reuses the one set of hitboxes.
+	[Fact]
+	public void OldNoteCipherStepsResetsAndCloses() {
+		Play(OldNoteRoom);
+		NewGame();
+		Transform cam = Camera.main.transform;
+		Host.Tap(Px(At("OldNote")));
+		Host.Tap(Host.Centre("NoteManager"));
+		Engine.Run(0.6f);
+		Vector2 entry = Host.Centre("NoteButton(Clone)");
+		Host.Tap(entry);
+		Engine.Run(0.1f);
+		Transform boxes = GameObject.Find("OldNoteHitboxes").transform;
+		Assert.Same(boxes.Find("CamPos"), cam.parent);
+		Assert.Equal(2.56f, Camera.main.orthographicSize);
+		Assert.True(Camera.main.orthographic);
+		Assert.False(Find<GUITexture>("BackButton").enabled);
+		GUITexture ten = boxes.Find("SymbolsUpper/10").guiTexture, letter = ten.transform.Find("Letter").guiTexture;
+		// 1024 / 11 is capped at 12% of 600: 72 px buttons with 21.09 px gaps, the row along the top.
+		Rect r = ten.ScreenRect();
+		Assert.Equal(512 - 5.5f * 72 - 5 * 232 / 11f, r.x, 3);
+		Assert.Equal(new Vector3(528, 72, 456), new Vector3(r.y, r.width, letter.ScreenRect().y));
+
+		Renderer k = boxes.Find("K").renderer;
+		Host.Tap(Mid(ten));
+		Assert.Equal("b1", letter.texture.name);
+		Assert.Equal("L1", k.material.mainTexture.name);
+		Assert.True(k.material.color.g > 0.2f);
+		Assert.Equal(1, PlayerPrefs.GetInt("ONL10"));
+		Engine.Run(1.1f);
+		Assert.True(k.material.color.g < 0.01f);
+		for (int i = 0; i < 26; i++) Host.Tap(Mid(ten));
+		Assert.Equal("b0", letter.texture.name);
+		Assert.Equal("default", k.material.mainTexture.name);
+		Assert.Equal(0, PlayerPrefs.GetInt("ONL10"));
+
+		Host.Tap(Mid(boxes.Find("SymbolsLower/1").guiTexture));
+		Vector2 reset = Mid(boxes.Find("SymbolsLower/21").guiTexture);
+		Host.Tap(reset);
+		Assert.Contains("Do you want to reset all letters? Tap the reset button again to confirm.", Engine.Drawn);
+		Engine.Run(3.1f);
+		Host.Tap(reset); // three seconds on it asks again
+		Assert.Equal(1, PlayerPrefs.GetInt("ONL1"));
+		Host.Tap(reset);
+		Assert.Equal(0, PlayerPrefs.GetInt("ONL1"));
+
+		Vector2 note = Mid(boxes.Find("CloseHit").guiTexture);
+		Host.Tap(note);
+		Assert.Same(boxes.Find("CamPos"), cam.parent);
+		Host.Tap(note);
+		Assert.Equal("StartView", cam.parent.name);
+		Assert.Equal(Vector3.zero, cam.localPosition);
+		Assert.False(Camera.main.orthographic);
+		Assert.True(Find<GUITexture>("BackButton").enabled);
+		Assert.False(ten.enabled);
+		Host.Tap(entry);
+		Engine.Run(0.1f);
+		Assert.Same(boxes.Find("CamPos"), cam.parent);
+		Assert.Single(Engine.SceneObjects().Where(o => o.name == "OldNoteHitboxes"));
+		NoErrors();
+	}
+
+	// Driving ---------------------------------------------------------------------------------------
+
+	Action room;
+
+	void Play(Action build) {
+		room = build;
+		Engine.RegisterLevel(1, () => { Scenes.LevelFrame(); room(); });
+		StartMenu();
+	}
+
+	/// <summary>The game closed and started again on the same save file.</summary>
+	void Restart() {
+		Engine.Reset();
+		Scenes.Register();
+		Play(room);
+	}
+
+	static void NewGame() {
+		Host.Tap(Host.Centre("NewGame"));
+		Engine.Run(2);
+	}
+
+	void Continue() {
+		Restart();
+		Host.Tap(Host.Centre("LoadGame"));
+		Engine.Run(2);
+	}
+
+	static void DoubleTap(Vector2 point) {
+		Host.Tap(point);
+		Host.Tap(point);
+	}
+
+	static void Press(Vector2 at) {
+		Engine.Touch(at, TouchPhase.Began, Vector2.zero);
+		Engine.Frame();
+	}
+
+	/// <summary>The held touch moves in ten frames and then stays still for five.</summary>
+	static void Move(Vector2 from, Vector2 to) {
+		for (int i = 1; i <= 15; i++) {
+			Engine.Touch(from + (to - from) * (Math.Min(i, 10) / 10f), i <= 10 ? TouchPhase.Moved : TouchPhase.Stationary, i <= 10 ? (to - from) / 10 : Vector2.zero);
+			Engine.Frame();
+		}
+	}
+
+	static void Lift(Vector2 at) {
+		Engine.Touch(at, TouchPhase.Ended, Vector2.zero);
+		Engine.Frame();
+	}
+
+	static void Turn(string button, int taps) {
+		for (int i = 0; i < taps; i++) Host.Tap(Px(At(button)));
+	}
+
+	/// <summary>Screen pixels of one sliding-puzzle cell: 1.22 units at 600 / 5.12 px a unit.</summary>
+	const float Cell = 1.22f * 600 / 5.12f;
+
+	static Vector3 At(string name) {
+		return GameObject.Find(name).transform.position;
+	}
+
+	/// <summary>Where the main camera shows a world point on screen.</summary>
+	static Vector2 Px(Vector3 world) {
+		Camera cam = Camera.main;
+		Vector3 p = cam.transform.InverseTransformPoint(world);
+		float k = cam.orthographic ? 1 / cam.orthographicSize : 1 / (p.z * Mathf.Tan(cam.fov * 0.5f * Mathf.Deg2Rad));
+		return new Vector2(Screen.width / 2 + p.x * k * Screen.height / 2, Screen.height / 2 + p.y * k * Screen.height / 2);
+	}
+
+	static Vector2 Mid(GUITexture g) {
+		Rect r = g.ScreenRect();
+		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	static void Near(Vector3 expected, Vector3 actual) {
+		Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual);
+	}
+
+	// Rooms and prefabs, as the level's scene file would hold them ------------------------------------
+
+	static Texture2D Tex(string name) {
+		Texture2D t = Scenes.Blank(64, 64);
+		t.name = name;
+		return t;
+	}
+
+	static GameObject Obj(Transform parent, string name, string tag, Vector3 local, params Type[] types) {
+		GameObject go = Scenes.Child(parent, name, 0, types);
+		go.tag = tag;
+		go.transform.localPosition = local;
+		return go;
+	}
+
+	static GameObject Solid(Transform parent, string name, string tag, Vector3 local, Vector3 size, params Type[] types) {
+		GameObject go = Obj(parent, name, tag, local, types);
+		go.AddComponent<BoxCollider>().size = size;
+		return go;
+	}
+
+	static T Sound<T>(GameObject go, float length) where T : Component {
+		go.AddComponent<AudioSource>().clip = Scenes.Clip(length);
+		return go.GetComponent<T>();
+	}
+
+	/// <summary>A COD_FullInteract that is double-tapped (tag envInteract), with Unity's empty strings.</summary>
+	static COD_FullInteract Interact(Transform parent, string name, Vector3 local, string reference) {
+		COD_FullInteract f = Solid(parent, name, "envInteract", local, Vector3.one, typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
+		f.text = f.text2 = f.fText = "";
+		f.reference = reference;
+		return f;
+	}
+
+	static GameObject Trigger(Transform parent, string name, Vector3 local, GameObject destination) {
+		GameObject t = Solid(parent, name, "interact", local, Vector3.one, typeof(Renderer), typeof(COD_GenericTrigger));
+		t.GetComponent<COD_GenericTrigger>().destination = destination;
+		return t;
+	}
+
+	static void DrawerRoom() {
+		GameObject chestView = Scenes.View("ChestView", Quaternion.Euler(0, 90, 0));
+		Trigger(null, "ToChest", new Vector3(0.5f, 0.5f, 10), chestView);
+		COD_FullInteract chest = Interact(chestView.transform, "Chest", new Vector3(0, 0, 6), "Chest");
+		chest.specActions = true;
+		COD_DrawerPuzzles puzzles = Sound<COD_DrawerPuzzles>(Obj(chest.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_DrawerPuzzles)), 1);
+		puzzles.origin = chestView;
+		GameObject drawer = Solid(chestView.transform, "Drawers_Bottom", "Untagged", new Vector3(0, -3, 6), Vector3.one, typeof(Renderer), typeof(COD_BotDrawer));
+		Solid(drawer.transform, "Drawers_BottomHit", "Untagged", Vector3.zero, Vector3.one);
+
+		// The sliding puzzle: 4 x 4 cells of 1.22 centred on COD_SlidingPuzzle's grid points, seen
+		// from behind (as the blocks' drag maths has it) so that 5.12 units fill the screen height.
+		GameObject sliding = puzzles.slidingPuzzlePrefab = Engine.Prefab("SlidingPuzzle");
+		sliding.AddComponent<COD_SlidingPuzzle>();
+		Obj(sliding.transform, "CamPos", "Untagged", new Vector3(-4.49f, -2.56f, 1 + 2.56f / Mathf.Tan(30 * Mathf.Deg2Rad))).transform.localRotation = Quaternion.Euler(0, 180, 0);
+		Solid(sliding.transform, "WallR", "Untagged", new Vector3(-1.55f, -2.56f, 1), new Vector3(1, 6, 1));
+		Solid(sliding.transform, "WallL", "Untagged", new Vector3(-7.43f, -2.56f, 1), new Vector3(1, 6, 1));
+		Solid(sliding.transform, "WallT", "Untagged", new Vector3(-4.49f, 0.38f, 1), new Vector3(6, 1, 1));
+		Solid(sliding.transform, "WallB", "Untagged", new Vector3(-4.49f, -5.5f, 1), new Vector3(6, 1, 1));
+		Solid(sliding.transform, "A", "slidingPiece", new Vector3(-2.66f, -0.73f, 1), new Vector3(1.2f, 1.2f, 0.5f), typeof(COD_SlidingBlock));
+		Solid(sliding.transform, "B", "slidingPiece", new Vector3(-6.32f, -0.73f, 1), new Vector3(1.2f, 1.2f, 0.5f), typeof(COD_SlidingBlock));
+
+		puzzles.rotatingPuzzlePrefab = RotatingPrefab();
+	}
+
+	/// <summary>The rotating puzzle's scripts are not in the source; its root takes ForceRenderers as the sliding one's does.</summary>
+	class RotatingPuzzleRoot : MonoBehaviour {
+		void ForceRenderers() {
+			foreach (Renderer r in GetComponentsInChildren(typeof(Renderer))) r.enabled = true;
+		}
+	}
+
+	/// <summary>Made at (0, 0, 45), its camera spot is at (0.5, 0.5), like every view's.</summary>
+	static GameObject RotatingPrefab() {
+		GameObject rotating = Engine.Prefab("RotatingPuzzle");
+		rotating.AddComponent<RotatingPuzzleRoot>();
+		Obj(rotating.transform, "CamPos", "Untagged", new Vector3(0.5f, 0.5f, -5));
+		return rotating;
+	}
+
+	static void StartersRoom() {
+		GameObject desk = Scenes.View("Desk", Quaternion.Euler(0, 90, 0));
+		COD_SlidingStart sliding = Solid(null, "SlidingStart", "envInteract", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_SlidingStart)).GetComponent<COD_SlidingStart>();
+		sliding.origin = desk;
+		// Made at (0, 4000, 0); its camera spot is at (0.5, 0.5) too.
+		sliding.puzzlePrefab = Engine.Prefab("Puzzle");
+		Obj(sliding.puzzlePrefab.transform, "CamPos", "Untagged", new Vector3(0.5f, -3999.5f, -5));
+		Solid(desk.transform, "RotatingStart", "envInteract", new Vector3(0, 0, 10), Vector3.one, typeof(COD_RotatingStart)).GetComponent<COD_RotatingStart>().puzzlePrefab = RotatingPrefab();
+	}
+
+	static void GridRoom() {
+		COD_Item piece = Solid(null, "Puzzle Piece", "item", new Vector3(-2, 0.5f, 10), Vector3.one, typeof(COD_Item)).GetComponent<COD_Item>();
+		piece.itemName = "Puzzle Piece";
+		piece.cuTex = Tex("piece");
+		piece.uses = 1;
+		GameObject view = Scenes.View("PuzzleView", Quaternion.Euler(0, 180, 0));
+		Trigger(null, "ToPuzzle", new Vector3(3, 0.5f, 10), view);
+		COD_FullInteract box = Interact(null, "Box3x3", new Vector3(0.5f, 0.5f, -10), "Box3x3");
+		box.itemNeeded = box.specActions = box.saveTrigger = true;
+		box.reqItem = "Puzzle Piece";
+		box.fText = "Something is missing.";
+		COD_3x3Start start = Sound<COD_3x3Start>(Obj(box.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_3x3Start)), 1);
+		start.origin = view;
+
+		// The grid as COD_3x3Start turns it, (-90, 90, 0) at (0, 0, 100): slots 6.25 apart in world x and y,
+		// the board behind the pieces, each piece's sensors in front of its neighbours, the camera in front.
+		GameObject grid = start.puzzlePrefab = Engine.Prefab("GridPuzzle");
+		grid.transform.position = new Vector3(0, 0, 100);
+		grid.transform.rotation = Quaternion.Euler(-90, 90, 0);
+		grid.AddComponent<COD_GridPuzzle>();
+		Func<string, string, Vector3, GameObject> place = (name, tag, world) => {
+			GameObject go = Obj(grid.transform, name, tag, grid.transform.InverseTransformPoint(world));
+			go.transform.rotation = Quaternion.identity;
+			return go;
+		};
+		place("CamPos", "Untagged", new Vector3(0.5f, 0.5f, 80));
+		place("Board", "Untagged", new Vector3(0, 0, 102)).AddComponent<BoxCollider>().size = new Vector3(20, 20, 1);
+		GameObject pieceSlot = place("PieceSlot", "interact", new Vector3(12, 0, 100));
+		pieceSlot.AddComponent<BoxCollider>().size = new Vector3(4, 4, 1);
+		pieceSlot.AddComponent<COD_StartPuzzle>().reqItem = "Puzzle Piece";
+		for (int i = 0; i < 9; i++) {
+			Vector3 slot = new Vector3(6.25f * (i % 3 - 1), 6.25f * (i / 3 - 1), 100);
+			if (i == 1) continue;
+			// P sits right of the free slot, where it belongs.
+			GameObject p = place(i == 2 ? "P" : "Piece" + i, "3x3Piece", slot);
+			p.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
+			p.AddComponent<COD_PuzzlePiece>().destination = i == 2 ? slot - new Vector3(6.25f, 0, 0) : slot;
+			Sound<COD_PuzzlePiece>(p, 0.2f);
+			Obj(p.transform, "LeftSensor", "Untagged", new Vector3(-6.25f, 0, -5));
+			Obj(p.transform, "RightSensor", "Untagged", new Vector3(6.25f, 0, -5));
+			Obj(p.transform, "TopSensor", "Untagged", new Vector3(0, 6.25f, -5));
+			Obj(p.transform, "BotSensor", "Untagged", new Vector3(0, -6.25f, -5));
+		}
+	}
+
+	static void PhaseRoom() {
+		GameObject startView = GameObject.Find("StartView"), whiteOut = Scenes.Gui(null, "WhiteOut", 0, "Untagged");
+		whiteOut.transform.position = new Vector3(0.5f, 0.5f, 0);
+		whiteOut.guiTexture.enabled = false;
+		COD_PhaseTo1 to1 = Sound<COD_PhaseTo1>(Obj(null, "PhaseTo1", "Untagged", new Vector3(0, -20, 0), typeof(COD_PhaseTo1)), 2);
+		to1.whiteOut = whiteOut;
+		COD_PhaseTo2 to2 = Sound<COD_PhaseTo2>(Solid(null, "PhaseTo2", "interact", new Vector3(4, 0.5f, 10), Vector3.one, typeof(Renderer), typeof(COD_PhaseTo2)), 2);
+		to2.whiteOut = whiteOut;
+		to2.destination = Scenes.View("Beyond", Quaternion.Euler(0, 180, 0));
+
+		COD_FullInteract diary = Interact(null, "Diary", new Vector3(-3, 0.5f, 10), "DN");
+		diary.oneShot = diary.isDestroyed = true;
+		COD_FullInteract dial = Interact(null, "Dial", new Vector3(0.5f, 0.5f, 10), "Dial");
+		dial.specActions = true;
+		GameObject dialView = Scenes.View("DialView", Quaternion.Euler(0, 90, 0));
+		Obj(dial.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_StartPhasePuzzle), typeof(COD_PhaseStart)).GetComponent<COD_StartPhasePuzzle>().destination = dialView;
+
+		// The dial in its view: the digits N1 to N4 with a button above and below N2 to N4, and the
+		// wall planes that mirror the digits.
+		COD_PhasePuzzle puzzle = Obj(dialView.transform, "Dial_Mgr", "Untagged", new Vector3(0, 0, 5), typeof(COD_PhasePuzzle)).GetComponent<COD_PhasePuzzle>();
+		for (int i = 0; i < 10; i++) typeof(COD_PhasePuzzle).GetField("tex" + i).SetValue(puzzle, Tex(i.ToString()));
+		puzzle.mainPhase = Obj(null, "PhaseWall", "Untagged", new Vector3(0.5f, 0.5f, -30));
+		foreach (string part in new[] { "PhaseN2", "PhaseN3", "PhaseN4", "Phase_Dates" }) Obj(puzzle.mainPhase.transform, part, "Untagged", Vector3.zero, typeof(Renderer));
+		puzzle.destination = startView;
+		puzzle.phaseTrigger = to1.gameObject;
+		for (int n = 1; n <= 4; n++) {
+			Obj(puzzle.transform, "N" + n, "Untagged", new Vector3(n - 2.5f, 0, 0), typeof(Renderer));
+			if (n == 1) continue;
+			Sound<COD_PhaseIncrease>(Solid(puzzle.transform, "Up" + n, "rotatingPiece", new Vector3(n - 2.5f, 1, 0), Vector3.one * 0.8f, typeof(COD_PhaseIncrease)), 0.2f).n = n;
+			Sound<COD_PhaseDecrease>(Solid(puzzle.transform, "Down" + n, "rotatingPiece", new Vector3(n - 2.5f, -1, 0), Vector3.one * 0.8f, typeof(COD_PhaseDecrease)), 0.2f).n = n;
+		}
+	}
+
+	const string Letters = "ABCDEFGHIKLMNOPRSTUVWY";
+
+	static void OldNoteRoom() {
+		// The note's close-up: the letters on the note, the camera spot, and the GUI rows laid out
+		// from the bottom centre of the screen, in front of the notes pane. CloseHit hands its taps
+		// to the root, as the selection overlay does to its slot.
+		GameObject boxes = Engine.Prefab("OldNoteHitboxes");
+		boxes.tag = "UITrigger";
+		COD_OldNoteMgr mgr = boxes.AddComponent<COD_OldNoteMgr>();
+		mgr.msg = "An old note.";
+		for (int i = 1; i <= 26; i++) typeof(COD_OldNoteMgr).GetField("t" + i).SetValue(mgr, Tex("L" + i));
+		Obj(boxes.transform, "CamPos", "Untagged", new Vector3(0, 0, -5));
+		for (int i = 0; i < Letters.Length; i++)
+			Obj(boxes.transform, Letters[i].ToString(), "Untagged", new Vector3(i % 11 * 0.4f - 2, i / 11 * 0.5f, 0), typeof(Renderer), typeof(COD_OldNoteLetter)).GetComponent<COD_OldNoteLetter>().defTex = Tex("default");
+		Func<Transform, string, float, string, GameObject> gui = (parent, name, z, tag) => {
+			GameObject g = Scenes.Gui(parent, name, z, tag);
+			if (parent == boxes.transform) g.transform.localPosition = new Vector3(0.5f, 0, z);
+			return g;
+		};
+		foreach (string part in new[] { "CloseHit", "GradientUpper", "GradientLower" }) gui(boxes.transform, part, 4020, part == "CloseHit" ? "SelectedGraphic" : "Untagged");
+		Texture2D[] b = Enumerable.Range(0, 27).Select(i => Tex("b" + i)).ToArray();
+		foreach (string row in new[] { "Upper", "Lower" }) {
+			Transform dividers = gui(boxes.transform, "Dividers" + row, 4020, "Untagged").transform;
+			for (int i = 1; i <= 10; i++) gui(dividers, i.ToString(), 0, "Untagged");
+			Transform symbols = gui(boxes.transform, "Symbols" + row, 4030, "Untagged").transform;
+			foreach (int n in row == "Upper" ? new[] { 2, 5, 6, 8, 9, 10, 12, 15, 17, 19, 21 } : new[] { 1, 3, 4, 7, 11, 13, 14, 16, 18, 20, 21 }) {
+				bool isReset = row == "Lower" && n == 21;
+				GameObject symbol = Scenes.Gui(symbols, n.ToString(), 0, "UITrigger", isReset ? typeof(COD_OldNoteReset) : typeof(COD_OldNoteButton));
+				Scenes.Gui(symbol.transform, "Letter", 1, "Untagged");
+				if (isReset) continue;
+				COD_OldNoteButton button = symbol.GetComponent<COD_OldNoteButton>();
+				button.number = n;
+				button.linkedLetter = boxes.transform.Find(Letters[n - 1].ToString()).gameObject;
+				for (int i = 0; i <= 26; i++) typeof(COD_OldNoteButton).GetField("t" + i).SetValue(button, b[i]);
+			}
+		}
+
+		GameObject display = Engine.Prefab("OldLookingNote");
+		display.AddComponent<COD_OldNoteDisplay>().noteHitBoxes = boxes;
+		GameObject raw = Engine.Prefab("OldLookingNoteData");
+		COD_RawNote data = raw.AddComponent<COD_RawNote>();
+		data.nonStandard = true;
+		data.nonStandardPrefab = display;
+		data.ID = "OldLookingNote";
+		data.title = "An old note";
+		data.body = "";
+		COD_NoteInteract note = Solid(null, "OldNote", "envInteract", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_NoteInteract)).GetComponent<COD_NoteInteract>();
+		note.note = raw;
+		note.reference = "OldNote";
+		note.text = "";
+	}
+}
