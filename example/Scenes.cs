@@ -79,6 +79,7 @@ public static class Scenes {
 		Gui(inv.invTile.transform, "Selected", 1, "SelectedGraphic", typeof(COD_SelectedIcon));
 		inv.crosshair = Engine.Prefab("Crosshair");
 		inv.crosshair.AddComponent<GUITexture>().enabled = false;
+		inv.crosshair.AddComponent<COD_DragItem>();
 		Gui(InventoryManager.transform, "Arrow", 0, "Untagged");
 		Child(InventoryManager.transform, "ItemDB", 0, typeof(COD_ItemDatabase));
 
@@ -98,12 +99,14 @@ public static class Scenes {
 		button.nFont = button.lFont = button.xlFont = new Font();
 		Child(notes.notePrefab.transform, "NoteTitle", 1, typeof(GUIText));
 		notes.noteDisp = Engine.Prefab("NoteDisplay");
+		notes.noteDisp.tag = "NoteButton";
+		notes.noteDisp.AddComponent<GUITexture>();
 		COD_NoteDisplay display = notes.noteDisp.AddComponent<COD_NoteDisplay>();
 		display.handFG = Blank(512, 512);
 		display.logo = Blank(420, 300);
 		display.tStyle = display.titleStyle = display.titleStyleL = display.titleStyleXL = new GUIStyle();
 		display.bStyle = display.bodyStyle = display.bodyStyleL = display.bodyStyleXL = new GUIStyle();
-		foreach (string part in new[] { "PaperBG", "ScrollIndicator", "Hand_BG" }) Gui(notes.noteDisp.transform, part, 1, "Untagged");
+		foreach (string part in new[] { "PaperBG", "ScrollIndicator", "Hand_BG" }) Gui(notes.noteDisp.transform, part, -1, "Untagged");
 
 		OptionsManager = Engine.Prefab("OptionsManager");
 		OptionsManager.tag = "UITrigger";
