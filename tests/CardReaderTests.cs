@@ -2,57 +2,14 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A game continued from a save into rooms built here, with the inventory drag and the
-/// screen point of a spot in front of the camera.</summary>
+/// <summary>Builders for rooms placed by local position, and the inventory drag.</summary>
 public abstract class PuzzleTest : GameTest {
-	/// <summary>Registers the rooms of the levels the tests play (the scene file's contents).</summary>
-	protected abstract void Rooms();
-
-	/// <summary>Saves a game in progress in this level with these keys and values, restarts and
-	/// taps Load.</summary>
-	protected void Continue(int level, params object[] save) {
-		StartMenu();
-		PlayerPrefs.SetInt("lastLevel", level);
-		PlayerPrefs.SetInt("GameInProgress", 1);
-		for (int i = 0; i < save.Length; i += 2)
-			if (save[i + 1] is int n) PlayerPrefs.SetInt((string)save[i], n);
-			else PlayerPrefs.SetString((string)save[i], (string)save[i + 1]);
-		PlayerPrefs.Save();
-		Restart();
-	}
-
-	/// <summary>Quits and starts the game again from its save file, then taps Load.</summary>
-	protected void Restart() {
-		Engine.Reset();
-		COD_GameManager.newGame = false;
-		Scenes.Register();
-		Rooms();
-		StartMenu();
-		Host.Tap(Host.Centre("LoadGame"));
-		Engine.Run(2);
-	}
-
-	/// <summary>Where a point at (x, y) and depth d in front of the camera shows on screen.</summary>
-	protected static Vector2 At(float x, float y, float d) {
-		float tan = Mathf.Tan(30 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-		return new Vector2(Screen.width / 2 * (1 + x / (d * tan * aspect)), Screen.height / 2 * (1 + y / (d * tan)));
-	}
-
-	protected static void DoubleTap(Vector2 point) {
-		Host.Tap(point);
-		Host.Tap(point);
-	}
-
 	/// <summary>Pulls the inventory open by its arrow and drags the item of a slot onto a point.</summary>
 	protected static void Use(int slot, Vector2 target) {
 		Host.Drag(Host.Centre("Arrow"), new Vector2(400, 300));
 		Engine.Run(0.5f);
 		Host.Drag(Host.Centre(slot.ToString()), target);
 		Engine.Frame();
-	}
-
-	protected static COD_ItemDatabase ItemDB() {
-		return Scenes.InventoryManager.transform.Find("ItemDB").GetComponent<COD_ItemDatabase>();
 	}
 
 	protected static GameObject Item(string name) {
@@ -75,11 +32,6 @@ public abstract class PuzzleTest : GameTest {
 		return go;
 	}
 
-	protected static GameObject Sound(GameObject go) {
-		go.AddComponent<AudioSource>().clip = Scenes.Clip(0.5f);
-		return go;
-	}
-
 	protected static COD_FullInteract Interact(GameObject go, string reference, string text) {
 		COD_FullInteract interact = go.AddComponent<COD_FullInteract>();
 		interact.reference = reference;
@@ -90,9 +42,9 @@ public abstract class PuzzleTest : GameTest {
 }
 
 public class CardReaderTests : PuzzleTest {
-	protected override void Rooms() {
-		ItemDB().idCard = Item("IDCard");
-		Engine.RegisterLevel(2, () => { Scenes.LevelFrame(); Office(); });
+	public CardReaderTests() {
+		Prefabs(() => ItemDB().idCard = Item("IDCard"));
+		Level(2, Office);
 	}
 
 	/// <summary>Level 2's card reader: the panel in the start view leads to the reader's pad;
@@ -130,11 +82,10 @@ public class CardReaderTests : PuzzleTest {
 		input.origin = reader;
 	}
 
-	static void Press(int n) { Host.Tap(At(n / 2 - 1.5f, 1, 5)); }
-	static void Press(string key) { Host.Tap(At(key == "Clear" ? -1.5f : 1.5f, -0.5f, 5)); }
+	static void Press(int n) { TapOn("Key" + n); }
 
-	void GoToReader() {
-		DoubleTap(At(0, 0, 10));
+	static void GoToReader() {
+		DoubleTap(OnScreen("ReaderPanel"));
 		Engine.Run(1.1f);
 	}
 
@@ -142,7 +93,9 @@ public class CardReaderTests : PuzzleTest {
 	// and the solved reader comes back after a reload.
 	[Fact]
 	public void CardReaderOpensWith31AfterTheCardIsSwiped() {
-		Continue(2, "item0", "IDCard");
+		Saved("lastLevel", 2, "GameInProgress", 1, "item0", "IDCard");
+		StartMenu();
+		Continue();
 		GoToReader();
 		Assert.Equal("ReaderPad", Camera.main.transform.parent.name);
 		AudioSource error = GameObject.Find("ErrorSound").audio, success = GameObject.Find("SuccessSound").audio;
@@ -150,21 +103,21 @@ public class CardReaderTests : PuzzleTest {
 		Assert.True(error.isPlaying);
 		Assert.False(GameObject.Find("Key3").audio.isPlaying);
 
-		Use(0, At(0, -2, 5));
+		Use(0, OnScreen("Swiper"));
 		Assert.False(PlayerPrefs.HasKey("item0"));
 		COD_CRManager reader = Find<COD_CRManager>("CardReader");
 		Press(3);
 		Press(7);
 		Assert.True(GameObject.Find("Key7").audio.isPlaying);
-		Press("Enter");
+		TapOn("Enter");
 		Engine.Run(0.3f);
 		Assert.True(error.isPlaying);
 		Assert.Equal("", reader.code);
 		Press(1);
-		Press("Clear");
+		TapOn("Clear");
 		Press(3);
 		Press(1);
-		Press("Enter");
+		TapOn("Enter");
 		Engine.Run(0.3f);
 		Assert.True(success.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("CRComplete"));
@@ -175,6 +128,7 @@ public class CardReaderTests : PuzzleTest {
 		Assert.Equal("CardReader", Camera.main.transform.parent.name);
 
 		Restart();
+		Continue();
 		Assert.Equal("31", Find<COD_CRManager>("CardReader").code);
 		Assert.Null(GameObject.Find("CardLock"));
 		NoErrors();
@@ -183,10 +137,13 @@ public class CardReaderTests : PuzzleTest {
 	// The swipe is saved: after a reload the keys take input without a second card.
 	[Fact]
 	public void SwipedCardIsKeptOverAReload() {
-		Continue(2, "item0", "IDCard");
+		Saved("lastLevel", 2, "GameInProgress", 1, "item0", "IDCard");
+		StartMenu();
+		Continue();
 		GoToReader();
-		Use(0, At(0, -2, 5));
+		Use(0, OnScreen("Swiper"));
 		Restart();
+		Continue();
 		GoToReader();
 		Press(3);
 		Assert.True(GameObject.Find("Key3").audio.isPlaying);

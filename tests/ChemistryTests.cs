@@ -4,7 +4,15 @@ using Xunit;
 public class ChemistryTests : PuzzleTest {
 	const string Correct = "That should be right.", Incorrect = "That doesn't add up.", Again = "Tap again to close.";
 
-	protected override void Rooms() {
+	GameObject puzzle;
+
+	public ChemistryTests() {
+		Prefabs(Items);
+		Level(3, Kitchen);
+	}
+
+	/// <summary>The items, the chemistry sheet note and the molecule puzzle, as the prefabs hold them.</summary>
+	void Items() {
 		COD_ItemDatabase db = ItemDB();
 		db.chemA = Item("ChemicalA");
 		db.chemicalB = Item("ChemicalB");
@@ -19,9 +27,8 @@ public class ChemistryTests : PuzzleTest {
 		raw.title = "Chemistry";
 		raw.nonStandard = true;
 		raw.nonStandardPrefab = Sheet();
-		Scenes.NoteManager.transform.Find("NoteDB").GetComponent<COD_NoteDB>().chemSheet = note;
-		GameObject puzzle = Molecule();
-		Engine.RegisterLevel(3, () => { Scenes.LevelFrame(); Kitchen(puzzle); });
+		NoteDB().chemSheet = note;
+		puzzle = Molecule();
 	}
 
 	/// <summary>The chemistry sheet note: three answer boxes and a close button.</summary>
@@ -41,7 +48,7 @@ public class ChemistryTests : PuzzleTest {
 
 	/// <summary>Level 3's kitchen in the start view: the pan (the chemistry manager) ahead, the hob
 	/// to its right, and the pan's, mixture's and flames' faders.</summary>
-	static void Kitchen(GameObject puzzle) {
+	void Kitchen() {
 		COD_ChemPuzzleMgr pan = Thing(null, "Pan", "interact", 0.5f, 0.5f, 10).AddComponent<COD_ChemPuzzleMgr>();
 		foreach (string s in new[] { "ChemASound", "ChemBSound", "ChemCSound" }) Sound(Scenes.Child(pan.transform, s, 0));
 		pan.chem1 = "ChemicalA";
@@ -111,10 +118,9 @@ public class ChemistryTests : PuzzleTest {
 		script.yellowMat = script.greenMat = script.blueMat = new Material();
 	}
 
-	/// <summary>Taps a puzzle object where the puzzle camera sees it.</summary>
+	/// <summary>Taps a puzzle object and lets its move play out.</summary>
 	static void TapPuzzle(string name) {
-		Vector3 p = GameObject.Find(name).transform.position - GameObject.Find("Chemical_Puzzle").transform.position;
-		Host.Tap(At(-p.x, p.y, 10 - p.z));
+		TapOn(name);
 		Engine.Run(1.5f);
 	}
 
@@ -122,22 +128,22 @@ public class ChemistryTests : PuzzleTest {
 	static string RingOf(string dot) { return GameObject.Find(dot).transform.parent.parent.name; }
 
 	static void OpenSheet() {
-		Host.Tap(Host.Centre("NoteManager"));
+		Tap("NoteManager");
 		Engine.Run(0.6f);
-		Host.Tap(Host.Centre("NoteButton(Clone)"));
+		Tap("NoteButton(Clone)");
 		Engine.Run(0.6f);
 	}
 
 	static void Answer(int box, string text) {
-		Host.Tap(Host.Centre("S" + box));
+		Tap("S" + box);
 		TouchScreenKeyboard.last.text = text;
 		TouchScreenKeyboard.last.done = true;
 		Engine.Run(0.3f);
 	}
 
 	static void CloseSheet() {
-		Host.Tap(Host.Centre("Close"));
-		Host.Tap(Host.Centre("Close"));
+		Tap("Close");
+		Tap("Close");
 		Engine.Run(0.6f);
 	}
 
@@ -145,9 +151,11 @@ public class ChemistryTests : PuzzleTest {
 	// one does not; the answers are kept and two taps close the sheet.
 	[Fact]
 	public void ChemistrySheetChecksTheThreeAnswers() {
-		Continue(3, "note0", "ChemFormula", "noteLength", 1);
+		Saved("lastLevel", 3, "GameInProgress", 1, "note0", "ChemFormula", "noteLength", 1);
+		StartMenu();
+		Continue();
 		OpenSheet();
-		Host.Tap(Host.Centre("S1"));
+		Tap("S1");
 		Assert.Equal("???", TouchScreenKeyboard.last.text);
 		TouchScreenKeyboard.last.text = "25";
 		TouchScreenKeyboard.last.done = true;
@@ -162,10 +170,10 @@ public class ChemistryTests : PuzzleTest {
 		Assert.Contains(Correct, Engine.Drawn);
 		Assert.Equal(1, PlayerPrefs.GetInt("CMMComp"));
 		Assert.Equal("25 30 750", PlayerPrefs.GetString("MM1") + " " + PlayerPrefs.GetString("MM2") + " " + PlayerPrefs.GetString("MM3"));
-		Host.Tap(Host.Centre("Close"));
+		Tap("Close");
 		Assert.Contains(Again, Engine.Drawn);
 		Assert.NotNull(GameObject.Find("ChemistrySheet"));
-		Host.Tap(Host.Centre("Close"));
+		Tap("Close");
 		Engine.Run(0.6f);
 		Assert.Null(GameObject.Find("ChemistrySheet"));
 		NoErrors();
@@ -175,8 +183,10 @@ public class ChemistryTests : PuzzleTest {
 	// lights the hob only once all three are in, and the spoon starts the molecule puzzle.
 	[Fact]
 	public void ChemicalsHobAndSpoonStartTheMoleculePuzzle() {
-		Continue(3, "item0", "ChemicalA", "item1", "ChemicalB", "item2", "ChemicalC", "item3", "Full Lighter", "item4", "Spoon", "note0", "ChemFormula", "noteLength", 1);
-		Vector2 pan = At(0, 0, 10), hob = At(3, 0, 10);
+		Saved("lastLevel", 3, "GameInProgress", 1, "item0", "ChemicalA", "item1", "ChemicalB", "item2", "ChemicalC", "item3", "Full Lighter", "item4", "Spoon", "note0", "ChemFormula", "noteLength", 1);
+		StartMenu();
+		Continue();
+		Vector2 pan = OnScreen("Pan"), hob = OnScreen("Hob");
 		Use(0, pan);
 		Assert.Contains("I need to know how much to use first.", Engine.Drawn);
 		Assert.Equal("ChemicalA", PlayerPrefs.GetString("item0"));
@@ -185,7 +195,7 @@ public class ChemistryTests : PuzzleTest {
 		Answer(2, "30");
 		Answer(3, "750");
 		CloseSheet();
-		Host.Tap(Host.Centre("CloseButton"));
+		Tap("CloseButton");
 		Engine.Run(0.6f);
 
 		Use(0, pan);
@@ -223,8 +233,10 @@ public class ChemistryTests : PuzzleTest {
 	// towel and the pan is too hot.
 	[Fact]
 	public void MoleculePuzzleIsSolvedByMovingDotsAndTurningRings() {
-		Continue(3, "CMMComp", 1, "Chem1Added", 1, "Chem2Added", 1, "Chem3Added", 1, "KHobLit", 1, "CPuzzleEnabled", 1, "item0", "Towel");
-		Host.Tap(At(0, 0, 10));
+		Saved("lastLevel", 3, "GameInProgress", 1, "CMMComp", 1, "Chem1Added", 1, "Chem2Added", 1, "Chem3Added", 1, "KHobLit", 1, "CPuzzleEnabled", 1, "item0", "Towel");
+		StartMenu();
+		Continue();
+		TapOn("Pan");
 		Engine.Run(4.5f);
 		Assert.Equal("Chemical_Puzzle", Camera.main.transform.parent.name);
 		COD_MoleculeMgr mgr = Find<COD_MoleculeMgr>("Chemical_Puzzle");
@@ -247,16 +259,15 @@ public class ChemistryTests : PuzzleTest {
 		TapPuzzle("B8");
 		Assert.Equal("Molecule_MidRing", RingOf("B8"));
 		Assert.Equal(8, mgr.bluesCorrect);
-		Host.Tap(At(0, 0.6f, 10));
-		Engine.Run(1.5f);
+		TapPuzzle("Y8");
 		Assert.Equal(1, PlayerPrefs.GetInt("CPuzzleComplete"));
 		Engine.Run(1);
 		Assert.Null(GameObject.Find("Chemical_Puzzle"));
 		Assert.Equal("StartView", Camera.main.transform.parent.name);
 
-		Use(0, At(0, 0, 10));
+		Use(0, OnScreen("Pan"));
 		Assert.Equal("AcidTowel", PlayerPrefs.GetString("item0"));
-		Host.Tap(At(0, 0, 10));
+		TapOn("Pan");
 		Assert.Contains("It's far too hot to touch.", Engine.Drawn);
 		NoErrors();
 	}

@@ -10,7 +10,7 @@ public class InventoryTests : RoomTest {
 		COD_Item thread = Item("Thread", "A reel of thread."), gum = Item("Moist Gum"), key = Item("Small Key");
 		thread.combineTarget = "Moist Gum";
 		thread.combinationProduct = Item("Sticky Thread").gameObject;
-		Room(() => {
+		Level(1, () => {
 			Lay(thread, 400, 300);
 			Lay(gum, 500, 300);
 			Lay(key, 600, 300);
@@ -19,6 +19,7 @@ public class InventoryTests : RoomTest {
 			box.reqItem = "Small Key";
 			box.text2 = "It opened.";
 		});
+		StartMenu();
 		NewGame();
 		Tap(400, 300);
 		Tap(500, 300);
@@ -52,20 +53,25 @@ public class InventoryTests : RoomTest {
 	// the last slot full an interact object keeps its item.
 	[Fact]
 	public void ContinueRebuildsTheSlotsAndAFullInventoryRefusesMore() {
-		Room(() => {
+		Level(1, () => {
 			COD_FullInteract shelf = Interact("Shelf", 600, 300);
 			shelf.item = Item("Needle").gameObject;
 			shelf.oneShot = shelf.isDestroyed = true;
-		}, () => {
+		});
+		Prefabs(() => {
 			ItemDB().thread = Item("Thread").gameObject;
 			ItemDB().match = Item("Match").gameObject;
 		});
-		object[] saved = new object[24];
+		object[] saved = new object[26];
+		saved[0] = "GameInProgress";
+		saved[1] = 1;
 		for (int i = 0; i < 12; i++) {
-			saved[2 * i] = "item" + i;
-			saved[2 * i + 1] = i == 0 ? "Thread" : "Match";
+			saved[2 * i + 2] = "item" + i;
+			saved[2 * i + 3] = i == 0 ? "Thread" : "Match";
 		}
-		Continue(saved);
+		Saved(saved);
+		StartMenu();
+		Continue();
 		Assert.Equal(new[] { "Thread", "Match", "Match" }, new[] { Slot(0), Slot(1), Slot(11) });
 		OpenInventory();
 		GUITexture last = Find<GUITexture>("11");
@@ -101,12 +107,13 @@ public class InventoryTests : RoomTest {
 		// The phone is made at (25, 40, 0); its view's camera stands where every view's does.
 		Scenes.Child(phoneView.transform, "CamPos", 0).transform.localPosition = new Vector3(-24.5f, -39.5f, 0);
 		Action<COD_Item_Phone>(phone, 0).prefab = phoneView;
-		Room(() => {
+		Level(1, () => {
 			Lay(gum, 400, 300);
 			Lay(photo, 500, 300);
 			Lay(phone, 600, 300);
 			Put<COD_GenericTrigger>("DeskTrigger", "interact", 700, 200).destination = Scenes.View("Desk", Quaternion.Euler(0, 90, 0));
 		});
+		StartMenu();
 		NewGame();
 		Tap(400, 300);
 		Tap(500, 300);

@@ -11,26 +11,11 @@ public class LevelTests : GameTest {
 	// The level each level's door (in front of the start view) leads to.
 	readonly int[] door = { 0, 2, 1, 0 };
 
-	public LevelTests() { Levels(); }
-
-	void Levels() {
+	public LevelTests() {
 		for (int l = 1; l <= 3; l++) {
 			int n = l;
-			Engine.RegisterLevel(n, () => { Scenes.LevelFrame(); room(n); });
+			Level(n, () => room(n));
 		}
-	}
-
-	/// <summary>Quits and starts the game again: the saved prefs stay, everything else is new.</summary>
-	void Relaunch() {
-		Engine.Reset();
-		Scenes.Register();
-		Levels();
-		StartMenu();
-	}
-
-	void NewGame() {
-		Host.Tap(Host.Centre("NewGame"));
-		Engine.Run(2);
 	}
 
 	static GameObject Overlay(string name, float z, Type script) {
@@ -77,10 +62,8 @@ public class LevelTests : GameTest {
 	// level's fade-in with the music ramp, the phase-in, and the intro played once.
 	[Fact]
 	public void LevelStartKeepsManagersFadesInAndPlaysTheIntroOnce() {
+		Saved("SoundVolume", 40f);
 		StartMenu();
-		PlayerPrefs.SetFloat("SoundVolume", 40);
-		PlayerPrefs.Save();
-		Relaunch();
 		room = level => {
 			Door(level);
 			if (level == 1) {
@@ -93,8 +76,7 @@ public class LevelTests : GameTest {
 			}
 			if (level == 2) Overlay("PhaseIn", 200, typeof(COD_PhaseIn)).GetComponent<COD_PhaseIn>().reference = "Level2Phase";
 		};
-		Host.Tap(Host.Centre("NewGame"));
-		Engine.Run(1);
+		NewGame(1);
 		Assert.Equal(1, Application.loadedLevel);
 		GameObject[] managers = { GameObject.Find("InventoryManager"), GameObject.Find("NoteManager"), GameObject.Find("OptionsManager") };
 		foreach (GameObject m in managers) Assert.Equal(1, Count(m.name));
@@ -187,12 +169,11 @@ public class LevelTests : GameTest {
 		Engine.Key(KeyCode.Escape);
 		Engine.Frame();
 		Engine.Run(1);
-		Host.Tap(Host.Centre("Yes"));
+		Tap("Yes");
 		Engine.Frame();
 		Assert.True(Engine.QuitRequested);
-		Relaunch();
-		Host.Tap(Host.Centre("LoadGame"));
-		Engine.Run(1);
+		Restart();
+		Continue(1);
 		Assert.Equal(1, Application.loadedLevel);
 		look = Camera.main.GetComponent<COD_SphericalCamera>();
 		Assert.Equal(80, look.rotationX, 3);
@@ -273,7 +254,7 @@ public class LevelTests : GameTest {
 		Assert.False(insideWall.enabled);
 		Engine.Run(1.5f);
 
-		Host.Tap(Host.Centre("BackButton"));
+		Tap("BackButton");
 		Engine.Run(1);
 		Assert.Same(start, cam.parent);
 		Assert.False(fade.fading);
@@ -322,11 +303,6 @@ public class LevelTests : GameTest {
 		NoErrors();
 	}
 
-	static void Tap(Transform button) {
-		Rect r = button.guiTexture.ScreenRect();
-		Host.Tap(new Vector2(r.x + r.width / 2, r.y + r.height / 2));
-	}
-
 	// J15: the options button fades the pane in over the notes button; Audio and Controls open
 	// their panels and come back; the back button closes the pane; Exit quits.
 	[Fact]
@@ -336,32 +312,32 @@ public class LevelTests : GameTest {
 		GameObject options = GameObject.Find("OptionsManager"), notes = GameObject.Find("NoteManager");
 		Transform ui = options.transform.Find("OptionsUI"), group = ui.Find("Options");
 		Assert.Equal(0.5f, Alpha(notes));
-		Host.Tap(Host.Centre("OptionsManager"));
+		Tap("OptionsManager");
 		Engine.Run(1);
 		Assert.Equal(0.5f, Alpha(ui.gameObject));
 		Assert.False(options.guiTexture.enabled);
 		Assert.Equal(0, Alpha(notes));
 		Assert.Equal(0.5f, Alpha(group.Find("Audio").gameObject));
 		foreach (string panel in new[] { "Audio", "Controls" }) {
-			Tap(group.Find(panel));
+			Tap(group.Find(panel).guiTexture);
 			Engine.Run(1.5f);
 			Transform shown = ui.Find(panel);
 			Assert.False(group.gameObject.active);
 			Assert.Equal(0.5f, Alpha(shown.Find("Header").gameObject));
-			Tap(shown.Find("BackButton"));
+			Tap(shown.Find("BackButton").guiTexture);
 			Engine.Run(1.5f);
 			Assert.False(shown.gameObject.active);
 			Assert.Equal(0.5f, Alpha(group.Find("Header").gameObject));
 		}
-		Tap(group.Find("BackButton"));
+		Tap(group.Find("BackButton").guiTexture);
 		Engine.Run(1);
 		Assert.False(ui.gameObject.active);
 		Assert.True(options.guiTexture.enabled);
 		Assert.Equal(0.5f, Alpha(options));
 		Assert.Equal(0.5f, Alpha(notes));
-		Host.Tap(Host.Centre("OptionsManager"));
+		Tap("OptionsManager");
 		Engine.Run(1);
-		Tap(group.Find("Exit"));
+		Tap(group.Find("Exit").guiTexture);
 		Assert.True(Engine.QuitRequested);
 		NoErrors();
 	}

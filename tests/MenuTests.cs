@@ -1,6 +1,3 @@
-using System.Globalization;
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,22 +5,6 @@ using Xunit;
 public class MenuTests : GameTest {
 	const float U = 6; // posUnit at 1024 x 600: 1% of the screen height
 	static readonly float Button = 430f / 73;
-
-	/// <summary>A saved game left by an earlier run (ints and floats).</summary>
-	void Saved(params (string key, object value)[] prefs) {
-		File.WriteAllLines(prefsFile, prefs.Select(p => (p.value is int ? "i\t" : "f\t") + p.key + "\t" + System.Convert.ToString(p.value, CultureInfo.InvariantCulture)));
-	}
-
-	/// <summary>The player starts the game again: a new run on the same save file.</summary>
-	void Restart() {
-		Engine.Reset();
-		COD_GameManager.newGame = false;
-		COD_GameManager.guiAlphaOverride = 1;
-		Scenes.Register();
-		StartMenu();
-	}
-
-	static void Tap(string name) { Host.Tap(Host.Centre(name)); }
 
 	/// <summary>The GUITexture at a path under an active object, e.g. "OptionsPane/Options/Header".</summary>
 	static GUITexture G(string path) {
@@ -41,7 +22,7 @@ public class MenuTests : GameTest {
 	// J1: title and buttons from posUnit, one GameManager and OptionsPane, Load only with a game in progress, music volume.
 	[Fact]
 	public void StartMenuLaysOutAndShowsLoadOnlyForAGameInProgress() {
-		Saved(("MusicVolume", 70f));
+		Saved("MusicVolume", 70f);
 		StartMenu();
 		float title = 500f / 128;
 		AssertRect(G("Title").ScreenRect(), 512 - 12.5f * title * U, 600 - 34 * U, 25 * title * U, 25 * U);
@@ -56,7 +37,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(0.01f * 70, Find<AudioSource>("MusicMgr").volume, 4);
 		NoErrors();
 
-		Saved(("GameInProgress", 1), ("MusicVolume", 20f));
+		Saved("GameInProgress", 1, "MusicVolume", 20f);
 		Restart();
 		Assert.True(G("LoadGame").enabled);
 		Assert.Equal(0.01f * 20, Find<AudioSource>("MusicMgr").volume, 4);
@@ -66,7 +47,7 @@ public class MenuTests : GameTest {
 	// J2: New Game wipes the save but keeps the volumes and loads level 1; with a game in progress it asks first.
 	[Fact]
 	public void NewGameStartsAfreshOrAsksWhenAGameIsInProgress() {
-		Saved(("SoundVolume", 40f), ("MusicVolume", 70f), ("L1CX", 30f));
+		Saved("SoundVolume", 40f, "MusicVolume", 70f, "L1CX", 30f);
 		StartMenu();
 		Tap("NewGame");
 		Engine.Run(0.5f);
@@ -81,7 +62,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("lastLevel"));
 		NoErrors();
 
-		Saved(("GameInProgress", 1), ("lastLevel", 2), ("SoundVolume", 40f), ("MusicVolume", 70f));
+		Saved("GameInProgress", 1, "lastLevel", 2, "SoundVolume", 40f, "MusicVolume", 70f);
 		Restart();
 		Tap("NewGame");
 		Engine.Run(0.6f);
@@ -109,7 +90,7 @@ public class MenuTests : GameTest {
 	// J3: Continue loads the saved level with newGame cleared.
 	[Fact]
 	public void LoadGameContinuesAtTheSavedLevel() {
-		Saved(("GameInProgress", 1), ("lastLevel", 2));
+		Saved("GameInProgress", 1, "lastLevel", 2);
 		StartMenu();
 		COD_GameManager.newGame = true;
 		Tap("LoadGame");
@@ -159,7 +140,7 @@ public class MenuTests : GameTest {
 	// J5: sliders from the stored volumes, a live music drag saved on release, the sound slider, back.
 	[Fact]
 	public void AudioSlidersSetAndSaveTheVolumes() {
-		Saved(("SoundVolume", 25f));
+		Saved("SoundVolume", 25f);
 		StartMenu();
 		Tap("Options");
 		Engine.Run(1.1f);
@@ -272,8 +253,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 
 		Restart();
-		Tap("NewGame");
-		Engine.Run(1.1f);
+		NewGame(1.1f);
 		Host.Drag(new Vector2(512, 300), new Vector2(612, 330));
 		Engine.Key(KeyCode.Escape);
 		Engine.Run(0.6f);
@@ -286,8 +266,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 
 		Restart();
-		Tap("LoadGame");
-		Engine.Run(1.1f);
+		Continue(1.1f);
 		Tap("OptionsManager");
 		Engine.Run(1.1f);
 		Tap("Exit");

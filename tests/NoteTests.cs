@@ -9,7 +9,7 @@ public class NoteTests : RoomTest {
 	// and closes; a tap shows the note, a drag scrolls it, two taps close it.
 	[Fact]
 	public void NotesAreCollectedReadScrolledAndClosed() {
-		Room(() => {
+		Level(1, () => {
 			COD_NoteInteract letter = Put<COD_NoteInteract>("Letter", "envInteract", 500, 300);
 			letter.note = Note("Note1", "A letter", Long);
 			letter.reference = "Letter";
@@ -18,7 +18,9 @@ public class NoteTests : RoomTest {
 			COD_FullInteract bottle = Interact("Bottle", 650, 300);
 			bottle.specActions = true;
 			Scenes.Child(bottle.transform, "SpecAction", 0, typeof(COD_BottleNote)).GetComponent<COD_BottleNote>().note = Note("Note2", "In a bottle", "Help.");
-		}, Frame);
+		});
+		Prefabs(Frame);
+		StartMenu();
 		NewGame();
 		Tap(500, 300);
 		Assert.Contains("A letter.", Engine.Drawn);
@@ -34,7 +36,7 @@ public class NoteTests : RoomTest {
 		GUITexture[] entries = Entries();
 		Assert.Equal(new[] { "A letter", "In a bottle" }, entries.Select(e => e.transform.Find("NoteTitle").guiText.text));
 
-		Host.Tap(Centre(entries[0]));
+		Tap(entries[0]);
 		Engine.Run(0.6f);
 		Assert.Contains("A letter", Engine.Drawn);
 		Assert.Contains(Long, Engine.Drawn);
@@ -60,7 +62,7 @@ public class NoteTests : RoomTest {
 	// notes scroll; the other kinds of note show their own displays (COD_NoteDisplayAlt, COD_NoteDisplayImg).
 	[Fact]
 	public void ContinueRebuildsNotesThatScrollAndShowTheirKinds() {
-		Room(() => { }, () => {
+		Prefabs(() => {
 			Frame();
 			COD_NoteDB db = NoteDB();
 			db.note1 = db.note2 = db.note3 = db.note4 = db.note5 = db.note6 = Note("Note1", "Diary", "Dear diary.");
@@ -75,8 +77,10 @@ public class NoteTests : RoomTest {
 			db.encKey.GetComponent<COD_RawNote>().nonStandardPrefab = text.gameObject;
 			db.prNote.GetComponent<COD_RawNote>().nonStandardPrefab = picture.gameObject;
 		});
-		Continue("noteLength", 8, "note0", "Note1", "note1", "Note2", "note2", "Note3", "note3", "Note4",
+		Saved("GameInProgress", 1, "noteLength", 8, "note0", "Note1", "note1", "Note2", "note2", "Note3", "note3", "Note4",
 			"note4", "Note5", "note5", "Note6", "note6", "EncKey", "note7", "PRNote");
+		StartMenu();
+		Continue();
 		Tap("NoteManager");
 		Engine.Run(0.6f);
 		Assert.Equal(8, Entries().Length);
@@ -87,7 +91,7 @@ public class NoteTests : RoomTest {
 		Assert.Equal(y + 2 * 13 * COD_GameManager.posUnit, top.ScreenRect().y);
 		Assert.Equal(new[] { "Key", "Report" }, Entries().Skip(6).Select(e => e.transform.Find("NoteTitle").guiText.text));
 
-		Host.Tap(Centre(Entries()[6]));
+		Tap(Entries()[6]);
 		Engine.Run(0.6f);
 		Assert.Contains("A is for apple.", Engine.Drawn);
 		Assert.DoesNotContain("Key", Engine.Drawn);
@@ -96,7 +100,7 @@ public class NoteTests : RoomTest {
 		Engine.Run(0.6f);
 		Assert.Null(GameObject.Find("TextNote"));
 
-		Host.Tap(Centre(Entries()[7]));
+		Tap(Entries()[7]);
 		Engine.Run(0.6f);
 		Assert.Contains("texture picture", Engine.Drawn);
 		Tap(500, 300);
@@ -116,10 +120,5 @@ public class NoteTests : RoomTest {
 
 	static GUITexture[] Entries() {
 		return Host.Shown().Where(g => g.GetComponent<COD_NoteButton>() != null).OrderBy(g => g.ScreenRect().y).ToArray();
-	}
-
-	static Vector2 Centre(GUITexture g) {
-		Rect r = g.ScreenRect();
-		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 	}
 }

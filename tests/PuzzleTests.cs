@@ -9,22 +9,23 @@ public class PuzzleTests : GameTest {
 	// J22: the chest opens the sliding puzzle, then the rotating one, then the drawers, and at once when both are done.
 	[Fact]
 	public void DrawerPuzzlesRunInOrderAndOpenTheDrawers() {
-		Play(DrawerRoom);
+		Level(1, DrawerRoom);
+		StartMenu();
 		NewGame();
 		Transform cam = Camera.main.transform;
-		Host.Tap(Px(At("ToChest")));
+		TapOn("ToChest");
 		Engine.Run(1.1f);
-		DoubleTap(Px(At("Chest")));
+		DoubleTap(OnScreen("Chest"));
 		Engine.Run(1.1f);
 		Assert.Equal("Sliding_Puzzle", cam.parent.name);
 		Assert.Equal("ChestView", Find<COD_BackButton>("BackButton").dest.name);
 		// A drag mostly to the right keeps block A on its row; released short of a cell it snaps on.
 		Transform a = GameObject.Find("A").transform;
-		Host.Drag(Px(a.position), Px(a.position) + new Vector2(0.8f, 0.3f) * Cell);
+		Host.Drag(OnScreen(a.position), OnScreen(a.position) + new Vector2(0.8f, 0.3f) * Cell);
 		Engine.Run(0.5f);
 		Near(new Vector3(-3.88f, -0.73f, 1), a.localPosition);
 		// A long drag stops at the last cell its rays find free, next to block B.
-		Host.Drag(Px(a.position), Px(a.position) + new Vector2(3, 0) * Cell);
+		Host.Drag(OnScreen(a.position), OnScreen(a.position) + new Vector2(3, 0) * Cell);
 		Engine.Run(0.5f);
 		Near(new Vector3(-5.1f, -0.73f, 1), a.localPosition);
 
@@ -49,7 +50,7 @@ public class PuzzleTests : GameTest {
 		AudioSource sound = Find<AudioSource>("SpecAction");
 		Engine.Run(1);
 		Assert.False(sound.isPlaying);
-		DoubleTap(Px(At("Chest")));
+		DoubleTap(OnScreen("Chest"));
 		Assert.True(sound.isPlaying);
 		Assert.Equal("ChestView", cam.parent.name);
 		Assert.False(Find<COD_FadeCamera>("TransitionManager").fading);
@@ -60,17 +61,18 @@ public class PuzzleTests : GameTest {
 	// COD_RotatingStart puts the camera straight on its puzzle, orthographic.
 	[Fact]
 	public void SlidingStartAndRotatingStartOpenTheirPuzzles() {
-		Play(StartersRoom);
+		Level(1, StartersRoom);
+		StartMenu();
 		NewGame();
 		Transform cam = Camera.main.transform;
-		Host.Tap(Px(At("SlidingStart")));
+		TapOn("SlidingStart");
 		Engine.Run(1.1f);
 		Assert.Equal("SlidingStart", cam.parent.parent.name);
 		Near(cam.parent.Find("CamPos").position, cam.position);
-		Host.Tap(Host.Centre("BackButton"));
+		Tap("BackButton");
 		Engine.Run(1.1f);
 		Assert.Equal("Desk", cam.parent.name);
-		Host.Tap(Px(At("RotatingStart")));
+		TapOn("RotatingStart");
 		Near(new Vector3(0.5f, 0.5f, 40), cam.position);
 		Assert.True(Camera.main.orthographic);
 		Assert.Equal(2.56f, Camera.main.orthographicSize);
@@ -81,15 +83,14 @@ public class PuzzleTests : GameTest {
 	// 30 px a unit (600 / 20), slides one slot and snaps, and the solved grid finishes once.
 	[Fact]
 	public void GridPuzzleNeedsThePieceAndFinishesOnce() {
-		Play(GridRoom);
-		PlayerPrefs.SetFloat("SoundVolume", 40);
-		PlayerPrefs.Save();
-		Restart();
+		Level(1, GridRoom);
+		Saved("SoundVolume", 40f);
+		StartMenu();
 		NewGame();
-		Host.Tap(Px(At("Puzzle Piece")));
-		Host.Tap(Px(At("ToPuzzle")));
+		TapOn("Puzzle Piece");
+		TapOn("ToPuzzle");
 		Engine.Run(1.1f);
-		Vector2 box = Px(At("Box3x3"));
+		Vector2 box = OnScreen("Box3x3");
 		DoubleTap(box);
 		Assert.Contains("Something is missing.", Engine.Drawn);
 		Assert.Null(GameObject.Find("GridPuzzle"));
@@ -103,10 +104,10 @@ public class PuzzleTests : GameTest {
 		Assert.Equal(10, Camera.main.orthographicSize);
 
 		Transform piece = GameObject.Find("P").transform;
-		Vector2 p = Px(piece.position);
+		Vector2 p = OnScreen(piece.position);
 		Host.Drag(p, p - new Vector2(200, 0));
 		Assert.Equal(6.25f, piece.position.x, 2);
-		Host.Drag(slot, Px(At("PieceSlot")));
+		Host.Drag(slot, OnScreen("PieceSlot"));
 		Press(p);
 		Move(p, p - new Vector2(90, 0));
 		Assert.Equal(3.25f, piece.position.x, 2);
@@ -125,6 +126,7 @@ public class PuzzleTests : GameTest {
 		Assert.False(Camera.main.orthographic);
 		Engine.Run(1);
 		Assert.Equal("PuzzleView", cam.parent.name);
+		Restart();
 		Continue();
 		Assert.NotNull(GameObject.Find("ToPuzzle"));
 		Assert.Null(GameObject.Find("Box3x3"));
@@ -134,22 +136,23 @@ public class PuzzleTests : GameTest {
 	// J24: the dial opens after the clue, 1-8-7-8 phases to level 1, and then COD_PhaseTo2 phases to level 2.
 	[Fact]
 	public void PhaseDialOpensAfterTheClueAndPhasesBetweenLevels() {
-		Play(PhaseRoom);
+		Level(1, PhaseRoom);
+		StartMenu();
 		NewGame();
 		Transform cam = Camera.main.transform;
-		Host.Tap(Px(At("PhaseTo2")));
+		TapOn("PhaseTo2");
 		Engine.Run(1.1f);
 		Assert.Equal("Beyond", cam.parent.name);
-		Host.Tap(Host.Centre("BackButton"));
+		Tap("BackButton");
 		Engine.Run(1.1f);
-		DoubleTap(Px(At("Dial")));
+		DoubleTap(OnScreen("Dial"));
 		Assert.Contains("Guessing it would be pointless. There must be clues somewhere...", Engine.Drawn);
 		// A double tap's second release starts another count, so the dial takes taps again 1.5 s on.
 		Engine.Run(1.6f);
-		DoubleTap(Px(At("Diary")));
+		DoubleTap(OnScreen("Diary"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DN"));
 		Engine.Run(0.6f);
-		DoubleTap(Px(At("Dial")));
+		DoubleTap(OnScreen("Dial"));
 		Engine.Run(1.1f);
 		Assert.Equal("DialView", cam.parent.name);
 		Turn("Down2", 1);
@@ -169,7 +172,7 @@ public class PuzzleTests : GameTest {
 		Engine.Run(2);
 		Assert.Null(GameObject.Find("Dial"));
 		Assert.False(Find<GUITexture>("WhiteOut").enabled);
-		Host.Tap(Px(At("PhaseTo2")));
+		TapOn("PhaseTo2");
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2Phase"));
 		Engine.Run(2.1f);
 		Assert.Equal(2, Application.loadedLevel);
@@ -180,11 +183,12 @@ public class PuzzleTests : GameTest {
 	// two taps close the note; opening it again reuses the one set of hitboxes.
 	[Fact]
 	public void OldNoteCipherStepsResetsAndCloses() {
-		Play(OldNoteRoom);
+		Level(1, OldNoteRoom);
+		StartMenu();
 		NewGame();
 		Transform cam = Camera.main.transform;
-		Host.Tap(Px(At("OldNote")));
-		Host.Tap(Host.Centre("NoteManager"));
+		TapOn("OldNote");
+		Tap("NoteManager");
 		Engine.Run(0.6f);
 		Vector2 entry = Host.Centre("NoteButton(Clone)");
 		Host.Tap(entry);
@@ -201,20 +205,20 @@ public class PuzzleTests : GameTest {
 		Assert.Equal(new Vector3(528, 72, 456), new Vector3(r.y, r.width, letter.ScreenRect().y));
 
 		Renderer k = boxes.Find("K").renderer;
-		Host.Tap(Mid(ten));
+		Tap(ten);
 		Assert.Equal("b1", letter.texture.name);
 		Assert.Equal("L1", k.material.mainTexture.name);
 		Assert.True(k.material.color.g > 0.2f);
 		Assert.Equal(1, PlayerPrefs.GetInt("ONL10"));
 		Engine.Run(1.1f);
 		Assert.True(k.material.color.g < 0.01f);
-		for (int i = 0; i < 26; i++) Host.Tap(Mid(ten));
+		for (int i = 0; i < 26; i++) Tap(ten);
 		Assert.Equal("b0", letter.texture.name);
 		Assert.Equal("default", k.material.mainTexture.name);
 		Assert.Equal(0, PlayerPrefs.GetInt("ONL10"));
 
-		Host.Tap(Mid(boxes.Find("SymbolsLower/1").guiTexture));
-		Vector2 reset = Mid(boxes.Find("SymbolsLower/21").guiTexture);
+		Tap(boxes.Find("SymbolsLower/1").guiTexture);
+		Vector2 reset = Centre(boxes.Find("SymbolsLower/21").guiTexture);
 		Host.Tap(reset);
 		Assert.Contains("Do you want to reset all letters? Tap the reset button again to confirm.", Engine.Drawn);
 		Engine.Run(3.1f);
@@ -223,7 +227,7 @@ public class PuzzleTests : GameTest {
 		Host.Tap(reset);
 		Assert.Equal(0, PlayerPrefs.GetInt("ONL1"));
 
-		Vector2 note = Mid(boxes.Find("CloseHit").guiTexture);
+		Vector2 note = Centre(boxes.Find("CloseHit").guiTexture);
 		Host.Tap(note);
 		Assert.Same(boxes.Find("CamPos"), cam.parent);
 		Host.Tap(note);
@@ -240,37 +244,6 @@ public class PuzzleTests : GameTest {
 	}
 
 	// Driving ---------------------------------------------------------------------------------------
-
-	Action room;
-
-	void Play(Action build) {
-		room = build;
-		Engine.RegisterLevel(1, () => { Scenes.LevelFrame(); room(); });
-		StartMenu();
-	}
-
-	/// <summary>The game closed and started again on the same save file.</summary>
-	void Restart() {
-		Engine.Reset();
-		Scenes.Register();
-		Play(room);
-	}
-
-	static void NewGame() {
-		Host.Tap(Host.Centre("NewGame"));
-		Engine.Run(2);
-	}
-
-	void Continue() {
-		Restart();
-		Host.Tap(Host.Centre("LoadGame"));
-		Engine.Run(2);
-	}
-
-	static void DoubleTap(Vector2 point) {
-		Host.Tap(point);
-		Host.Tap(point);
-	}
 
 	static void Press(Vector2 at) {
 		Engine.Touch(at, TouchPhase.Began, Vector2.zero);
@@ -291,28 +264,11 @@ public class PuzzleTests : GameTest {
 	}
 
 	static void Turn(string button, int taps) {
-		for (int i = 0; i < taps; i++) Host.Tap(Px(At(button)));
+		for (int i = 0; i < taps; i++) TapOn(button);
 	}
 
 	/// <summary>Screen pixels of one sliding-puzzle cell: 1.22 units at 600 / 5.12 px a unit.</summary>
 	const float Cell = 1.22f * 600 / 5.12f;
-
-	static Vector3 At(string name) {
-		return GameObject.Find(name).transform.position;
-	}
-
-	/// <summary>Where the main camera shows a world point on screen.</summary>
-	static Vector2 Px(Vector3 world) {
-		Camera cam = Camera.main;
-		Vector3 p = cam.transform.InverseTransformPoint(world);
-		float k = cam.orthographic ? 1 / cam.orthographicSize : 1 / (p.z * Mathf.Tan(cam.fov * 0.5f * Mathf.Deg2Rad));
-		return new Vector2(Screen.width / 2 + p.x * k * Screen.height / 2, Screen.height / 2 + p.y * k * Screen.height / 2);
-	}
-
-	static Vector2 Mid(GUITexture g) {
-		Rect r = g.ScreenRect();
-		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-	}
 
 	static void Near(Vector3 expected, Vector3 actual) {
 		Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual);
@@ -339,11 +295,6 @@ public class PuzzleTests : GameTest {
 		return go;
 	}
 
-	static T Sound<T>(GameObject go, float length) where T : Component {
-		go.AddComponent<AudioSource>().clip = Scenes.Clip(length);
-		return go.GetComponent<T>();
-	}
-
 	/// <summary>A COD_FullInteract that is double-tapped (tag envInteract), with Unity's empty strings.</summary>
 	static COD_FullInteract Interact(Transform parent, string name, Vector3 local, string reference) {
 		COD_FullInteract f = Solid(parent, name, "envInteract", local, Vector3.one, typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
@@ -363,7 +314,7 @@ public class PuzzleTests : GameTest {
 		Trigger(null, "ToChest", new Vector3(0.5f, 0.5f, 10), chestView);
 		COD_FullInteract chest = Interact(chestView.transform, "Chest", new Vector3(0, 0, 6), "Chest");
 		chest.specActions = true;
-		COD_DrawerPuzzles puzzles = Sound<COD_DrawerPuzzles>(Obj(chest.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_DrawerPuzzles)), 1);
+		COD_DrawerPuzzles puzzles = Sound(Obj(chest.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_DrawerPuzzles)), 1).GetComponent<COD_DrawerPuzzles>();
 		puzzles.origin = chestView;
 		GameObject drawer = Solid(chestView.transform, "Drawers_Bottom", "Untagged", new Vector3(0, -3, 6), Vector3.one, typeof(Renderer), typeof(COD_BotDrawer));
 		Solid(drawer.transform, "Drawers_BottomHit", "Untagged", Vector3.zero, Vector3.one);
@@ -419,7 +370,7 @@ public class PuzzleTests : GameTest {
 		box.itemNeeded = box.specActions = box.saveTrigger = true;
 		box.reqItem = "Puzzle Piece";
 		box.fText = "Something is missing.";
-		COD_3x3Start start = Sound<COD_3x3Start>(Obj(box.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_3x3Start)), 1);
+		COD_3x3Start start = Sound(Obj(box.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_3x3Start)), 1).GetComponent<COD_3x3Start>();
 		start.origin = view;
 
 		// The grid as COD_3x3Start turns it, (-90, 90, 0) at (0, 0, 100): slots 6.25 apart in world x and y,
@@ -445,7 +396,7 @@ public class PuzzleTests : GameTest {
 			GameObject p = place(i == 2 ? "P" : "Piece" + i, "3x3Piece", slot);
 			p.AddComponent<BoxCollider>().size = new Vector3(6, 6, 1);
 			p.AddComponent<COD_PuzzlePiece>().destination = i == 2 ? slot - new Vector3(6.25f, 0, 0) : slot;
-			Sound<COD_PuzzlePiece>(p, 0.2f);
+			Sound(p, 0.2f);
 			Obj(p.transform, "LeftSensor", "Untagged", new Vector3(-6.25f, 0, -5));
 			Obj(p.transform, "RightSensor", "Untagged", new Vector3(6.25f, 0, -5));
 			Obj(p.transform, "TopSensor", "Untagged", new Vector3(0, 6.25f, -5));
@@ -457,9 +408,9 @@ public class PuzzleTests : GameTest {
 		GameObject startView = GameObject.Find("StartView"), whiteOut = Scenes.Gui(null, "WhiteOut", 0, "Untagged");
 		whiteOut.transform.position = new Vector3(0.5f, 0.5f, 0);
 		whiteOut.guiTexture.enabled = false;
-		COD_PhaseTo1 to1 = Sound<COD_PhaseTo1>(Obj(null, "PhaseTo1", "Untagged", new Vector3(0, -20, 0), typeof(COD_PhaseTo1)), 2);
+		COD_PhaseTo1 to1 = Sound(Obj(null, "PhaseTo1", "Untagged", new Vector3(0, -20, 0), typeof(COD_PhaseTo1)), 2).GetComponent<COD_PhaseTo1>();
 		to1.whiteOut = whiteOut;
-		COD_PhaseTo2 to2 = Sound<COD_PhaseTo2>(Solid(null, "PhaseTo2", "interact", new Vector3(4, 0.5f, 10), Vector3.one, typeof(Renderer), typeof(COD_PhaseTo2)), 2);
+		COD_PhaseTo2 to2 = Sound(Solid(null, "PhaseTo2", "interact", new Vector3(4, 0.5f, 10), Vector3.one, typeof(Renderer), typeof(COD_PhaseTo2)), 2).GetComponent<COD_PhaseTo2>();
 		to2.whiteOut = whiteOut;
 		to2.destination = Scenes.View("Beyond", Quaternion.Euler(0, 180, 0));
 
@@ -481,8 +432,8 @@ public class PuzzleTests : GameTest {
 		for (int n = 1; n <= 4; n++) {
 			Obj(puzzle.transform, "N" + n, "Untagged", new Vector3(n - 2.5f, 0, 0), typeof(Renderer));
 			if (n == 1) continue;
-			Sound<COD_PhaseIncrease>(Solid(puzzle.transform, "Up" + n, "rotatingPiece", new Vector3(n - 2.5f, 1, 0), Vector3.one * 0.8f, typeof(COD_PhaseIncrease)), 0.2f).n = n;
-			Sound<COD_PhaseDecrease>(Solid(puzzle.transform, "Down" + n, "rotatingPiece", new Vector3(n - 2.5f, -1, 0), Vector3.one * 0.8f, typeof(COD_PhaseDecrease)), 0.2f).n = n;
+			Sound(Solid(puzzle.transform, "Up" + n, "rotatingPiece", new Vector3(n - 2.5f, 1, 0), Vector3.one * 0.8f, typeof(COD_PhaseIncrease)), 0.2f).GetComponent<COD_PhaseIncrease>().n = n;
+			Sound(Solid(puzzle.transform, "Down" + n, "rotatingPiece", new Vector3(n - 2.5f, -1, 0), Vector3.one * 0.8f, typeof(COD_PhaseDecrease)), 0.2f).GetComponent<COD_PhaseDecrease>().n = n;
 		}
 	}
 

@@ -1,52 +1,8 @@
 using System;
 using UnityEngine;
 
-/// <summary>Level 1 as the start's level frame plus a room built here, as the scene file would
-/// hold it, played through the game's own input as the player does.</summary>
+/// <summary>Builders for a room in level 1 placed under screen points, and the inventory's drags.</summary>
 public abstract class RoomTest : GameTest {
-	Action room, prefabs;
-
-	/// <summary>Level 1 becomes the frame plus room; prefabs fills in the start's prefabs (again on a restart).</summary>
-	protected void Room(Action room, Action prefabs = null) {
-		this.room = room;
-		this.prefabs = prefabs;
-		Register();
-	}
-
-	void Register() {
-		if (prefabs != null) prefabs();
-		Engine.RegisterLevel(1, () => { Scenes.LevelFrame(); room(); });
-	}
-
-	protected void NewGame() {
-		StartMenu();
-		Tap("NewGame");
-		Engine.Run(2);
-	}
-
-	/// <summary>A game saved by an earlier session (keys with int or string values): the game starts again and Continue is tapped.</summary>
-	protected void Continue(params object[] saved) {
-		StartMenu();
-		PlayerPrefs.SetInt("GameInProgress", 1);
-		for (int i = 0; i < saved.Length; i += 2) {
-			if (saved[i + 1] is int n) PlayerPrefs.SetInt((string)saved[i], n);
-			else PlayerPrefs.SetString((string)saved[i], (string)saved[i + 1]);
-		}
-		PlayerPrefs.Save();
-		Restart();
-	}
-
-	/// <summary>The game is quit and started again over the same save file, and Continue is tapped.</summary>
-	protected void Restart() {
-		Engine.Reset();
-		COD_GameManager.newGame = false;
-		Scenes.Register();
-		Register();
-		StartMenu();
-		Tap("LoadGame");
-		Engine.Run(2);
-	}
-
 	/// <summary>An object with a renderer and a unit box collider.</summary>
 	protected static GameObject Thing(Transform parent, string name, string tag, params Type[] components) {
 		GameObject go = Scenes.Child(parent, name, 0, typeof(Renderer), typeof(BoxCollider));
@@ -84,11 +40,6 @@ public abstract class RoomTest : GameTest {
 		return item;
 	}
 
-	/// <summary>The item and note databases of the start's manager prefabs.</summary>
-	protected static COD_ItemDatabase ItemDB() { return Scenes.InventoryManager.transform.Find("ItemDB").GetComponent<COD_ItemDatabase>(); }
-
-	protected static COD_NoteDB NoteDB() { return Scenes.NoteManager.transform.Find("NoteDB").GetComponent<COD_NoteDB>(); }
-
 	/// <summary>An item lying in the room under screen point (x, y).</summary>
 	protected static void Lay(COD_Item prefab, float x, float y) {
 		UnityEngine.Object.Instantiate(prefab.gameObject, Camera.main.ScreenPointToRay(new Vector2(x, y)).GetPoint(10), Quaternion.identity);
@@ -112,10 +63,6 @@ public abstract class RoomTest : GameTest {
 		return go.AddComponent<T>();
 	}
 
-	protected static void Tap(float x, float y) { Host.Tap(new Vector2(x, y)); }
-	protected static void Tap(string shown) { Host.Tap(Host.Centre(shown)); }
-	protected static void DoubleTap(float x, float y) { Tap(x, y); Tap(x, y); }
-
 	protected static void OpenInventory() {
 		Vector2 arrow = Host.Centre("Arrow");
 		Host.Drag(arrow, arrow + new Vector2(200, 0));
@@ -125,10 +72,4 @@ public abstract class RoomTest : GameTest {
 	protected static string Slot(int i) { return Find<GUITexture>(i.ToString()).texture.name; }
 
 	protected static void DragSlot(int i, float x, float y) { Host.Drag(Host.Centre(i.ToString()), new Vector2(x, y)); }
-
-	protected static AudioSource Sound(GameObject go, float length) {
-		AudioSource a = go.AddComponent<AudioSource>();
-		a.clip = Scenes.Clip(length);
-		return a;
-	}
 }

@@ -9,7 +9,7 @@ public class RoomTests : RoomTest {
 	[Fact]
 	public void FullInteractShowsTextActsOnADoubleTapAndStaysUsed() {
 		GameObject file = Note("Note3", "Case file", "Closed.");
-		Room(() => {
+		Level(1, () => {
 			COD_FullInteract cupboard = Interact("Cupboard", 500, 300);
 			cupboard.text = "A cupboard.";
 			cupboard.text2 = "Something inside.";
@@ -25,10 +25,12 @@ public class RoomTests : RoomTest {
 			safe.itemNeeded = true;
 			safe.reqItem = "Code";
 			safe.fText = "It's locked.";
-		}, () => {
+		});
+		Prefabs(() => {
 			ItemDB().key = Item("Small Key").gameObject;
 			NoteDB().note3 = file;
 		});
+		StartMenu();
 		NewGame();
 		BoxCollider box = Find<BoxCollider>("Cupboard");
 		Tap(500, 300);
@@ -57,6 +59,7 @@ public class RoomTests : RoomTest {
 		Assert.Contains("It's locked.", Engine.Drawn);
 
 		Restart();
+		Continue();
 		Assert.NotNull(GameObject.Find("Cupboard"));
 		Assert.Null(GameObject.Find("CupboardDoor"));
 		Assert.Equal("Small Key", Slot(0));
@@ -70,7 +73,7 @@ public class RoomTests : RoomTest {
 	[Fact]
 	public void PropsSpeakGiveAndHintAndTheShelvesOpenForGood() {
 		AudioSource ghost = null;
-		Room(() => {
+		Level(1, () => {
 			Scenes.Gui(null, "Vignette", 5, "Untagged", typeof(COD_EnableGUI)).guiTexture.enabled = false;
 			Put<COD_GenericText>("Painting", "interact", 600, 450).text = "A dull painting.";
 			COD_SimpleInteract jar = Put<COD_SimpleInteract>("Jar", "envInteract", 400, 300);
@@ -84,9 +87,10 @@ public class RoomTests : RoomTest {
 			shelves.itemNeeded = "Small Key";
 			shelves.text = "Locked tight.";
 			shelves.destination = Scenes.View("ShelvesView", Quaternion.Euler(0, -90, 0));
-			ghost = Sound(shelves.destination, 1.5f);
+			ghost = Sound(shelves.destination, 1.5f).audio;
 			shelves.destination.AddComponent<COD_GhostSound>().soundSource = shelves.destination;
 		});
+		StartMenu();
 		NewGame();
 		Assert.Contains(Host.Shown(), g => g.name == "Vignette");
 		Tap(600, 450);
@@ -129,7 +133,7 @@ public class RoomTests : RoomTest {
 	// which COD_CheckBoxOpen then disables and COD_BoxOpen enables.
 	[Fact]
 	public void DrawersOpenAndShutWithTheirSounds() {
-		Room(() => {
+		Level(1, () => {
 			GameObject root = Scenes.Child(null, "Drawers", 0, typeof(COD_CheckBoxOpen));
 			Sound(root, 0.5f);
 			Transform bottom = Put<COD_BotDrawer>("Drawers_Bottom", "Untagged", 400, 150, root.transform).transform;
@@ -146,7 +150,9 @@ public class RoomTests : RoomTest {
 			Spec(Interact("Drawer_Top_Close", 600, 450, top), typeof(COD_TopDrawerClose)).GetComponent<COD_TopDrawerClose>().root = root;
 			Spec(Interact("Box", 850, 300), typeof(COD_BoxOpen)).GetComponent<COD_BoxOpen>().target = root;
 		});
-		Continue("SlidingComplete", 1, "RotatingComplete", 1);
+		Saved("GameInProgress", 1, "SlidingComplete", 1, "RotatingComplete", 1);
+		StartMenu();
+		Continue();
 		GameObject bottom = GameObject.Find("Drawers_Bottom"), top = GameObject.Find("Drawers_Top");
 		AudioSource rootSound = Find<AudioSource>("Drawers");
 		DoubleTap(400, 300);

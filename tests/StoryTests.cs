@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,22 +10,12 @@ public class StoryTests : GameTest {
 
 	// ---- scene contents, as the level files would hold them ----
 
-	/// <summary>A level: the start's frame plus these room contents.</summary>
-	static void Level(int index, Action contents) {
-		Engine.RegisterLevel(index, () => { Scenes.LevelFrame(); contents(); });
-	}
-
 	/// <summary>A tappable box of size 1 (or size) at a world point, tagged as the game routes it.</summary>
 	static GameObject Box(string name, string tag, Vector3 at, params Type[] components) {
 		GameObject go = Scenes.Child(null, name, 0, typeof(BoxCollider));
 		go.tag = tag;
 		go.transform.position = at;
 		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-
-	static GameObject Sound(GameObject go, float length) {
-		go.AddComponent<AudioSource>().clip = Scenes.Clip(length);
 		return go;
 	}
 
@@ -133,6 +121,7 @@ public class StoryTests : GameTest {
 	[Fact]
 	public void PhoneDialsTheCallTheErrorAndTheHiddenNumbers() {
 		Level(1, Phone);
+		StartMenu();
 		NewGame();
 		AudioSource music = Find<AudioSource>("MusicMgr");
 		Dial("43");
@@ -184,10 +173,11 @@ public class StoryTests : GameTest {
 	[Fact]
 	public void DVDPlaysTheRecordingOnTheTV() {
 		Level(1, TVRoom);
+		StartMenu();
 		NewGame();
 		AudioSource music = Find<AudioSource>("MusicMgr");
 		Renderer screen = Find<Renderer>("TV_Screen"), noise = Find<Renderer>("TV_Static");
-		DoubleTap("DVDPlayer");
+		DoubleTap(OnScreen("DVDPlayer"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DVD1"));
 		Engine.Run(0.8f);
 		Assert.Equal("TVView", Camera.main.transform.parent.name);
@@ -196,7 +186,7 @@ public class StoryTests : GameTest {
 		for (int i = 0; i < 40; i++) { Engine.Frame(); frames.Add(noise.material.mainTexture); }
 		Assert.Equal(3, frames.Count);
 		Assert.True(Alpha("BackButton") < 0.01f);
-		Host.Tap(Host.Centre("BackButton"));
+		Tap("BackButton");
 		Engine.Run(2.3f);
 		Assert.Equal("TVView", Camera.main.transform.parent.name);
 		Assert.True(Shows("As I said"));
@@ -214,7 +204,7 @@ public class StoryTests : GameTest {
 		Engine.Run(1.6f);
 		Assert.True(Alpha("BackButton") > 0.45f);
 		Assert.Equal(0.5f, music.volume, 3);
-		Host.Tap(Host.Centre("BackButton"));
+		Tap("BackButton");
 		Engine.Run(1.1f);
 		Assert.Equal("SofaView", Camera.main.transform.parent.name);
 		NoErrors();
@@ -224,8 +214,9 @@ public class StoryTests : GameTest {
 	[Fact]
 	public void TVWithoutTheDVDShowsItsIdleScreen() {
 		Level(1, TVRoom);
+		StartMenu();
 		NewGame();
-		DoubleTap("TVSet");
+		DoubleTap(OnScreen("TVSet"));
 		Engine.Run(1);
 		Assert.Equal("idle", Find<Renderer>("TV_Screen").material.name);
 		Assert.False(Find<Renderer>("TV_Static").enabled);
@@ -241,6 +232,7 @@ public class StoryTests : GameTest {
 		Level(1, DoorTo2);
 		Level(2, DoorTo3);
 		Level(3, DiningRoom);
+		StartMenu();
 		NewGame();
 		TapOn("DoorTo2");
 		LoadsThrough(2);
@@ -271,7 +263,8 @@ public class StoryTests : GameTest {
 		Level(3, DiningRoom);
 		Engine.RegisterLevel(4, Hallway);
 		Saved("GameInProgress", 1, "lastLevel", 3, "DVDWatched", 1, "DRDoorUnlocked", 0);
-		Continue();
+		StartMenu();
+		Continue(1.1f);
 		AudioSource music = Find<AudioSource>("MusicMgr");
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.True(Find<GUITexture>("Blocker").enabled);
@@ -289,7 +282,7 @@ public class StoryTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("DRDoorUnlocked"));
 		Engine.Run(1.6f);
 		Assert.Equal(0.5f, music.volume, 3);
-		Host.Tap(new Vector2(512, 300));
+		Tap(512, 300);
 		LoadsThrough(4);
 		NoErrors();
 	}
@@ -301,9 +294,10 @@ public class StoryTests : GameTest {
 		Level(3, DiningRoom);
 		Engine.RegisterLevel(4, Hallway);
 		Saved("GameInProgress", 1, "lastLevel", 3, "DVDWatched", 1, "DRDoorUnlocked", 1, "L3CX", 120.2f, "L3CY", -10.4f);
-		Continue();
+		StartMenu();
+		Continue(1.1f);
 		Engine.Run(1);
-		Host.Tap(new Vector2(512, 300));
+		Tap(512, 300);
 		Engine.Run(2.1f);
 		Assert.Equal(4, Application.loadedLevel);
 		Renderer figure = Find<Renderer>("Figure");
@@ -332,38 +326,6 @@ public class StoryTests : GameTest {
 	}
 
 	// ---- the player's part ----
-
-	/// <summary>Saved prefs in the test's save file, read when the game starts.</summary>
-	void Saved(params object[] keyValues) {
-		List<string> lines = new List<string>();
-		for (int i = 0; i < keyValues.Length; i += 2)
-			lines.Add((keyValues[i + 1] is float ? "f\t" : "i\t") + keyValues[i] + "\t" + Convert.ToString(keyValues[i + 1], CultureInfo.InvariantCulture));
-		File.WriteAllLines(prefsFile, lines);
-	}
-
-	void NewGame() {
-		StartMenu();
-		Host.Tap(Host.Centre("NewGame"));
-		Engine.Run(2);
-	}
-
-	void Continue() {
-		StartMenu();
-		Host.Tap(Host.Centre("LoadGame"));
-		Engine.Run(1.1f);
-	}
-
-	/// <summary>Where the main camera shows a world point on screen.</summary>
-	static Vector2 OnScreen(GameObject go) {
-		Camera cam = Camera.main;
-		Vector3 p = Quaternion.Inverse(cam.transform.rotation) * (go.transform.position - cam.transform.position);
-		float tan = Mathf.Tan(cam.fov * 0.5f * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-		return new Vector2((p.x / (p.z * tan * aspect) + 1) * Screen.width / 2, (p.y / (p.z * tan) + 1) * Screen.height / 2);
-	}
-
-	static void TapOn(string name) { Host.Tap(OnScreen(GameObject.Find(name))); }
-
-	static void DoubleTap(string name) { TapOn(name); TapOn(name); }
 
 	static void Dial(string keys) { foreach (char c in keys) TapOn("Key" + c); }
 
