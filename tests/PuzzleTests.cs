@@ -239,7 +239,7 @@ public class PuzzleTests : GameTest {
 		Host.Tap(entry);
 		Engine.Run(0.1f);
 		Assert.Same(boxes.Find("CamPos"), cam.parent);
-		Assert.Single(Engine.SceneObjects().Where(o => o.name == "OldNoteHitboxes"));
+		Assert.Single(Engine.SceneObjects(), o => o.name == "OldNoteHitboxes");
 		NoErrors();
 	}
 
