@@ -19,8 +19,9 @@ public static class Program {
 			string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (a.Length == 0) continue;
 			if (a[0] == "quit") break;
-			else if (a[0] == "tap" && a.Length == 2 && Host.Shown().Any(g => g.name == a[1])) Host.Tap(Host.Centre(a[1]));
-			else if (a[0] == "tap" && a.Length == 2) Console.WriteLine("nothing named " + a[1] + " is shown");
+			else if (a[0] == "tap" && a.Length == 2) {
+				try { Host.Tap(Host.Centre(a[1])); } catch (ArgumentException e) { Console.WriteLine(e.Message); }
+			}
 			else if (a[0] == "tap" && a.Length == 3) Host.Tap(new Vector2(F(a[1]), F(a[2])));
 			else if (a[0] == "drag" && a.Length == 5) Host.Drag(new Vector2(F(a[1]), F(a[2])), new Vector2(F(a[3]), F(a[4])));
 			else if (a[0] == "key" && a.Length == 2 && a[1] == "escape") { Engine.Key(KeyCode.Escape); Engine.Frame(); }
@@ -67,8 +68,15 @@ public static class Host {
 	public static Vector2 Centre(string name) {
 		GUITexture g = Shown().FirstOrDefault(t => t.name == name);
 		if (g == null) throw new ArgumentException("nothing named " + name + " is shown");
+		return Centre(g);
+	}
+
+	/// <summary>The centre of a GUITexture, refused where a finger can't touch it: off the screen.</summary>
+	public static Vector2 Centre(GUITexture g) {
 		Rect r = g.ScreenRect();
-		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+		Vector2 c = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+		if (c.x < 0 || c.x > Screen.width || c.y < 0 || c.y > Screen.height) throw new ArgumentException(g.name + " is off the screen");
+		return c;
 	}
 
 	public static GUITexture[] Shown() {

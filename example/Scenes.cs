@@ -205,8 +205,7 @@ public static class Scenes {
 	}
 
 	/// <summary>A level's frame: the camera in its start view inside the background, the back
-	/// button, the view transitions and the music. Every view's camera sits at (0.5, 0.5, 0), so
-	/// the camera's own GUI child, the back button, keeps its place on screen.</summary>
+	/// button, the view transitions and the music.</summary>
 	public static void LevelFrame() {
 		Music();
 

@@ -41,12 +41,13 @@ public class COD_FadeCamera : MonoBehaviour {
 					SwitchView();
 				}
 			}else {
-				alpha -= 1 * Time.deltaTime;
-				alpha = Mathf.Clamp(alpha, 0, 0.5f);
+				// Ends a frame after alpha reaches 0, so the back button still follows it to 0.5.
 				if (alpha == 0) {
 					fading = false;
 					guiTexture.enabled = false;
 				}
+				alpha -= 1 * Time.deltaTime;
+				alpha = Mathf.Clamp(alpha, 0, 0.5f);
 			}
 			SetAlpha();
 		}
@@ -76,7 +77,6 @@ public class COD_FadeCamera : MonoBehaviour {
 	}
 	
 	void SwitchView () {
-		Transform from = fadeCam.transform.parent;
 		Transform camPos = fadeDest.FindChild("CamPos");
 		if (camPos == null) camPos = fadeDest;
 		
@@ -87,11 +87,13 @@ public class COD_FadeCamera : MonoBehaviour {
 		fadeCam.orthographic = resize;
 		if (resize) fadeCam.orthographicSize = camSize;
 		
-		// Unless overridden, the back button leads to the view the camera just left.
+		// The back button goes back to the screen's centre, where its pixelInset expects it, and
+		// unless overridden it leads to the view the level started in.
 		Transform backButton = fadeCam.transform.FindChild("BackButton");
 		if (backButton != null) {
+			backButton.position = new Vector3(0.5f, 0.5f, backButton.position.z);
 			COD_BackButton bbScr = (COD_BackButton) backButton.GetComponent(typeof(COD_BackButton));
-			bbScr.dest = bbTarget != null ? bbTarget : from;
+			bbScr.dest = bbTarget != null ? bbTarget : startView;
 		}
 		
 		resize = false;

@@ -2,13 +2,13 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// On the root of the phone: once the camera has left the phone view and the fade is over, points
-/// the back button at the target it had before the phone was opened.
+/// On the root of the phone: while the camera is on the phone the back button leads to the view
+/// the phone was opened from; once the camera has left and the fade is over, to the target the
+/// back button had before the phone was opened.
 /// </summary>
 public class COD_RootOverride : MonoBehaviour {
 	
-	// Both are set by COD_Item_Phone before it cross-fades to the phone. The back button in the
-	// phone view already leads to previousCamPos, since COD_FadeCamera points it at the view left.
+	// Both are set by COD_Item_Phone before it cross-fades to the phone.
 	public Transform previousBBTarget;
 	public Transform previousCamPos;
 	
@@ -24,13 +24,18 @@ public class COD_RootOverride : MonoBehaviour {
 	void Update () {
 		if (mainCam.transform.parent == transform) {
 			onPhone = true;
+			SetBackButton(previousCamPos);
 		}else if (onPhone && !transitionScr.fading) {
 			onPhone = false;
-			Transform bButton = mainCam.transform.FindChild("BackButton");
-			if (bButton != null) {
-				COD_BackButton bButtonScr = (COD_BackButton) bButton.GetComponent(typeof(COD_BackButton));
-				bButtonScr.dest = previousBBTarget;
-			}
+			SetBackButton(previousBBTarget);
+		}
+	}
+	
+	void SetBackButton (Transform target) {
+		Transform bButton = mainCam.transform.FindChild("BackButton");
+		if (bButton != null) {
+			COD_BackButton bButtonScr = (COD_BackButton) bButton.GetComponent(typeof(COD_BackButton));
+			bButtonScr.dest = target;
 		}
 	}
 }

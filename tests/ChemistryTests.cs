@@ -104,7 +104,7 @@ public class ChemistryTests : PuzzleTest {
 		Dot(root, rings, rings[0].transform.Find("C"), 3, "Y8", 0.6f);
 		Dot(root, rings, rings[0].transform.Find("C"), 2, "B8", -0.6f);
 		Thing(root.transform, "InnerHandle", "envInteract", 7, -4.5f, 0, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[1];
-		Thing(root.transform, "MidHandle", "envInteract", -7, -4.5f, 0, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[2];
+		Thing(root.transform, "MidHandle", "envInteract", -7, -3, 0, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[2];
 		return root;
 	}
 
@@ -263,6 +263,9 @@ public class ChemistryTests : PuzzleTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("CPuzzleComplete"));
 		Engine.Run(1);
 		Assert.Null(GameObject.Find("Chemical_Puzzle"));
+		Assert.Equal("StartView", Camera.main.transform.parent.name);
+		Tap("BackButton");
+		Engine.Run(1.1f);
 		Assert.Equal("StartView", Camera.main.transform.parent.name);
 
 		Use(0, OnScreen("Pan"));

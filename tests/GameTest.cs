@@ -88,10 +88,7 @@ public abstract class GameTest : IDisposable {
 		return new Vector2(Screen.width / 2f + p.x * k, Screen.height / 2f + p.y * k);
 	}
 
-	protected static Vector2 Centre(GUITexture g) {
-		Rect r = g.ScreenRect();
-		return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-	}
+	protected static Vector2 Centre(GUITexture g) { return Host.Centre(g); }
 
 	protected static GameObject Sound(GameObject go, float length = 0.5f) {
 		go.AddComponent<AudioSource>().clip = Scenes.Clip(length);

@@ -104,8 +104,7 @@ public class InventoryTests : RoomTest {
 		Action<COD_Item_OldPhoto>(photo, 0.5f).prefab = shown.gameObject;
 		GameObject phoneView = Engine.Prefab("PhoneView");
 		phoneView.AddComponent<COD_RootOverride>();
-		// The phone is made at (25, 40, 0); its view's camera stands where every view's does.
-		Scenes.Child(phoneView.transform, "CamPos", 0).transform.localPosition = new Vector3(-24.5f, -39.5f, 0);
+		Scenes.Child(phoneView.transform, "CamPos", 0);
 		Action<COD_Item_Phone>(phone, 0).prefab = phoneView;
 		Level(1, () => {
 			Lay(gum, 400, 300);

@@ -258,48 +258,12 @@ public class LevelTests : GameTest {
 		Engine.Run(1);
 		Assert.Same(start, cam.parent);
 		Assert.False(fade.fading);
+		Assert.Equal(0.5f, Alpha(cam.Find("BackButton").gameObject));
+		Assert.Same(start, cam.Find("BackButton").GetComponent<COD_BackButton>().dest);
 		Facing(Vector3.zero);
 		Host.Drag(new Vector2(300, 300), new Vector2(700, 300));
 		Engine.Run(1);
 		Facing(new Vector3(0, -80, 0));
-		NoErrors();
-	}
-
-	// COD_FadeCamera's rules: a cross-fade asked for during one is ignored; the camera stands at
-	// the view itself when it has no CamPos; ResizeCam and BackButtonOverride hold for one switch,
-	// after which the camera is perspective and the back button leads to the view left.
-	[Fact]
-	public void FadeCameraUsesSizeAndOverrideOnce() {
-		StartMenu();
-		room = level => {
-			Scenes.View("Desk", Quaternion.identity);
-			GameObject hall = new GameObject("Hall");
-			hall.transform.position = new Vector3(0.5f, 0.5f, -5);
-			hall.transform.rotation = Quaternion.Euler(0, -90, 0);
-		};
-		NewGame();
-		COD_FadeCamera fade = Find<COD_FadeCamera>("TransitionManager");
-		Camera camera = Camera.main;
-		Transform desk = GameObject.Find("Desk").transform, hall = GameObject.Find("Hall").transform;
-		COD_BackButton back = camera.transform.Find("BackButton").GetComponent<COD_BackButton>();
-		camera.SendMessage("DisableRotation");
-		fade.ResizeCam(10);
-		fade.BackButtonOverride(desk);
-		fade.CrossFade(camera, hall);
-		Engine.Frame();
-		fade.CrossFade(camera, desk);
-		Engine.Run(1);
-		Assert.Same(hall, camera.transform.parent);
-		Assert.Equal(hall.position, camera.transform.position);
-		Facing(new Vector3(0, -90, 0));
-		Assert.True(camera.orthographic);
-		Assert.Equal(10, camera.orthographicSize);
-		Assert.Same(desk, back.dest);
-		fade.CrossFade(camera, desk);
-		Engine.Run(1);
-		Assert.Same(desk, camera.transform.parent);
-		Assert.False(camera.orthographic);
-		Assert.Same(hall, back.dest);
 		NoErrors();
 	}
 

@@ -223,7 +223,7 @@ public class MenuTests : GameTest {
 		Engine.Run(3);
 		Assert.InRange(G("EndCredits").pixelInset.y - y, 30, 90);
 
-		Tap("EndCredits");
+		Tap(512, 300);
 		Engine.Run(0.5f);
 		Assert.InRange(G("EndCredits").color.a, 0.1f, 0.4f);
 		Engine.Run(0.6f);

@@ -84,11 +84,6 @@ public class NoteTests : RoomTest {
 		Tap("NoteManager");
 		Engine.Run(0.6f);
 		Assert.Equal(8, Entries().Length);
-		GUITexture top = Entries().Last();
-		float y = top.ScreenRect().y;
-		Host.Drag(new Vector2(500, 400), new Vector2(500, 560));
-		Engine.Run(1);
-		Assert.Equal(y + 2 * 13 * COD_GameManager.posUnit, top.ScreenRect().y);
 		Assert.Equal(new[] { "Key", "Report" }, Entries().Skip(6).Select(e => e.transform.Find("NoteTitle").guiText.text));
 
 		Tap(Entries()[6]);
@@ -107,6 +102,11 @@ public class NoteTests : RoomTest {
 		Tap(500, 300);
 		Engine.Run(0.6f);
 		Assert.Null(GameObject.Find("PictureNote"));
+		GUITexture top = Entries().Last();
+		float y = top.ScreenRect().y;
+		Host.Drag(new Vector2(500, 400), new Vector2(500, 560));
+		Engine.Run(1);
+		Assert.Equal(y + 2 * 13 * COD_GameManager.posUnit, top.ScreenRect().y);
 		NoErrors();
 	}
 

@@ -18,7 +18,12 @@ public class PuzzleTests : GameTest {
 		DoubleTap(OnScreen("Chest"));
 		Engine.Run(1.1f);
 		Assert.Equal("Sliding_Puzzle", cam.parent.name);
-		Assert.Equal("ChestView", Find<COD_BackButton>("BackButton").dest.name);
+		Tap("BackButton");
+		Engine.Run(1.6f);
+		Assert.Equal("ChestView", cam.parent.name);
+		DoubleTap(OnScreen("Chest"));
+		Engine.Run(1.1f);
+		Assert.Equal("Sliding_Puzzle", cam.parent.name);
 		// A drag mostly to the right keeps block A on its row; released short of a cell it snaps on.
 		Transform a = GameObject.Find("A").transform;
 		Host.Drag(OnScreen(a.position), OnScreen(a.position) + new Vector2(0.8f, 0.3f) * Cell);
@@ -72,6 +77,7 @@ public class PuzzleTests : GameTest {
 		Tap("BackButton");
 		Engine.Run(1.1f);
 		Assert.Equal("Desk", cam.parent.name);
+		Assert.Equal("StartView", Find<COD_BackButton>("BackButton").dest.name);
 		TapOn("RotatingStart");
 		Near(new Vector3(0.5f, 0.5f, 40), cam.position);
 		Assert.True(Camera.main.orthographic);
@@ -122,10 +128,10 @@ public class PuzzleTests : GameTest {
 		Assert.Equal(0.4f, unlock.volume, 3);
 		Assert.Equal(1, PlayerPrefs.GetInt("3x3Comp"));
 		Engine.Run(1.1f);
-		Assert.Equal("PuzzleView", cam.parent.name);
+		Assert.Equal("StartView", cam.parent.name);
 		Assert.False(Camera.main.orthographic);
 		Engine.Run(1);
-		Assert.Equal("PuzzleView", cam.parent.name);
+		Assert.Equal("StartView", cam.parent.name);
 		Restart();
 		Continue();
 		Assert.NotNull(GameObject.Find("ToPuzzle"));
@@ -353,9 +359,9 @@ public class PuzzleTests : GameTest {
 		GameObject desk = Scenes.View("Desk", Quaternion.Euler(0, 90, 0));
 		COD_SlidingStart sliding = Solid(null, "SlidingStart", "envInteract", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_SlidingStart)).GetComponent<COD_SlidingStart>();
 		sliding.origin = desk;
-		// Made at (0, 4000, 0); its camera spot is at (0.5, 0.5) too.
+		// Made at (0, 4000, 0), far from the room.
 		sliding.puzzlePrefab = Engine.Prefab("Puzzle");
-		Obj(sliding.puzzlePrefab.transform, "CamPos", "Untagged", new Vector3(0.5f, -3999.5f, -5));
+		Obj(sliding.puzzlePrefab.transform, "CamPos", "Untagged", new Vector3(0, 0, -5));
 		Solid(desk.transform, "RotatingStart", "envInteract", new Vector3(0, 0, 10), Vector3.one, typeof(COD_RotatingStart)).GetComponent<COD_RotatingStart>().puzzlePrefab = RotatingPrefab();
 	}
 
