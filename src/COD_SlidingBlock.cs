@@ -14,6 +14,10 @@ public class COD_SlidingBlock : MonoBehaviour {
 	public int h;
 	public int w;
 
+	// The key block ends the puzzle when it comes to rest on the exit grid point.
+	public bool keyBlock;
+	public Vector2 exitPoint;
+
 	private GameObject gM;
 	private COD_GameManager gMScript;
 
@@ -179,6 +183,11 @@ public class COD_SlidingBlock : MonoBehaviour {
 
 		// Eases toward the snap target only after a release, so it never fights an active drag.
 		if(!selected && dropped && (transform.localPosition != target)) transform.localPosition = Vector3.Lerp(transform.localPosition,target, 15*Time.deltaTime);
+		// Sent once: the block is no longer the key afterwards.
+		else if(keyBlock && !selected && dropped && new Vector2(target.x,target.y) == exitPoint) {
+			keyBlock = false;
+			pM.SendMessage("EndPuzzle");
+		}
 	}
 
 	public virtual void setVelocity (int d) {

@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>J22 to J25: the drawer puzzles, the 3x3 puzzle, the phase dial and the old note cipher,
 /// each in level 1's frame with its room built by the helpers at the end of this file.</summary>
 public class PuzzleTests : GameTest {
-	// J22: the chest opens the sliding puzzle, then the rotating one, then the drawers, and at once when both are done.
+	// J22: the chest opens the sliding puzzle; the key block at the exit leads on to the rotating puzzle, whose
+	// pieces turned upright open the drawers; then the chest opens them at once.
 	[Fact]
 	public void DrawerPuzzlesRunInOrderAndOpenTheDrawers() {
 		Level(1, DrawerRoom);
@@ -24,18 +25,16 @@ public class PuzzleTests : GameTest {
 		DoubleTap(OnScreen("Chest"));
 		Engine.Run(1.1f);
 		Assert.Equal("Sliding_Puzzle", cam.parent.name);
-		// A drag mostly to the right keeps block A on its row; released short of a cell it snaps on.
+		// A drag mostly to the right keeps block A, the key, on its row; released short of a cell it snaps on.
 		Transform a = GameObject.Find("A").transform;
 		Host.Drag(OnScreen(a.position), OnScreen(a.position) + new Vector2(0.8f, 0.3f) * Cell);
-		Engine.Run(0.5f);
+		Engine.Run(1);
 		Near(new Vector3(-3.88f, -0.73f, 1), a.localPosition);
-		// A long drag stops at the last cell its rays find free, next to block B.
+		Assert.Equal(0, PlayerPrefs.GetInt("SlidingComplete"));
+		// A long drag stops at the last cell its rays find free, next to block B: the exit.
 		Host.Drag(OnScreen(a.position), OnScreen(a.position) + new Vector2(3, 0) * Cell);
 		Engine.Run(0.5f);
 		Near(new Vector3(-5.1f, -0.73f, 1), a.localPosition);
-
-		// Nothing in src/ ends the sliding puzzle or solves the rotating one: send their messages.
-		GameObject.Find("Sliding_Puzzle").SendMessage("EndPuzzle");
 		Engine.Run(2);
 		Assert.Equal(1, PlayerPrefs.GetInt("SlidingComplete"));
 		Assert.Null(GameObject.Find("Sliding_Puzzle"));
@@ -44,7 +43,10 @@ public class PuzzleTests : GameTest {
 		Assert.True(Camera.main.orthographic);
 		Assert.Equal("ChestView", Find<COD_BackButton>("BackButton").dest.name);
 
-		GameObject.Find("Rotating_Puzzle").transform.parent.SendMessage("RotatingComplete");
+		// Each tap turns a piece a quarter turn; R1 to R3 stand 1, 2 and 3 turns short of upright.
+		foreach (string piece in new[] { "R1", "R2", "R2", "R3", "R3" }) TapOn(piece);
+		Assert.Equal(0, PlayerPrefs.GetInt("RotatingComplete"));
+		TapOn("R3");
 		Engine.Run(1.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("RotatingComplete"));
 		Assert.Equal("ChestView", cam.parent.name);
@@ -334,24 +336,21 @@ public class PuzzleTests : GameTest {
 		Solid(sliding.transform, "WallL", "Untagged", new Vector3(-7.43f, -2.56f, 1), new Vector3(1, 6, 1));
 		Solid(sliding.transform, "WallT", "Untagged", new Vector3(-4.49f, 0.38f, 1), new Vector3(6, 1, 1));
 		Solid(sliding.transform, "WallB", "Untagged", new Vector3(-4.49f, -5.5f, 1), new Vector3(6, 1, 1));
-		Solid(sliding.transform, "A", "slidingPiece", new Vector3(-2.66f, -0.73f, 1), new Vector3(1.2f, 1.2f, 0.5f), typeof(COD_SlidingBlock));
+		COD_SlidingBlock key = Solid(sliding.transform, "A", "slidingPiece", new Vector3(-2.66f, -0.73f, 1), new Vector3(1.2f, 1.2f, 0.5f), typeof(COD_SlidingBlock)).GetComponent<COD_SlidingBlock>();
+		key.keyBlock = true;
+		key.exitPoint = new Vector2(-5.1f, -0.73f);
 		Solid(sliding.transform, "B", "slidingPiece", new Vector3(-6.32f, -0.73f, 1), new Vector3(1.2f, 1.2f, 0.5f), typeof(COD_SlidingBlock));
 
 		puzzles.rotatingPuzzlePrefab = RotatingPrefab();
 	}
 
-	/// <summary>The rotating puzzle's scripts are not in the source; its root takes ForceRenderers as the sliding one's does.</summary>
-	class RotatingPuzzleRoot : MonoBehaviour {
-		void ForceRenderers() {
-			foreach (Renderer r in GetComponentsInChildren(typeof(Renderer))) r.enabled = true;
-		}
-	}
-
-	/// <summary>Made at (0, 0, 45), its camera spot is at (0.5, 0.5), like every view's.</summary>
+	/// <summary>Made at (0, 0, 45), the camera in front of it; pieces R1 to R3 stand 1, 2 and 3 quarter turns short of upright.</summary>
 	static GameObject RotatingPrefab() {
 		GameObject rotating = Engine.Prefab("RotatingPuzzle");
-		rotating.AddComponent<RotatingPuzzleRoot>();
+		rotating.AddComponent<COD_RotatingPuzzle>();
 		Obj(rotating.transform, "CamPos", "Untagged", new Vector3(0.5f, 0.5f, -5));
+		for (int i = 1; i <= 3; i++)
+			Solid(rotating.transform, "R" + i, "rotatingPiece", new Vector3(3 * i - 5.5f, 0.5f, 0), new Vector3(2, 2, 1), typeof(Renderer), typeof(COD_RotatingPiece)).transform.localRotation = Quaternion.Euler(0, 0, -90 * i);
 		return rotating;
 	}
 
