@@ -88,9 +88,13 @@ public static class Scenes {
 		NoteManager.tag = "UITrigger";
 		NoteManager.AddComponent<GUITexture>().texture = Blank(128, 128);
 		COD_NoteManager notes = NoteManager.AddComponent<COD_NoteManager>();
-		Transform noteUI = Gui(NoteManager.transform, "NoteUI", 2, "Untagged").transform;
-		foreach (string piece in new[] { "NF_TL", "NF_T", "NF_TR", "NF_L", "NF_M", "NF_R", "NF_BL", "NF_B", "NF_BR", "NF_TBG", "NF_BBG" })
-			Gui(noteUI, piece, 1, "Untagged");
+		// The pane's frame is hidden in the editor: COD_NoteFrame shows it.
+		Transform noteUI = Gui(NoteManager.transform, "NoteUI", 2, "Untagged", typeof(COD_NoteFrame)).transform;
+		noteUI.guiTexture.enabled = false;
+		foreach (string piece in new[] { "NF_TL", "NF_T", "NF_TR", "NF_L", "NF_M", "NF_R", "NF_BL", "NF_B", "NF_BR" })
+			Gui(noteUI, piece, 1, "Untagged").guiTexture.enabled = false;
+		Gui(noteUI, "NF_TBG", 1, "Untagged");
+		Gui(noteUI, "NF_BBG", 1, "Untagged");
 		Gui(noteUI, "CloseButton", 3, "UITrigger", typeof(COD_CloseNotes));
 		Child(NoteManager.transform, "NoteDB", 0, typeof(COD_NoteDB));
 		notes.notePrefab = Engine.Prefab("NoteButton");
@@ -175,7 +179,7 @@ public static class Scenes {
 
 	/// <summary>Level 0: the menu camera with the title and the four buttons, the music, the credits.</summary>
 	public static void Menu() {
-		GameObject music = Music();
+		Music();
 
 		GameObject credits = new GameObject("EndCredits");
 		credits.tag = "UITrigger";
@@ -184,7 +188,6 @@ public static class Scenes {
 		credits.guiTexture.enabled = false;
 		COD_EndCredits end = credits.AddComponent<COD_EndCredits>();
 		end.levelZero = true;
-		end.music = music;
 
 		GameObject cam = new GameObject("Menu_Camera");
 		cam.tag = "MainCamera";

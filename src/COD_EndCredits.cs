@@ -8,6 +8,7 @@ public class COD_EndCredits : MonoBehaviour {
 	float ratio;
 	public GameObject music;
 	bool fadeOut = false;
+	bool ending = false;
 	float alpha;
 	bool fadeIn = false;
 	float cAlpha;
@@ -44,6 +45,7 @@ public class COD_EndCredits : MonoBehaviour {
 		guiTexture.color = col;
 		alpha = 0;
 		cAlpha = 0;
+		ending = false;
 		guiTexture.enabled = true;
 		if (levelZero) {
 			menuSys = GameObject.Find("Menu_Camera");
@@ -68,10 +70,10 @@ public class COD_EndCredits : MonoBehaviour {
 			// place.
 			inset.y = Mathf.Clamp (inset.y, -20000, -50*posUnit);
 			guiTexture.pixelInset = inset;
-			// Fires once the credits are within 2% of screen height of the end; the fadeOut check
-			// in EndCredits keeps extra coroutines from the frames that follow from doing
-			// anything.
-			if (guiTexture.pixelInset.y >= -52*posUnit) {
+			// Fires once the credits are within 2% of screen height of the end; ending keeps it to
+			// one end sequence a showing.
+			if (guiTexture.pixelInset.y >= -52*posUnit && !ending) {
+				ending = true;
 				StartCoroutine(EndCredits());
 			}
 		}

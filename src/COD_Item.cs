@@ -90,8 +90,10 @@ public class COD_Item : MonoBehaviour {
   				tarScript.ChangeTexture();
 				arrayPosition = i;
 				iScript.UpdateLimits();
-				// Moves the scene object far below the level instead of destroying it, so the
-				// inventory slot keeps a live linkedItem.
+				// Moves the scene object far below the level instead of destroying it, and under
+				// the ItemDB, which outlives a level load, so the inventory slot keeps a live
+				// linkedItem.
+				transform.parent = iManager.transform.FindChild("ItemDB");
 				transform.position = new Vector3(0,-200,0);
 				iScript.SaveInventory();
 				break;

@@ -463,6 +463,8 @@ public class COD_OldNoteMgr : MonoBehaviour
 		Component[] guiTextures = ((Component) this).GetComponentsInChildren(typeof(GUITexture));
 		foreach (GUITexture texture in guiTextures)
 			((GUITexture) texture).enabled = (false);
+
+		GameObject.Find("NoteManager").SendMessage("CloseDisplay");
 	}
 
 	public virtual void Update()

@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 public class InventoryTests : RoomTest {
-	// J12: pick-ups fill the first empty slots and are saved; the arrow drag opens the panel; a tap
-	// selects, a double tap describes; two matching items combine and the gap closes; an item dragged
-	// onto an interact object that needs it is taken.
+	// J12: pick-ups fill the first empty slots and are saved, and go with the player through a door;
+	// the arrow drag opens the panel; a tap selects, a double tap describes; two matching items
+	// combine and the gap closes; an item dragged onto an interact object that needs it is taken.
 	[Fact]
 	public void PickUpsSelectDescribeCombineCloseTheGapAndUnlock() {
 		COD_Item thread = Item("Thread", "A reel of thread."), gum = Item("Moist Gum"), key = Item("Small Key");
@@ -14,6 +14,9 @@ public class InventoryTests : RoomTest {
 			Lay(thread, 400, 300);
 			Lay(gum, 500, 300);
 			Lay(key, 600, 300);
+			Put<COD_SwitchLevel>("Door", "interact", 700, 200).level = 2;
+		});
+		Level(2, () => {
 			COD_FullInteract box = Interact("LockBox", 800, 300);
 			box.itemNeeded = true;
 			box.reqItem = "Small Key";
@@ -26,6 +29,8 @@ public class InventoryTests : RoomTest {
 		Tap(600, 300);
 		Assert.Equal(new[] { "Thread", "Moist Gum", "Small Key", "blank" }, new[] { Slot(0), Slot(1), Slot(2), Slot(3) });
 		Assert.Equal("Moist Gum", PlayerPrefs.GetString("item1"));
+		Tap(700, 200);
+		Assert.Equal(2, Application.loadedLevel);
 
 		Assert.True(Find<GUITexture>("0").ScreenRect().x < -100);
 		OpenInventory();
@@ -40,6 +45,7 @@ public class InventoryTests : RoomTest {
 		Tap("1");
 		Engine.Run(1);
 		Assert.Equal(new[] { "Sticky Thread", "Small Key", "blank" }, new[] { Slot(0), Slot(1), Slot(2) });
+		Assert.Equal("Small Key", PlayerPrefs.GetString("item2"));
 
 		DragSlot(1, 800, 300);
 		Assert.Contains("It opened.", Engine.Drawn);

@@ -207,7 +207,8 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J7: the credits fade in over the faded menu, scroll, and a tap skips them back to the menu.
+	// J7: the credits fade in over the faded menu, scroll, and a tap skips them back to the menu; run
+	// to their end they hold 10 s and fade back to the menu. The menu music plays on.
 	[Fact]
 	public void CreditsScrollAndATapSkipsBackToTheMenu() {
 		StartMenu();
@@ -231,6 +232,16 @@ public class MenuTests : GameTest {
 		Engine.Run(1);
 		Assert.True(G("NewGame").enabled);
 		Assert.Equal(0.5f, G("NewGame").color.a);
+		Assert.Equal(0.5f, Find<AudioSource>("MusicMgr").volume, 3);
+
+		// Run to the end, the credits reach it 119 s on, hold 10 s and fade out in 1 s.
+		Tap("Credits");
+		Engine.Run(125);
+		Assert.True(G("EndCredits").enabled);
+		Engine.Run(7);
+		Assert.False(G("EndCredits").enabled);
+		Assert.Equal(0.5f, G("NewGame").color.a);
+		Assert.Equal(0.5f, Find<AudioSource>("MusicMgr").volume, 3);
 		NoErrors();
 	}
 

@@ -19,7 +19,6 @@ public class NoteTests : RoomTest {
 			bottle.specActions = true;
 			Scenes.Child(bottle.transform, "SpecAction", 0, typeof(COD_BottleNote)).GetComponent<COD_BottleNote>().note = Note("Note2", "In a bottle", "Help.");
 		});
-		Prefabs(Frame);
 		StartMenu();
 		NewGame();
 		Tap(500, 300);
@@ -63,7 +62,6 @@ public class NoteTests : RoomTest {
 	[Fact]
 	public void ContinueRebuildsNotesThatScrollAndShowTheirKinds() {
 		Prefabs(() => {
-			Frame();
 			COD_NoteDB db = NoteDB();
 			db.note1 = db.note2 = db.note3 = db.note4 = db.note5 = db.note6 = Note("Note1", "Diary", "Dear diary.");
 			db.encKey = Note("EncKey", "Key", "");
@@ -108,14 +106,6 @@ public class NoteTests : RoomTest {
 		Engine.Run(1);
 		Assert.Equal(y + 2 * 13 * COD_GameManager.posUnit, top.ScreenRect().y);
 		NoErrors();
-	}
-
-	/// <summary>The notes pane's frame as the NoteManager prefab holds it: hidden in the editor, COD_NoteFrame shows it.</summary>
-	static void Frame() {
-		Transform ui = Scenes.NoteManager.transform.Find("NoteUI");
-		ui.gameObject.AddComponent<COD_NoteFrame>();
-		ui.guiTexture.enabled = false;
-		foreach (Transform piece in ui) if (piece.name.Length <= 5) piece.guiTexture.enabled = false;
 	}
 
 	static GUITexture[] Entries() {

@@ -188,7 +188,8 @@ public class PuzzleTests : GameTest {
 	}
 
 	// J25: a symbol tap steps its value with wrap and sets, flashes and saves its letter; reset asks first;
-	// two taps close the note; opening it again reuses the one set of hitboxes.
+	// two taps close the note and free the notes list; opening it again reuses the one set of hitboxes,
+	// and the board's back button closes it.
 	[Fact]
 	public void OldNoteCipherStepsResetsAndCloses() {
 		Level(1, OldNoteRoom);
@@ -244,10 +245,14 @@ public class PuzzleTests : GameTest {
 		Assert.False(Camera.main.orthographic);
 		Assert.True(Find<GUITexture>("BackButton").enabled);
 		Assert.False(ten.enabled);
+		Assert.False(Find<COD_NoteManager>("NoteManager").noteDisplayed);
 		Host.Tap(entry);
 		Engine.Run(0.1f);
 		Assert.Same(boxes.Find("CamPos"), cam.parent);
 		Assert.Single(Engine.SceneObjects(), o => o.name == "OldNoteHitboxes");
+		Tap(boxes.Find("NoteBB").guiTexture);
+		Assert.Equal("StartView", cam.parent.name);
+		Assert.True(Find<GUITexture>("BackButton").enabled);
 		NoErrors();
 	}
 
@@ -470,6 +475,8 @@ public class PuzzleTests : GameTest {
 			foreach (int n in row == "Upper" ? new[] { 2, 5, 6, 8, 9, 10, 12, 15, 17, 19, 21 } : new[] { 1, 3, 4, 7, 11, 13, 14, 16, 18, 20, 21 }) {
 				bool isReset = row == "Lower" && n == 21;
 				GameObject symbol = Scenes.Gui(symbols, n.ToString(), 0, "UITrigger", isReset ? typeof(COD_OldNoteReset) : typeof(COD_OldNoteButton));
+				// The two that the board's back button would cover stand higher.
+				if (row == "Lower" && (n == 14 || isReset)) symbol.transform.localPosition = new Vector3(0, 0.2f, 0);
 				Scenes.Gui(symbol.transform, "Letter", 1, "Untagged");
 				if (isReset) continue;
 				COD_OldNoteButton button = symbol.GetComponent<COD_OldNoteButton>();
@@ -478,6 +485,9 @@ public class PuzzleTests : GameTest {
 				for (int i = 0; i <= 26; i++) typeof(COD_OldNoteButton).GetField("t" + i).SetValue(button, b[i]);
 			}
 		}
+
+		// The board's back button, where the camera's (hidden while the board shows) stands.
+		Scenes.Gui(boxes.transform, "NoteBB", 0, "UITrigger", typeof(COD_NoteBB)).transform.localPosition = new Vector3(0.5f, 0.5f, 4040);
 
 		GameObject display = Engine.Prefab("OldLookingNote");
 		display.AddComponent<COD_OldNoteDisplay>().noteHitBoxes = boxes;
