@@ -82,7 +82,6 @@ namespace UnityEngine {
 		public float orthographicSize = 5;
 		public int cullingMask = -1;
 		public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
-		public float fieldOfView { get { return fov; } set { fov = value; } }
 
 		public static Camera main {
 			get {

@@ -149,10 +149,7 @@ namespace UnityEngine {
 
 		// Messages ---------------------------------------------------------------------------------
 
-		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
-
 		static MethodInfo Find(Type type, string name, bool withValue) {
-			if (methods.TryGetValue((type, name, withValue), out MethodInfo found)) return found;
 			MethodInfo exact = null, other = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -160,7 +157,7 @@ namespace UnityEngine {
 					if ((m.GetParameters().Length == 1) == withValue) exact = exact ?? m;
 					else other = other ?? m;
 				}
-			return methods[(type, name, withValue)] = exact ?? other;
+			return exact ?? other;
 		}
 
 		/// <summary>Calls a method by name as Unity does: any access, value converted, coroutines started.</summary>
@@ -292,7 +289,7 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
-					if (!engineType && t.Assembly != typeof(Engine).Assembly && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engineType && t.Assembly != typeof(Engine).Assembly && !f.IsPublic) continue;
 					object v = f.GetValue(from);
 					Type ft = f.FieldType;
 					if (v == null || ft.IsValueType || ft == typeof(string) || v is Object || ft.IsArray) f.SetValue(to, CloneValue(v, map));
@@ -325,13 +322,8 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }

@@ -55,7 +55,6 @@ namespace UnityEngine {
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public static class Physics {
@@ -125,8 +124,7 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
-		public static List<string> messages = new List<string>();
-		public static void Log(object message) { messages.Add(Convert.ToString(message)); }
+		public static void Log(object message) { }
 		public static void LogError(object message) { Engine.Errors.Add(Convert.ToString(message)); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 	}
@@ -145,7 +143,6 @@ namespace UnityEngine {
 	[Serializable]
 	public class GUIStyle {
 		public int fontSize = 14;
-		public bool wordWrap = true;
 
 		float CharWidth { get { return fontSize * 0.5f; } }
 		float LineHeight { get { return fontSize * 1.2f; } }
@@ -158,7 +155,6 @@ namespace UnityEngine {
 		}
 
 		public float CalcHeight(GUIContent content, float width) {
-			if (!wordWrap) return CalcSize(content).y;
 			int perLine = Math.Max(1, (int)(width / CharWidth));
 			int count = 0;
 			foreach (string paragraph in (content.text ?? "").Split('\n')) {
