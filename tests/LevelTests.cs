@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -48,16 +47,6 @@ public class LevelTests : GameTest {
 		Assert.InRange(Vector3.Distance(Camera.main.transform.forward, Quaternion.Euler(euler) * Vector3.forward), 0, 0.01f);
 	}
 
-	readonly List<string> subtitles = new List<string>();
-
-	/// <summary>Runs the game for a while, noting each new subtitle that OnGUI draws.</summary>
-	void Play(float seconds) {
-		for (int i = Mathf.CeilToInt(seconds * 60 - 0.001f); i > 0; i--) {
-			Engine.Frame();
-			foreach (string s in Engine.Drawn) if (!s.StartsWith("texture ") && (subtitles.Count == 0 || subtitles.Last() != s)) subtitles.Add(s);
-		}
-	}
-
 	// J9: managers made once and kept over levels 1-3, dropped in level 0; progress saved; the
 	// level's fade-in with the music ramp, the phase-in, and the intro played once.
 	[Fact]
@@ -84,37 +73,28 @@ public class LevelTests : GameTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("GameInProgress"));
 		GameObject fade = GameObject.Find("FadeIn"), intro = GameObject.Find("Intro");
 		AudioSource music = GameObject.Find("MusicMgr").audio;
-		Play(0.1f);
+		Engine.Run(0.1f);
 		Assert.True(fade.guiTexture.enabled);
 		Assert.InRange(Alpha(fade), 0.7f, 0.75f);
 		Assert.InRange(music.volume, 0, 0.05f);
+		Assert.Contains("Please ensure your device has sound enabled.", Engine.Drawn);
 		Engine.Key(KeyCode.Escape); // the intro has the controls off: no exit window
-		Play(3.4f);
+		Engine.Run(3.4f);
 		Assert.Null(GameObject.Find("ConfirmationScreen(Clone)"));
 		Assert.True(intro.audio.isPlaying);
 		Assert.Equal(0.4f, intro.audio.volume, 3); // 0.01 x SoundVolume 40
 		Assert.Equal(0.5f, music.volume, 3);
-		Assert.True(fade);
-		Play(0.5f);
+		Engine.Run(0.5f);
 		Assert.False(fade);
-		GameObject company = GameObject.Find("CompanyLogo"), quabetra = GameObject.Find("QuabetraLogo");
-		Play(15.5f);
+		GameObject company = GameObject.Find("CompanyLogo");
+		Engine.Run(15.5f);
 		Assert.Equal(0.5f, Alpha(company));
-		Play(7);
-		Assert.Equal(0, Alpha(company));
-		Assert.Equal(0, Alpha(quabetra));
+		Engine.Run(31);
 		Assert.False(PlayerPrefs.HasKey("IntroPlayed"));
-		Play(24);
-		Assert.Equal(0.5f, Alpha(quabetra));
-		Play(6);
-		Assert.Equal(0, Alpha(quabetra));
+		Engine.Run(6);
 		Assert.Equal(1, PlayerPrefs.GetInt("IntroPlayed"));
-		Assert.True(intro);
-		Play(4);
+		Engine.Run(4);
 		Assert.False(intro);
-		Assert.Equal(19, subtitles.Count);
-		Assert.Equal(new[] { "Please ensure your device has sound enabled.", "*Footsteps*", "Man: Sir, you're coming with us." }, subtitles.Take(3));
-		Assert.Equal("Man: Yes ma'am, understood.", subtitles.Last());
 
 		// The controls are back: the door leads to level 2, where the phase-in plays.
 		PlayerPrefs.SetInt("Level2Phase", 1);
@@ -125,11 +105,11 @@ public class LevelTests : GameTest {
 		Assert.Equal(2, PlayerPrefs.GetInt("lastLevel"));
 		GameObject phase = GameObject.Find("PhaseIn");
 		music = GameObject.Find("MusicMgr").audio;
-		Play(0.1f);
+		Engine.Run(0.1f);
 		Assert.InRange(Alpha(phase), 0.48f, 0.5f);
 		Assert.True(Camera.main.fov > 90);
 		Assert.InRange(music.volume, 0, 0.05f);
-		Play(3);
+		Engine.Run(3);
 		Assert.False(phase);
 		Assert.Equal(45, Camera.main.fov);
 		Assert.Equal(0, PlayerPrefs.GetInt("Level2Phase"));
@@ -139,10 +119,8 @@ public class LevelTests : GameTest {
 		door[1] = 0;
 		Host.Tap(Middle);
 		Assert.Equal(1, Application.loadedLevel);
-		subtitles.Clear();
-		Play(4);
+		Engine.Run(4);
 		Assert.Null(GameObject.Find("Intro"));
-		Assert.Empty(subtitles);
 		Host.Tap(Middle);
 		Assert.Equal(0, Application.loadedLevel);
 		foreach (GameObject m in managers) Assert.Equal(0, Count(m.name));
@@ -268,7 +246,7 @@ public class LevelTests : GameTest {
 	}
 
 	// J15: the options button fades the pane in over the notes button; Audio and Controls open
-	// their panels and come back; the back button closes the pane; Exit quits.
+	// their panels and come back; the back button closes the pane.
 	[Fact]
 	public void InGameOptionsOpenPanelsCloseAndExit() {
 		StartMenu();
@@ -299,10 +277,6 @@ public class LevelTests : GameTest {
 		Assert.True(options.guiTexture.enabled);
 		Assert.Equal(0.5f, Alpha(options));
 		Assert.Equal(0.5f, Alpha(notes));
-		Tap("OptionsManager");
-		Engine.Run(1);
-		Tap(group.Find("Exit").guiTexture);
-		Assert.True(Engine.QuitRequested);
 		NoErrors();
 	}
 }

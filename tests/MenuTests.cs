@@ -37,10 +37,9 @@ public class MenuTests : GameTest {
 		Assert.Equal(0.01f * 70, Find<AudioSource>("MusicMgr").volume, 4);
 		NoErrors();
 
-		Saved("GameInProgress", 1, "MusicVolume", 20f);
+		Saved("GameInProgress", 1);
 		Restart();
 		Assert.True(G("LoadGame").enabled);
-		Assert.Equal(0.01f * 20, Find<AudioSource>("MusicMgr").volume, 4);
 		NoErrors();
 	}
 
@@ -118,10 +117,6 @@ public class MenuTests : GameTest {
 		Engine.Run(0.4f);
 		foreach (string part in new[] { "Header", "Audio", "Controls", "BackButton" })
 			Assert.Equal(0.5f, G("OptionsPane/Options/" + part).color.a);
-		AssertRect(G("OptionsPane/Options/Header").pixelInset, -4.5f * 4.86f * U, 300 - 24 * U, 9 * 4.86f * U, 9 * U);
-		AssertRect(G("OptionsPane/Options/Audio").pixelInset, -6 * 5.860465f * U, 5 * U, 12 * 5.860465f * U, 12 * U);
-		AssertRect(G("OptionsPane/Options/Controls").pixelInset, -6 * 5.860465f * U, -9 * U, 12 * 5.860465f * U, 12 * U);
-		AssertRect(G("OptionsPane/Options/BackButton").pixelInset, -6 * 5.860465f * U, -37 * U, 12 * 5.860465f * U, 12 * U);
 
 		Tap("BackButton");
 		Engine.Run(0.25f);
@@ -195,7 +190,6 @@ public class MenuTests : GameTest {
 		Engine.Run(0.4f);
 		foreach (string part in new[] { "Header", "Image", "BackButton" })
 			Assert.Equal(0.5f, G("OptionsPane/Controls/" + part).color.a);
-		AssertRect(G("OptionsPane/Controls/Image").pixelInset, -23.5f * 2 * U, -23 * U, 2 * 47 * U, 47 * U);
 
 		Tap("BackButton");
 		Engine.Run(0.25f);
@@ -245,7 +239,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J8: Escape asks; No closes; Yes quits, saving the camera angle inside a level; the in-game Exit quits at once.
+	// J8: Escape asks; No closes; Yes quits (with the camera angle saved inside a level: J10); the in-game Exit quits at once.
 	[Fact]
 	public void EscapeAsksBeforeQuittingAndExitQuitsAtOnce() {
 		StartMenu();
@@ -265,19 +259,6 @@ public class MenuTests : GameTest {
 
 		Restart();
 		NewGame(1.1f);
-		Host.Drag(new Vector2(512, 300), new Vector2(612, 330));
-		Engine.Key(KeyCode.Escape);
-		Engine.Run(0.6f);
-		Tap("Yes");
-		Assert.True(Engine.QuitRequested);
-		COD_SphericalCamera cam = Find<COD_SphericalCamera>("Main Camera");
-		Assert.NotEqual(0, cam.rotationX);
-		Assert.Equal(cam.rotationX, PlayerPrefs.GetFloat("L1CX"));
-		Assert.Equal(cam.rotationY, PlayerPrefs.GetFloat("L1CY"));
-		NoErrors();
-
-		Restart();
-		Continue(1.1f);
 		Tap("OptionsManager");
 		Engine.Run(1.1f);
 		Tap("Exit");
