@@ -1,49 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Builders for rooms placed by local position, and the inventory drag.</summary>
-public abstract class PuzzleTest : GameTest {
-	/// <summary>Pulls the inventory open by its arrow and drags the item of a slot onto a point.</summary>
-	protected static void Use(int slot, Vector2 target) {
-		Host.Drag(Host.Centre("Arrow"), new Vector2(400, 300));
-		Engine.Run(0.5f);
-		Host.Drag(Host.Centre(slot.ToString()), target);
-		Engine.Frame();
-	}
-
-	protected static GameObject Item(string name) {
-		GameObject item = Engine.Prefab(name);
-		COD_Item script = item.AddComponent<COD_Item>();
-		script.itemName = name;
-		script.itemDesc = name;
-		script.uses = 1;
-		script.cuTex = Scenes.Blank(128, 128);
-		return item;
-	}
-
-	/// <summary>A tappable object at a local position, with a box collider facing its parent's forward.</summary>
-	protected static GameObject Thing(Transform parent, string name, string tag, float x, float y, float z, params Type[] components) {
-		GameObject go = Scenes.Child(parent, name, 0);
-		go.tag = tag;
-		go.transform.localPosition = new Vector3(x, y, z);
-		go.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.2f);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-
-	protected static COD_FullInteract Interact(GameObject go, string reference, string text) {
-		COD_FullInteract interact = go.AddComponent<COD_FullInteract>();
-		interact.reference = reference;
-		interact.text = text;
-		interact.text2 = interact.fText = "";
-		return interact;
-	}
-}
-
-public class CardReaderTests : PuzzleTest {
+public class CardReaderTests : RoomTest {
 	public CardReaderTests() {
-		Prefabs(() => ItemDB().idCard = Item("IDCard"));
+		Prefabs(() => ItemDB().idCard = Item("IDCard").gameObject);
 		Level(2, Office);
 	}
 
@@ -54,30 +14,28 @@ public class CardReaderTests : PuzzleTest {
 		cardLock.AddComponent<Renderer>();
 		GameObject reader = Scenes.View("CardReader", Quaternion.Euler(0, 90, 0));
 		reader.AddComponent<COD_CRManager>().cardLock = cardLock;
-		GameObject error = Sound(Scenes.Child(reader.transform, "ErrorSound", 0));
-		Sound(Scenes.Child(reader.transform, "SuccessSound", 0));
+		GameObject error = SoundChild(reader, "ErrorSound", 0.5f);
+		SoundChild(reader, "SuccessSound", 0.5f);
 		foreach (int n in new[] { 1, 3, 7 }) {
-			COD_CRButton key = Sound(Thing(reader.transform, "Key" + n, "envInteract", n / 2 - 1.5f, 1, 5)).AddComponent<COD_CRButton>();
+			COD_CRButton key = Sound(Solid(reader.transform, "Key" + n, "envInteract", new Vector3(n / 2 - 1.5f, 1, 5), Thin)).AddComponent<COD_CRButton>();
 			key.number = n;
 			key.manager = reader;
 			key.errorSound = error;
 		}
-		COD_CRClear clear = Sound(Thing(reader.transform, "Clear", "envInteract", -1.5f, -0.5f, 5)).AddComponent<COD_CRClear>();
+		COD_CRClear clear = Sound(Solid(reader.transform, "Clear", "envInteract", new Vector3(-1.5f, -0.5f, 5), Thin)).AddComponent<COD_CRClear>();
 		clear.manager = reader;
 		clear.errorSound = error;
-		COD_CREnter enter = Sound(Thing(reader.transform, "Enter", "envInteract", 1.5f, -0.5f, 5)).AddComponent<COD_CREnter>();
+		COD_CREnter enter = Sound(Solid(reader.transform, "Enter", "envInteract", new Vector3(1.5f, -0.5f, 5), Thin)).AddComponent<COD_CREnter>();
 		enter.manager = reader;
 		enter.errorSound = error;
-		GameObject swiper = Thing(reader.transform, "Swiper", "envInteract", 0, -2, 5);
-		COD_FullInteract swipe = Interact(swiper, "CardSwiper", "");
+		GameObject swiper = Solid(reader.transform, "Swiper", "envInteract", new Vector3(0, -2, 5), Thin);
+		COD_FullInteract swipe = Interact(swiper, "CardSwiper");
 		swipe.itemNeeded = true;
 		swipe.reqItem = "IDCard";
-		swipe.specActions = true;
-		Scenes.Child(swiper.transform, "SpecAction", 0, typeof(COD_CRSwiper));
+		Spec(swipe, typeof(COD_CRSwiper));
 
-		GameObject panel = Thing(null, "ReaderPanel", "envInteract", 0.5f, 0.5f, 10);
-		Interact(panel, "ReaderPanel", "A card reader.").specActions = true;
-		COD_CardReaderInput input = Scenes.Child(panel.transform, "SpecAction", 0, typeof(COD_CardReaderInput)).GetComponent<COD_CardReaderInput>();
+		GameObject panel = Solid(null, "ReaderPanel", "envInteract", new Vector3(0.5f, 0.5f, 10), Thin);
+		COD_CardReaderInput input = Spec(Interact(panel, "ReaderPanel", "A card reader."), typeof(COD_CardReaderInput)).GetComponent<COD_CardReaderInput>();
 		input.destination = Scenes.View("ReaderPad", Quaternion.Euler(0, 90, 0));
 		input.origin = reader;
 	}

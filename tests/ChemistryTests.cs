@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class ChemistryTests : PuzzleTest {
+public class ChemistryTests : RoomTest {
 	const string Correct = "That should be right.", Incorrect = "That doesn't add up.", Again = "Tap again to close.";
 
 	GameObject puzzle;
@@ -14,13 +14,13 @@ public class ChemistryTests : PuzzleTest {
 	/// <summary>The items, the chemistry sheet note and the molecule puzzle, as the prefabs hold them.</summary>
 	void Items() {
 		COD_ItemDatabase db = ItemDB();
-		db.chemA = Item("ChemicalA");
-		db.chemicalB = Item("ChemicalB");
-		db.chemC = Item("ChemicalC");
-		db.lighter = Item("Full Lighter");
-		db.spoon = Item("Spoon");
-		db.towel = Item("Towel");
-		db.acidTowel = Item("AcidTowel");
+		db.chemA = Item("ChemicalA").gameObject;
+		db.chemicalB = Item("ChemicalB").gameObject;
+		db.chemC = Item("ChemicalC").gameObject;
+		db.lighter = Item("Full Lighter").gameObject;
+		db.spoon = Item("Spoon").gameObject;
+		db.towel = Item("Towel").gameObject;
+		db.acidTowel = Item("AcidTowel").gameObject;
 		GameObject note = Engine.Prefab("ChemFormula");
 		COD_RawNote raw = note.AddComponent<COD_RawNote>();
 		raw.ID = "ChemFormula";
@@ -49,8 +49,8 @@ public class ChemistryTests : PuzzleTest {
 	/// <summary>Level 3's kitchen in the start view: the pan (the chemistry manager) ahead, the hob
 	/// to its right, and the pan's, mixture's and flames' faders.</summary>
 	void Kitchen() {
-		COD_ChemPuzzleMgr pan = Thing(null, "Pan", "interact", 0.5f, 0.5f, 10).AddComponent<COD_ChemPuzzleMgr>();
-		foreach (string s in new[] { "ChemASound", "ChemBSound", "ChemCSound" }) Sound(Scenes.Child(pan.transform, s, 0));
+		COD_ChemPuzzleMgr pan = Solid(null, "Pan", "interact", new Vector3(0.5f, 0.5f, 10), Thin).AddComponent<COD_ChemPuzzleMgr>();
+		foreach (string s in new[] { "ChemASound", "ChemBSound", "ChemCSound" }) SoundChild(pan.gameObject, s, 0.5f);
 		pan.chem1 = "ChemicalA";
 		pan.chem2 = "ChemicalB";
 		pan.chem3 = "ChemicalC";
@@ -61,7 +61,7 @@ public class ChemistryTests : PuzzleTest {
 		pan.acidCloth = ItemDB().acidTowel;
 		pan.empty = Fader("EmptyPan", 1);
 		pan.unfinished = Fader("Mixture", 1);
-		COD_Hob hob = Sound(Thing(null, "Hob", "interact", 3.5f, 0.5f, 10)).AddComponent<COD_Hob>();
+		COD_Hob hob = Sound(Solid(null, "Hob", "interact", new Vector3(3.5f, 0.5f, 10), Thin)).AddComponent<COD_Hob>();
 		hob.itemNeeded = "Full Lighter";
 		hob.flames = Fader("Flames", 0);
 	}
@@ -103,14 +103,13 @@ public class ChemistryTests : PuzzleTest {
 		}
 		Dot(root, rings, rings[0].transform.Find("C"), 3, "Y8", 0.6f);
 		Dot(root, rings, rings[0].transform.Find("C"), 2, "B8", -0.6f);
-		Thing(root.transform, "InnerHandle", "envInteract", 7, -4.5f, 0, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[1];
-		Thing(root.transform, "MidHandle", "envInteract", -7, -3, 0, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[2];
+		Solid(root.transform, "InnerHandle", "envInteract", new Vector3(7, -4.5f, 0), Thin, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[1];
+		Solid(root.transform, "MidHandle", "envInteract", new Vector3(-7, -3, 0), Thin, typeof(COD_MoleculeCollider)).GetComponent<COD_MoleculeCollider>().targetRing = rings[2];
 		return root;
 	}
 
 	static void Dot(GameObject root, GameObject[] rings, Transform slot, int type, string name, float side) {
-		GameObject dot = Sound(Thing(slot, name, "envInteract", 0, side, 0, typeof(Renderer)));
-		dot.GetComponent<BoxCollider>().size = new Vector3(0.2f, 0.8f, 0.8f);
+		GameObject dot = Sound(Solid(slot, name, "envInteract", new Vector3(0, side, 0), new Vector3(0.2f, 0.8f, 0.8f), typeof(Renderer)));
 		COD_MoleculeDot script = dot.AddComponent<COD_MoleculeDot>();
 		script.type = type;
 		script.manager = root;

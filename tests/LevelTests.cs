@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class LevelTests : GameTest {
+public class LevelTests : RoomTest {
 	static readonly Vector2 Middle = new Vector2(512, 300);
 	// What each test puts in a level besides the frame, as the level's scene file would hold it.
 	Action<int> room = level => { };
@@ -17,26 +17,8 @@ public class LevelTests : GameTest {
 		}
 	}
 
-	static GameObject Overlay(string name, float z, Type script) {
-		GameObject go = new GameObject(name);
-		go.transform.position = new Vector3(0.5f, 0.5f, z);
-		go.AddComponent<GUITexture>().enabled = false;
-		go.AddComponent(script);
-		return go;
-	}
-
-	/// <summary>A box the camera ray can hit, with a renderer, tagged and scripted.</summary>
-	static GameObject Box(Transform parent, string name, Vector3 position, string tag, Type script) {
-		GameObject go = Scenes.Child(parent, name, 0, typeof(BoxCollider), typeof(Renderer));
-		go.transform.position = position;
-		go.transform.localScale = new Vector3(4, 4, 4);
-		go.tag = tag;
-		go.AddComponent(script);
-		return go;
-	}
-
 	void Door(int level) {
-		Box(null, "Door", new Vector3(0.5f, 0.5f, 10), "interact", typeof(COD_SwitchLevel)).GetComponent<COD_SwitchLevel>().level = door[level];
+		Solid(null, "Door", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one * 4, typeof(Renderer), typeof(COD_SwitchLevel)).GetComponent<COD_SwitchLevel>().level = door[level];
 	}
 
 	static int Count(string name) { return Engine.SceneObjects().Count(o => o.name == name); }
@@ -56,14 +38,14 @@ public class LevelTests : GameTest {
 		room = level => {
 			Door(level);
 			if (level == 1) {
-				Overlay("FadeIn", 200, typeof(COD_FadeLevelIn));
-				GameObject intro = Overlay("Intro", 300, typeof(COD_IntroSequence));
+				Hidden("FadeIn", 200, "Untagged", typeof(COD_FadeLevelIn));
+				GameObject intro = Hidden("Intro", 300, "Untagged", typeof(COD_IntroSequence));
 				intro.AddComponent<AudioSource>().clip = Scenes.Clip(55);
 				COD_IntroSequence seq = intro.GetComponent<COD_IntroSequence>();
-				seq.companyLogo = Overlay("CompanyLogo", 301, typeof(COD_IntroGraphic));
-				seq.quabetraLogo = Overlay("QuabetraLogo", 301, typeof(COD_IntroGraphic));
+				seq.companyLogo = Hidden("CompanyLogo", 301, "Untagged", typeof(COD_IntroGraphic));
+				seq.quabetraLogo = Hidden("QuabetraLogo", 301, "Untagged", typeof(COD_IntroGraphic));
 			}
-			if (level == 2) Overlay("PhaseIn", 200, typeof(COD_PhaseIn)).GetComponent<COD_PhaseIn>().reference = "Level2Phase";
+			if (level == 2) Hidden("PhaseIn", 200, "Untagged", typeof(COD_PhaseIn)).GetComponent<COD_PhaseIn>().reference = "Level2Phase";
 		};
 		NewGame(1);
 		Assert.Equal(1, Application.loadedLevel);
@@ -170,13 +152,11 @@ public class LevelTests : GameTest {
 		return area;
 	}
 
-	/// <summary>A hatch in an area that a double tap jumps through (COD_FullInteract's SpecAction).</summary>
-	static void Hatch(GameObject area, Vector3 position, GameObject destination) {
-		COD_FullInteract hatch = Box(area.transform, "Hatch", position, "envInteract", typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
-		hatch.text = hatch.text2 = hatch.fText = "";
-		hatch.reference = area.name + "Hatch";
-		hatch.specActions = hatch.isDestroyed = hatch.tempDestroyed = true;
-		Scenes.Child(hatch.transform, "SpecAction", 0, typeof(COD_BlackBox)).GetComponent<COD_BlackBox>().destination = destination;
+	/// <summary>A hatch ahead in an area, which a double tap jumps through (COD_FullInteract's SpecAction).</summary>
+	static void Hatch(GameObject area, GameObject destination) {
+		COD_FullInteract hatch = Interact(Solid(area.transform, "Hatch", "envInteract", new Vector3(0, 0, 10), Vector3.one * 4, typeof(Renderer)), area.name + "Hatch");
+		hatch.isDestroyed = hatch.tempDestroyed = true;
+		Spec(hatch, typeof(COD_BlackBox)).GetComponent<COD_BlackBox>().destination = destination;
 	}
 
 	// J11: a trigger cross-fades to its view with rotation off; black boxes jump between hidden
@@ -188,9 +168,9 @@ public class LevelTests : GameTest {
 			GameObject cupboard = Area("Cupboard", 90), inside = Area("Inside", 180);
 			cupboard.AddComponent<AudioSource>().clip = Scenes.Clip(2);
 			cupboard.AddComponent<COD_CheckBoxOpen>();
-			Box(null, "Shelf", new Vector3(0.5f, 0.5f, 10), "interact", typeof(COD_GenericTrigger)).GetComponent<COD_GenericTrigger>().destination = cupboard;
-			Hatch(cupboard, new Vector3(10.5f, 0.5f, 0), inside);
-			Hatch(inside, new Vector3(0.5f, 0.5f, -10), cupboard);
+			Solid(null, "Shelf", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one * 4, typeof(Renderer), typeof(COD_GenericTrigger)).GetComponent<COD_GenericTrigger>().destination = cupboard;
+			Hatch(cupboard, inside);
+			Hatch(inside, cupboard);
 		};
 		NewGame();
 		Transform cam = Camera.main.transform, start = cam.parent;

@@ -15,9 +15,7 @@ public class NoteTests : RoomTest {
 			letter.reference = "Letter";
 			letter.isDestroyed = letter.oneShot = letter.hasText = true;
 			letter.text = "A letter.";
-			COD_FullInteract bottle = Interact("Bottle", 650, 300);
-			bottle.specActions = true;
-			Scenes.Child(bottle.transform, "SpecAction", 0, typeof(COD_BottleNote)).GetComponent<COD_BottleNote>().note = Note("Note2", "In a bottle", "Help.");
+			Spec(Interact("Bottle", 650, 300), typeof(COD_BottleNote)).GetComponent<COD_BottleNote>().note = Note("Note2", "In a bottle", "Help.");
 		});
 		StartMenu();
 		NewGame();

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>J22 to J25: the drawer puzzles, the 3x3 puzzle, the phase dial and the old note cipher,
 /// each in level 1's frame with its room built by the helpers at the end of this file.</summary>
-public class PuzzleTests : GameTest {
+public class PuzzleTests : RoomTest {
 	// J22: the chest opens the sliding puzzle; the key block at the exit leads on to the rotating puzzle, whose
 	// pieces turned upright open the drawers; then the chest opens them at once.
 	[Fact]
@@ -289,33 +289,6 @@ public class PuzzleTests : GameTest {
 
 	// Rooms and prefabs, as the level's scene file would hold them ------------------------------------
 
-	static Texture2D Tex(string name) {
-		Texture2D t = Scenes.Blank(64, 64);
-		t.name = name;
-		return t;
-	}
-
-	static GameObject Obj(Transform parent, string name, string tag, Vector3 local, params Type[] types) {
-		GameObject go = Scenes.Child(parent, name, 0, types);
-		go.tag = tag;
-		go.transform.localPosition = local;
-		return go;
-	}
-
-	static GameObject Solid(Transform parent, string name, string tag, Vector3 local, Vector3 size, params Type[] types) {
-		GameObject go = Obj(parent, name, tag, local, types);
-		go.AddComponent<BoxCollider>().size = size;
-		return go;
-	}
-
-	/// <summary>A COD_FullInteract that is double-tapped (tag envInteract), with Unity's empty strings.</summary>
-	static COD_FullInteract Interact(Transform parent, string name, Vector3 local, string reference) {
-		COD_FullInteract f = Solid(parent, name, "envInteract", local, Vector3.one, typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
-		f.text = f.text2 = f.fText = "";
-		f.reference = reference;
-		return f;
-	}
-
 	static GameObject Trigger(Transform parent, string name, Vector3 local, GameObject destination) {
 		GameObject t = Solid(parent, name, "interact", local, Vector3.one, typeof(Renderer), typeof(COD_GenericTrigger));
 		t.GetComponent<COD_GenericTrigger>().destination = destination;
@@ -326,8 +299,7 @@ public class PuzzleTests : GameTest {
 		GameObject chestView = Scenes.View("ChestView", Quaternion.Euler(0, 90, 0));
 		Trigger(null, "ToChest", new Vector3(0.5f, 0.5f, 10), chestView);
 		COD_FullInteract chest = Interact(chestView.transform, "Chest", new Vector3(0, 0, 6), "Chest");
-		chest.specActions = true;
-		COD_DrawerPuzzles puzzles = Sound(Obj(chest.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_DrawerPuzzles)), 1).GetComponent<COD_DrawerPuzzles>();
+		COD_DrawerPuzzles puzzles = Sound(Spec(chest, typeof(COD_DrawerPuzzles)), 1).GetComponent<COD_DrawerPuzzles>();
 		puzzles.origin = chestView;
 		GameObject drawer = Solid(chestView.transform, "Drawers_Bottom", "Untagged", new Vector3(0, -3, 6), Vector3.one, typeof(Renderer), typeof(COD_BotDrawer));
 		Solid(drawer.transform, "Drawers_BottomHit", "Untagged", Vector3.zero, Vector3.one);
@@ -377,10 +349,10 @@ public class PuzzleTests : GameTest {
 		GameObject view = Scenes.View("PuzzleView", Quaternion.Euler(0, 180, 0));
 		Trigger(null, "ToPuzzle", new Vector3(3, 0.5f, 10), view);
 		COD_FullInteract box = Interact(null, "Box3x3", new Vector3(0.5f, 0.5f, -10), "Box3x3");
-		box.itemNeeded = box.specActions = box.saveTrigger = true;
+		box.itemNeeded = box.saveTrigger = true;
 		box.reqItem = "Puzzle Piece";
 		box.fText = "Something is missing.";
-		COD_3x3Start start = Sound(Obj(box.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_3x3Start)), 1).GetComponent<COD_3x3Start>();
+		COD_3x3Start start = Sound(Spec(box, typeof(COD_3x3Start)), 1).GetComponent<COD_3x3Start>();
 		start.origin = view;
 
 		// The grid as COD_3x3Start turns it, (-90, 90, 0) at (0, 0, 100): slots 6.25 apart in world x and y,
@@ -415,9 +387,7 @@ public class PuzzleTests : GameTest {
 	}
 
 	static void PhaseRoom() {
-		GameObject startView = GameObject.Find("StartView"), whiteOut = Scenes.Gui(null, "WhiteOut", 0, "Untagged");
-		whiteOut.transform.position = new Vector3(0.5f, 0.5f, 0);
-		whiteOut.guiTexture.enabled = false;
+		GameObject startView = GameObject.Find("StartView"), whiteOut = Hidden("WhiteOut", 0, "Untagged");
 		COD_PhaseTo1 to1 = Sound(Obj(null, "PhaseTo1", "Untagged", new Vector3(0, -20, 0), typeof(COD_PhaseTo1)), 2).GetComponent<COD_PhaseTo1>();
 		to1.whiteOut = whiteOut;
 		COD_PhaseTo2 to2 = Sound(Solid(null, "PhaseTo2", "interact", new Vector3(4, 0.5f, 10), Vector3.one, typeof(Renderer), typeof(COD_PhaseTo2)), 2).GetComponent<COD_PhaseTo2>();
@@ -427,9 +397,8 @@ public class PuzzleTests : GameTest {
 		COD_FullInteract diary = Interact(null, "Diary", new Vector3(-3, 0.5f, 10), "DN");
 		diary.oneShot = diary.isDestroyed = true;
 		COD_FullInteract dial = Interact(null, "Dial", new Vector3(0.5f, 0.5f, 10), "Dial");
-		dial.specActions = true;
 		GameObject dialView = Scenes.View("DialView", Quaternion.Euler(0, 90, 0));
-		Obj(dial.transform, "SpecAction", "Untagged", Vector3.zero, typeof(COD_StartPhasePuzzle), typeof(COD_PhaseStart)).GetComponent<COD_StartPhasePuzzle>().destination = dialView;
+		Spec(dial, typeof(COD_StartPhasePuzzle), typeof(COD_PhaseStart)).GetComponent<COD_StartPhasePuzzle>().destination = dialView;
 
 		// The dial in its view: the digits N1 to N4 with a button above and below N2 to N4, and the
 		// wall planes that mirror the digits.

@@ -194,10 +194,4 @@ public class RoomTests : RoomTest {
 		Assert.True(bottom.collider.enabled);
 		NoErrors();
 	}
-
-	/// <summary>The "SpecAction" child of an interact object, holding its special action.</summary>
-	static GameObject Spec(COD_FullInteract f, System.Type action) {
-		f.specActions = true;
-		return Scenes.Child(f.transform, "SpecAction", 0, action);
-	}
 }

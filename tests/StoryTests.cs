@@ -4,33 +4,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>J26 to J29: the phone, the TV and DVD, the doors and the ending hallway (level 4).</summary>
-public class StoryTests : GameTest {
+public class StoryTests : RoomTest {
 	// Where the phone call turns the view: the dining room door stands that way.
 	static readonly Quaternion DoorWay = Quaternion.Euler(10.4f, 120.2f, 0);
 
 	// ---- scene contents, as the level files would hold them ----
-
-	/// <summary>A tappable box of size 1 (or size) at a world point, tagged as the game routes it.</summary>
-	static GameObject Box(string name, string tag, Vector3 at, params Type[] components) {
-		GameObject go = Scenes.Child(null, name, 0, typeof(BoxCollider));
-		go.tag = tag;
-		go.transform.position = at;
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-
-	static GameObject SoundChild(GameObject parent, string name, float length) {
-		return Sound(Scenes.Child(parent.transform, name, 0), length);
-	}
-
-	/// <summary>A room object a double tap uses (COD_FullInteract) with a SpecAction child.</summary>
-	static T Interact<T>(string name, Vector3 at) where T : Component {
-		COD_FullInteract fi = Box(name, "envInteract", at, typeof(COD_FullInteract)).GetComponent<COD_FullInteract>();
-		fi.text = fi.text2 = fi.fText = "";
-		fi.reference = name;
-		fi.specActions = true;
-		return Scenes.Child(fi.transform, "SpecAction", 0, typeof(T)).GetComponent<T>();
-	}
 
 	/// <summary>The phone's keypad in front of the start view, 3 keys a row.</summary>
 	static void Phone() {
@@ -45,7 +23,7 @@ public class StoryTests : GameTest {
 		for (int i = 1; i <= 4; i++) SoundChild(phone, "EE" + i, 2);
 		string keys = "123456789*0#";
 		for (int i = 0; i < keys.Length; i++) {
-			GameObject key = Sound(Box("Key" + keys[i], "envInteract", new Vector3(0.5f + 1.5f * (i % 3 - 1), 2.75f - 1.5f * (i / 3), 10), typeof(COD_PhoneButton)), 0.2f);
+			GameObject key = Sound(Solid(null, "Key" + keys[i], "envInteract", new Vector3(0.5f + 1.5f * (i % 3 - 1), 2.75f - 1.5f * (i / 3), 10), Vector3.one, typeof(COD_PhoneButton)), 0.2f);
 			key.transform.parent = phone.transform;
 			key.GetComponent<COD_PhoneButton>().btn = keys[i].ToString();
 		}
@@ -60,20 +38,20 @@ public class StoryTests : GameTest {
 		Sound(Scenes.Child(tv.transform, "TV_Screen", 5, typeof(Renderer)), 26);
 		COD_TVStatic noise = Sound(Scenes.Child(tv.transform, "TV_Static", 5, typeof(Renderer), typeof(COD_TVStatic)), 1).GetComponent<COD_TVStatic>();
 		noise.t1 = Scenes.Blank(8, 8); noise.t2 = Scenes.Blank(8, 8); noise.t3 = Scenes.Blank(8, 8);
-		COD_DVDTransition dvd = Interact<COD_DVDTransition>("DVDPlayer", new Vector3(0.5f, 0.5f, 10));
+		COD_DVDTransition dvd = Spec(Interact(null, "DVDPlayer", new Vector3(0.5f, 0.5f, 10), "DVDPlayer"), typeof(COD_DVDTransition)).GetComponent<COD_DVDTransition>();
 		dvd.destination = tv;
 		dvd.returnDest = Scenes.View("SofaView", Quaternion.Euler(0, -90, 0));
-		COD_BlackBox box = Interact<COD_BlackBox>("TVSet", new Vector3(3.5f, 0.5f, 10));
+		COD_BlackBox box = Spec(Interact(null, "TVSet", new Vector3(3.5f, 0.5f, 10), "TVSet"), typeof(COD_BlackBox)).GetComponent<COD_BlackBox>();
 		box.transform.parent.parent = new GameObject("Lounge").transform;
 		box.destination = tv;
 	}
 
 	static void DoorTo2() {
-		Sound(Box("DoorTo2", "interact", new Vector3(0.5f, 0.5f, 10), typeof(COD_DoorTo2)), 2).GetComponent<COD_DoorTo2>().loadingScreen = Scenes.LoadingScreen;
+		Sound(Solid(null, "DoorTo2", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_DoorTo2)), 2).GetComponent<COD_DoorTo2>().loadingScreen = Scenes.LoadingScreen;
 	}
 
 	static void DoorTo3() {
-		COD_DoorTo3 door = Sound(Box("DoorTo3", "interact", new Vector3(0.5f, 0.5f, 10), typeof(COD_DoorTo3)), 2).GetComponent<COD_DoorTo3>();
+		COD_DoorTo3 door = Sound(Solid(null, "DoorTo3", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_DoorTo3)), 2).GetComponent<COD_DoorTo3>();
 		door.loadingScreen = Scenes.LoadingScreen;
 		door.error = "It needs a key card.";
 		SoundChild(door.gameObject, "ErrorSound", 1);
@@ -81,7 +59,7 @@ public class StoryTests : GameTest {
 
 	/// <summary>The dining room: the exit door (COD_DoorMgr) and a way back to level 1 (COD_SwitchLevel).</summary>
 	static void DiningRoom() {
-		GameObject door = Box("ExitDoor", "interact", new Vector3(0.5f, 0.5f, 0) + DoorWay * Vector3.forward * 10, typeof(Renderer), typeof(COD_DoorMgr));
+		GameObject door = Solid(null, "ExitDoor", "interact", new Vector3(0.5f, 0.5f, 0) + DoorWay * Vector3.forward * 10, Vector3.one, typeof(Renderer), typeof(COD_DoorMgr));
 		door.transform.localScale = Vector3.one * 2;
 		COD_DoorMgr mgr = door.GetComponent<COD_DoorMgr>();
 		mgr.errorText = "The door is locked.";
@@ -92,7 +70,7 @@ public class StoryTests : GameTest {
 		SoundChild(door, "Unlock", 1);
 		SoundChild(door, "Phone", 30);
 		SoundChild(door, "Open", 2);
-		Box("Corridor", "interact", new Vector3(0.5f, 0.5f, 10), typeof(COD_SwitchLevel)).GetComponent<COD_SwitchLevel>().level = 1;
+		Solid(null, "Corridor", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one, typeof(COD_SwitchLevel)).GetComponent<COD_SwitchLevel>().level = 1;
 	}
 
 	/// <summary>Level 4: camera, music, the hallway with its figure and speech, the credits over a fade.</summary>
@@ -102,10 +80,8 @@ public class StoryTests : GameTest {
 		GameObject cam = Scenes.Child(null, "Main Camera", 0, typeof(Camera), typeof(GUILayer), typeof(COD_SphericalCamera));
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0.5f, 0.5f, 0);
-		COD_EndCredits credits = Scenes.Gui(null, "EndCredits", 20, "UITrigger", typeof(COD_EndCredits)).GetComponent<COD_EndCredits>();
-		credits.transform.position = new Vector3(0.5f, 0.5f, 20);
+		COD_EndCredits credits = Hidden("EndCredits", 20, "UITrigger", typeof(COD_EndCredits)).GetComponent<COD_EndCredits>();
 		credits.guiTexture.texture = Scenes.Blank(1024, 900);
-		credits.guiTexture.enabled = false;
 		credits.music = music;
 		credits.fadeTex = Scenes.Gui(null, "Fade", 10, "Untagged");
 		credits.fadeTex.transform.position = new Vector3(0.5f, 0.5f, 10);
