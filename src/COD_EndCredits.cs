@@ -74,7 +74,7 @@ public class COD_EndCredits : MonoBehaviour {
 			// one end sequence a showing.
 			if (guiTexture.pixelInset.y >= -52*posUnit && !ending) {
 				ending = true;
-				StartCoroutine(EndCredits());
+				StartCoroutine("EndCredits");
 			}
 		}
 		
@@ -151,6 +151,8 @@ public class COD_EndCredits : MonoBehaviour {
 			if (levelZero) {
 				alpha = 1;
 			}
+			// A skip during the end hold stops that showing's end sequence.
+			StopCoroutine("EndCredits");
 			fadeOut = true;
 			yield return new WaitForSeconds(1);
 			if (music != null) {

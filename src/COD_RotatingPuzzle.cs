@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Manager on the root of the rotating puzzle: shows its renderers when opened and tells its
-/// parent, once, when every piece stands at its correct angle, 0.
+/// parent, if it has one, once, when every piece stands at its correct angle, 0.
 /// </summary>
 public class COD_RotatingPuzzle : MonoBehaviour {
 
@@ -23,7 +23,7 @@ public class COD_RotatingPuzzle : MonoBehaviour {
 			}
 			if (solved) {
 				finished = true;
-				transform.parent.SendMessage("RotatingComplete");
+				if (transform.parent != null) transform.parent.SendMessage("RotatingComplete");
 			}
 		}
 	}

@@ -236,6 +236,16 @@ public class MenuTests : GameTest {
 		Assert.False(G("EndCredits").enabled);
 		Assert.Equal(0.5f, G("NewGame").color.a);
 		Assert.Equal(0.5f, Find<AudioSource>("MusicMgr").volume, 3);
+
+		// A skip during the 10 s hold ends that showing: the menu stays as it is once it is back.
+		Tap("Credits");
+		Engine.Run(123);
+		Tap(512, 300);
+		Engine.Run(2);
+		for (int i = 0; i < 10; i++) {
+			Engine.Run(1);
+			Assert.Equal(0.5f, G("Title").color.a);
+		}
 		NoErrors();
 	}
 

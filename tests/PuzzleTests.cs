@@ -84,6 +84,10 @@ public class PuzzleTests : RoomTest {
 		Near(new Vector3(0.5f, 0.5f, 40), cam.position);
 		Assert.True(Camera.main.orthographic);
 		Assert.Equal(2.56f, Camera.main.orthographicSize);
+		// Solved here, with no parent to tell, the puzzle ends quietly.
+		foreach (string piece in new[] { "R1", "R2", "R2", "R3", "R3", "R3" }) TapOn(piece);
+		Engine.Frame();
+		Assert.Equal(0, GameObject.Find("R3").transform.localEulerAngles.z, 1);
 		NoErrors();
 	}
 

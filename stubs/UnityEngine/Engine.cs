@@ -149,7 +149,7 @@ namespace UnityEngine {
 
 		// Messages ---------------------------------------------------------------------------------
 
-		static MethodInfo Find(Type type, string name, bool withValue) {
+		internal static MethodInfo Find(Type type, string name, bool withValue) {
 			MethodInfo exact = null, other = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
@@ -302,6 +302,7 @@ namespace UnityEngine {
 	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		internal bool done;
 		object waitFor;
 		float resumeAt;
