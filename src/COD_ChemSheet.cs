@@ -268,18 +268,24 @@ public class COD_ChemSheet : MonoBehaviour
 	public virtual void EditA1()
 	{
 		editingA1 = true;
+		editingA2 = false;
+		editingA3 = false;
 		keyboard = TouchScreenKeyboard.Open(a1, TouchScreenKeyboardType.NumberPad, false, false, false);
 	}
 
 	public virtual void EditA2()
 	{
 		editingA2 = true;
+		editingA1 = false;
+		editingA3 = false;
 		keyboard = TouchScreenKeyboard.Open(a2, TouchScreenKeyboardType.NumberPad, false, false, false);
 	}
 
 	public virtual void EditA3()
 	{
 		editingA3 = true;
+		editingA1 = false;
+		editingA2 = false;
 		keyboard = TouchScreenKeyboard.Open(a3, TouchScreenKeyboardType.NumberPad, false, false, false);
 	}
 

@@ -228,7 +228,8 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		if (!clickCounter)
+		// A blocked release starts no sequence, so nothing is reduced that was not enlarged.
+		if (!clickCounter && clickIndex > 0)
 		{
 			clickTimer = RuntimeServices.UnboxSingle(dblClickSpeed);
 			clickCounter = true;
@@ -399,12 +400,14 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 				target.collider.enabled = true;
 			}
 			((UnityEngine.Component)transform).collider.enabled = true;
-			// Used one-shot objects come back with no text and need no item, so they stay inert.
+			// Used one-shot objects come back with no text and neither need nor give an item, so
+			// they stay inert.
 			if (oneShot && UnityEngine.PlayerPrefs.HasKey(reference) && UnityEngine.PlayerPrefs.GetInt(reference) == 1)
 			{
 				text = string.Empty;
 				text2 = string.Empty;
 				itemNeeded = false;
+				item = null;
 			}
 			Start();
 		}

@@ -452,6 +452,7 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void UpdateLimits()
 	{
+		currentMax = 0;
 		for (int i = 0; i < invArray.length; i++)
 		{
 			object obj = invArray[i];

@@ -53,9 +53,11 @@ public class COD_MusicController : MonoBehaviour {
 		// An equal target sets neither flag, so no fade runs.
 		if (!(oldModifier >= newModifier)) {
 			fadeIn = true;
+			fadeOut = false;
 		}
 		if (!(oldModifier <= newModifier)) {
 			fadeOut = true;
+			fadeIn = false;
 		}
 	}
 }

@@ -469,7 +469,8 @@ public class COD_OldNoteMgr : MonoBehaviour
 
 	public virtual void Update()
 	{
-		MonoBehaviour.print(mainCam.camera.cullingMask);
+		if (mainCam != null) 
+			MonoBehaviour.print(mainCam.camera.cullingMask);
 
 		if (resetTaps > 0) 
 		{

@@ -47,8 +47,8 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 		iMgrScr = (COD_InventoryManager)iMgr.GetComponent(typeof(COD_InventoryManager));
 		itemDB = iMgr.transform.FindChild("ItemDB");
 		activated = false;
-		// Starts at 0, so the target is drawn fully transparent until used.
-		timer = 0;
+		// Starts at 1, so the target is drawn fully opaque until used.
+		timer = 1;
 	}
 
 	public virtual void Actions()
@@ -96,14 +96,12 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 	public virtual void ReduceTimer()
 	{
 		float newTimer = timer;
-		// Fades twice as fast as the other scripts, but from a start of 0 the timer is clamped and
-		// ends at once.
+		// Fades twice as fast as the other scripts, in half a second.
 		newTimer -= 2 * UnityEngine.Time.deltaTime;
 		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, 1);
 		timer = newTimer;
-		// Requires an AudioSource; waits for the sound to end before destroying and saving the
-		// used state.
-		if (timer == 0 && !((UnityEngine.Component)this).audio.isPlaying)
+		// Waits for the sound, if any, to end before destroying and saving the used state.
+		if (timer == 0 && !(((UnityEngine.Component)this).audio != null && ((UnityEngine.Component)this).audio.isPlaying))
 		{
 			countdown = false;
 			UnityEngine.Object.Destroy(target);

@@ -160,7 +160,7 @@ public class LevelTests : RoomTest {
 	}
 
 	// J11: a trigger cross-fades to its view with rotation off; black boxes jump between hidden
-	// areas without a fade; the back button cross-fades back to the start view, rotation on.
+	// areas without a fade, and a used one-shot comes back in its area inert; the back button cross-fades back to the start view, rotation on.
 	[Fact]
 	public void TriggersBlackBoxesAndBackButtonMoveBetweenViews() {
 		StartMenu();
@@ -171,6 +171,9 @@ public class LevelTests : RoomTest {
 			Solid(null, "Shelf", "interact", new Vector3(0.5f, 0.5f, 10), Vector3.one * 4, typeof(Renderer), typeof(COD_GenericTrigger)).GetComponent<COD_GenericTrigger>().destination = cupboard;
 			Hatch(cupboard, inside);
 			Hatch(inside, cupboard);
+			COD_FullInteract crate = Interact(Solid(cupboard.transform, "Crate", "envInteract", new Vector3(4, 0, 10), Vector3.one), "Crate");
+			crate.oneShot = crate.isDestroyed = crate.tempDestroyed = true;
+			crate.item = Item("Coin").gameObject;
 		};
 		NewGame();
 		Transform cam = Camera.main.transform, start = cam.parent;
@@ -195,6 +198,9 @@ public class LevelTests : RoomTest {
 
 		Renderer cupboardWall = cupboard.transform.Find("Wall").renderer, insideWall = inside.transform.Find("Wall").renderer;
 		Assert.False(cupboardWall.enabled || insideWall.enabled);
+		DoubleTap(OnScreen("Crate"));
+		Engine.Frame();
+		Assert.Equal("Coin", Slot(0));
 		Host.Tap(Middle);
 		Host.Tap(Middle);
 		Facing(new Vector3(0, 180, 0));
@@ -211,6 +217,9 @@ public class LevelTests : RoomTest {
 		Assert.True(cupboardWall.enabled);
 		Assert.False(insideWall.enabled);
 		Engine.Run(1.5f);
+		DoubleTap(OnScreen("Crate")); // back, the used one-shot crate gives nothing more
+		Engine.Frame();
+		Assert.Equal("blank", Slot(1));
 
 		Tap("BackButton");
 		Engine.Run(1);

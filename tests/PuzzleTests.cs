@@ -196,7 +196,7 @@ public class PuzzleTests : RoomTest {
 	// and the board's back button closes it.
 	[Fact]
 	public void OldNoteCipherStepsResetsAndCloses() {
-		Level(1, OldNoteRoom);
+		Level(1, () => OldNoteRoom());
 		StartMenu();
 		NewGame();
 		Transform cam = Camera.main.transform;
@@ -422,7 +422,29 @@ public class PuzzleTests : RoomTest {
 
 	const string Letters = "ABCDEFGHIKLMNOPRSTUVWY";
 
-	static void OldNoteRoom() {
+	// J25: a board that the scene already holds waits for the note without an error, and the note
+	// opens it.
+	[Fact]
+	public void OldNoteBoardInTheSceneWaitsForTheNote() {
+		Level(1, () => {
+			GameObject board = (GameObject) UnityEngine.Object.Instantiate(OldNoteRoom(), new Vector3(0, 0, -4000), Quaternion.identity);
+			board.name = "OldNoteHitboxes";
+			foreach (GUITexture g in board.GetComponentsInChildren(typeof(GUITexture))) g.enabled = false;
+		});
+		StartMenu();
+		NewGame();
+		NoErrors();
+		TapOn("OldNote");
+		Tap("NoteManager");
+		Engine.Run(0.6f);
+		Tap("NoteButton(Clone)");
+		Engine.Run(0.1f);
+		Assert.Same(GameObject.Find("OldNoteHitboxes").transform.Find("CamPos"), Camera.main.transform.parent);
+		Assert.Single(Engine.SceneObjects(), o => o.name == "OldNoteHitboxes");
+		NoErrors();
+	}
+
+	static GameObject OldNoteRoom() {
 		// The note's close-up: the letters on the note, the camera spot, and the GUI rows laid out
 		// from the bottom centre of the screen, in front of the notes pane. CloseHit hands its taps
 		// to the root, as the selection overlay does to its slot.
@@ -475,5 +497,6 @@ public class PuzzleTests : RoomTest {
 		note.note = raw;
 		note.reference = "OldNote";
 		note.text = "";
+		return boxes;
 	}
 }

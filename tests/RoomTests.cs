@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 public class RoomTests : RoomTest {
-	// J17: a tap on a COD_FullInteract shows its text and enlarges its hitbox; a double tap gives its
+	// J17: a tap on a COD_FullInteract shows its text and enlarges its hitbox until the double-tap
+	// window ends (a blocked tap leaves it as it is); a double tap gives its
 	// item, saves the one-shot, fades and removes the target and runs the SpecAction child (here
 	// COD_ShowFolder, taken by a tap); one that needs an item shows fText; on the next load the used
 	// one-shot's target is gone.
@@ -36,6 +37,13 @@ public class RoomTests : RoomTest {
 		Tap(500, 300);
 		Assert.Contains("A cupboard.", Engine.Drawn);
 		Assert.Equal(2, box.size.x);
+		Engine.Run(1.1f);
+		Assert.Equal(1, box.size.x);
+		Tap(500, 300); // within the half second that taps stay blocked
+		Engine.Run(1.5f);
+		Assert.Equal(1, box.size.x);
+		Tap(500, 300);
+		Assert.Equal(2, box.size.x);
 		Tap(500, 300);
 		Engine.Frame();
 		Assert.Contains("Something inside.", Engine.Drawn);
@@ -66,8 +74,8 @@ public class RoomTests : RoomTest {
 		NoErrors();
 	}
 
-	// J17: COD_EnableGUI shows its element; COD_GenericText speaks; COD_SimpleInteract gives its item
-	// and goes once its sound ends; COD_DrawerError hints at a wrong item; COD_ShelvesTrigger is locked
+	// J17: COD_EnableGUI shows its element; COD_GenericText speaks; COD_SimpleInteract gives its item,
+	// fades its target and goes once its sound ends, or at once without one; COD_DrawerError hints at a wrong item; COD_ShelvesTrigger is locked
 	// until the right item is dropped on it, then leads to its view for good, where COD_GhostSound
 	// plays once.
 	[Fact]
@@ -81,6 +89,9 @@ public class RoomTests : RoomTest {
 			jar.target = Thing(null, "JarLid", "Untagged");
 			jar.reference = "Jar";
 			Sound(jar.gameObject, 0.5f);
+			COD_SimpleInteract vase = Put<COD_SimpleInteract>("Vase", "envInteract", 250, 300);
+			vase.target = Thing(null, "Flowers", "Untagged");
+			vase.reference = "Vase";
 			Lay(Item("Small Key"), 450, 200);
 			Put<COD_DrawerError>("Drawer", "interact", 700, 300);
 			COD_ShelvesTrigger shelves = Put<COD_ShelvesTrigger>("Shelves", "interact", 850, 300);
@@ -95,12 +106,20 @@ public class RoomTests : RoomTest {
 		Assert.Contains(Host.Shown(), g => g.name == "Vignette");
 		Tap(600, 450);
 		Assert.Contains("A dull painting.", Engine.Drawn);
+		Material lid = Find<Renderer>("JarLid").material;
+		Assert.Equal(1, lid.color.a);
 		Tap(400, 300);
 		Assert.Equal("Needle", Slot(0));
-		Engine.Run(0.6f);
+		Engine.Run(0.25f);
+		Assert.InRange(lid.color.a, 0.3f, 0.7f);
+		Engine.Run(0.35f);
 		Assert.Null(GameObject.Find("Jar"));
 		Assert.Null(GameObject.Find("JarLid"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Jar"));
+		Tap(250, 300); // one with no sound
+		Engine.Run(0.6f);
+		Assert.Null(GameObject.Find("Vase"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Vase"));
 		Tap(450, 200);
 		Tap(850, 300);
 		Assert.Contains("Locked tight.", Engine.Drawn);
