@@ -15,17 +15,17 @@ public class COD_CheckBoxOpen : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator DisableSound()
 	{
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+		if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 		{
-			UnityEngine.AudioSource snd = (UnityEngine.AudioSource)((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource));
-			if (((UnityEngine.Component)this).audio.isPlaying)
+			UnityEngine.AudioSource snd = (UnityEngine.AudioSource)transform.GetComponent(typeof(UnityEngine.AudioSource));
+			if (audio.isPlaying)
 			{
-				yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).audio.clip.length);
-				((UnityEngine.Behaviour)snd).enabled = false;
+				yield return new UnityEngine.WaitForSeconds(audio.clip.length);
+				snd.enabled = false;
 			}
 			else
 			{
-				((UnityEngine.Behaviour)snd).enabled = false;
+				snd.enabled = false;
 			}
 		}
 	}
@@ -33,10 +33,10 @@ public class COD_CheckBoxOpen : UnityEngine.MonoBehaviour
 	public virtual void EnableSound()
 	{
 		// Does nothing when there is no AudioSource on this object.
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+		if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 		{
-			UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource));
-			((UnityEngine.Behaviour)audioSource).enabled = true;
+			UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)transform.GetComponent(typeof(UnityEngine.AudioSource));
+			audioSource.enabled = true;
 		}
 	}
 

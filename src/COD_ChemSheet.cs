@@ -93,9 +93,9 @@ public class COD_ChemSheet : MonoBehaviour
 		bW = tbStyle.CalcSize(new GUIContent("000000"));
 		// The box width is the size of six digits, minus 5 pixels.
 		bW.x -= 5f;
-		s1.guiTexture.pixelInset = new Rect(2.078f * posUnit, (float)(Screen.height / 2) - 26.17f * posUnit - 0.5f * bW.y, bW.x, bW.y);
-		s2.guiTexture.pixelInset = new Rect(17.7f * posUnit, (float)(Screen.height / 2) - 38.87f * posUnit - 0.5f * bW.y, bW.x, bW.y);
-		s3.guiTexture.pixelInset = new Rect(27.27f * posUnit, (float)(Screen.height / 2) - 51.56f * posUnit - 0.5f * bW.y, bW.x, bW.y);
+		s1.guiTexture.pixelInset = new Rect(2.078f * posUnit, Screen.height / 2 - 26.17f * posUnit - 0.5f * bW.y, bW.x, bW.y);
+		s2.guiTexture.pixelInset = new Rect(17.7f * posUnit, Screen.height / 2 - 38.87f * posUnit - 0.5f * bW.y, bW.x, bW.y);
+		s3.guiTexture.pixelInset = new Rect(27.27f * posUnit, Screen.height / 2 - 51.56f * posUnit - 0.5f * bW.y, bW.x, bW.y);
 		// "???" marks an answer not yet entered. CheckMessages skips feedback until all three
 		// differ from it.
 		if (!PlayerPrefs.HasKey("MM1"))
@@ -297,9 +297,9 @@ public class COD_ChemSheet : MonoBehaviour
 		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), img, ScaleMode.ScaleAndCrop, true, 0f);
 		// These boxes mirror the S1 to S3 insets in GUI coordinates, where y runs downward, so the
 		// text lines up over those textures.
-		GUI.Box(new Rect((float)(Screen.width / 2) + 2.078f * posUnit, 26.17f * posUnit - 0.5f * bW.y, bW.x, bW.y), a1, tbStyle);
-		GUI.Box(new Rect((float)(Screen.width / 2) + 17.7f * posUnit, 38.87f * posUnit - 0.5f * bW.y, bW.x, bW.y), a2, tbStyle);
-		GUI.Box(new Rect((float)(Screen.width / 2) + 27.27f * posUnit, 51.56f * posUnit - 0.5f * bW.y, bW.x, bW.y), a3, tbStyle);
+		GUI.Box(new Rect(Screen.width / 2 + 2.078f * posUnit, 26.17f * posUnit - 0.5f * bW.y, bW.x, bW.y), a1, tbStyle);
+		GUI.Box(new Rect(Screen.width / 2 + 17.7f * posUnit, 38.87f * posUnit - 0.5f * bW.y, bW.x, bW.y), a2, tbStyle);
+		GUI.Box(new Rect(Screen.width / 2 + 27.27f * posUnit, 51.56f * posUnit - 0.5f * bW.y, bW.x, bW.y), a3, tbStyle);
 	}
 
 	public virtual void Main()

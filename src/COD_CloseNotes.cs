@@ -12,15 +12,15 @@ public class COD_CloseNotes : MonoBehaviour
 
     public virtual void Start()
     {
-        float num = (float)guiTexture.texture.width;
-        float num2 = (float)guiTexture.texture.height;
+        float num = guiTexture.texture.width;
+        float num2 = guiTexture.texture.height;
         ratio = num / num2;
         posUnit = COD_GameManager.posUnit;
         noteMgr = GameObject.Find("NoteManager");
         guiTexture.enabled = true;
         // Scaled by the texture aspect ratio, centred horizontally and placed 2.5 posUnits above
         // the screen bottom.
-        guiTexture.pixelInset = new Rect(-(4 * posUnit) * ratio, (float)(-Screen.height / 2) + 2.5f * posUnit, 8 * posUnit * ratio, 8 * posUnit);
+        guiTexture.pixelInset = new Rect(-(4 * posUnit) * ratio, -Screen.height / 2 + 2.5f * posUnit, 8 * posUnit * ratio, 8 * posUnit);
     }
 
     public virtual void Actions()

@@ -52,7 +52,7 @@ public class COD_DoorMgr : MonoBehaviour
         renderer.enabled = false;
         blocker = transform.FindChild("Blocker");
         var blockerTexture = blocker.guiTexture;
-        blockerTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), Screen.width, Screen.height);
+        blockerTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
         gM = GameObject.Find("GameManager");
         unlock = transform.FindChild("Unlock");
         phone = transform.FindChild("Phone");
@@ -77,7 +77,7 @@ public class COD_DoorMgr : MonoBehaviour
         blocker.guiTexture.enabled = true;
         mC = GameObject.FindGameObjectWithTag("MainCamera");
         mCS = ((COD_SphericalCamera)(mC.GetComponent(typeof(COD_SphericalCamera))));
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         // Sound volume appears to be a percentage, so for example 80 gives a source volume of 0.8.
         phone.audio.volume = (0.01f * COD_GameManager.soundVolume);
         phone.audio.Play();
@@ -103,7 +103,7 @@ public class COD_DoorMgr : MonoBehaviour
         mCS.rotationX = 120.2f;
         unlock.audio.volume = (0.01f * COD_GameManager.soundVolume);
         unlock.audio.Play();
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         gM.SendMessage("EnableControls");
         mCS.rotOverride = false;
         blocker.guiTexture.enabled = false;
@@ -129,7 +129,7 @@ public class COD_DoorMgr : MonoBehaviour
         {
             // Replaces the prefab reference with the instance, so a second open would clone the
             // instance.
-            loadingScreen = ((GameObject)(Object.Instantiate(loadingScreen, new Vector3(0.5f, 0.5f, ((float)(100))), Quaternion.identity)));
+            loadingScreen = ((GameObject)(Object.Instantiate(loadingScreen, new Vector3(0.5f, 0.5f, 100), Quaternion.identity)));
             COD_LoadScreen lScr = ((COD_LoadScreen)(loadingScreen.GetComponent(typeof(COD_LoadScreen))));
             lScr.time = 2;
             lScr.started = true;

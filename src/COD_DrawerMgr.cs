@@ -40,7 +40,7 @@ public class COD_DrawerMgr : MonoBehaviour
 				root.audio.volume = (0.01F * COD_GameManager.soundVolume);
 				root.audio.Play();
 				bottomScr.FadeIn();
-				yield return new WaitForSeconds((float)1);
+				yield return new WaitForSeconds(1);
 				
 				topScr.FadeIn();
 				audio.volume = (0.01F * COD_GameManager.soundVolume);

@@ -77,7 +77,7 @@ public class COD_DrawerPuzzles : MonoBehaviour
 			}
 			
 			// The rotating puzzle needs the camera resized to 10 before the crossfade.
-			transitionScr.ResizeCam((float)10);
+			transitionScr.ResizeCam(10);
 			transitionScr.BackButtonOverride(origin.transform);
 			transitionScr.CrossFade(mainCam.camera, rotatingPuzzle.transform);
 			rotatingPuzzle.SendMessage("ForceRenderers");
@@ -101,7 +101,7 @@ public class COD_DrawerPuzzles : MonoBehaviour
 			rotatingPuzzle.transform.parent = transform;
 		}
 		
-		transitionScr.ResizeCam((float)10);
+		transitionScr.ResizeCam(10);
 		transitionScr.BackButtonOverride(origin.transform);
 		transitionScr.CrossFade(mainCam.camera, rotatingPuzzle.transform);
 		rotatingPuzzle.SendMessage("ForceRenderers");

@@ -66,7 +66,7 @@ public class COD_FadeLevelIn : MonoBehaviour
     {
         // Centred inset covering the whole screen; integer halving drops half a pixel on odd
         // sizes.
-        this.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+        this.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
         music = GameObject.Find("MusicMgr");
         if (music != null)
         {

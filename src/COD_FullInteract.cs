@@ -107,11 +107,11 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		clickOverride = false;
 		// The fade timer starts at the clip length, at least 1, so the fade lasts as long as the
 		// sound. For a 3.5 s clip alpha starts at 3.5 and is fully opaque until it drops below 1.
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+		if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 		{
-			if (((UnityEngine.Component)this).audio.clip.length > 1)
+			if (audio.clip.length > 1)
 			{
-				timer = ((UnityEngine.Component)this).audio.clip.length;
+				timer = audio.clip.length;
 			}
 			else
 			{
@@ -130,11 +130,11 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		canClick = true;
 		if (specActions)
 		{
-			specContainer = ((UnityEngine.Component)this).transform.FindChild("SpecAction");
+			specContainer = transform.FindChild("SpecAction");
 		}
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.BoxCollider)))
+		if (transform.GetComponent(typeof(UnityEngine.BoxCollider)))
 		{
-			bCollider = (UnityEngine.BoxCollider)((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.BoxCollider));
+			bCollider = (UnityEngine.BoxCollider)transform.GetComponent(typeof(UnityEngine.BoxCollider));
 		}
 		else
 		{
@@ -185,12 +185,12 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 			targetColor.a = alpha;
 			target.renderer.material.color = targetColor;
 		}
-		if (((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.Renderer)) && ((UnityEngine.Component)this).renderer.enabled == isVisible && !alphaOverride)
+		if (gameObject.GetComponent(typeof(UnityEngine.Renderer)) && renderer.enabled == isVisible && !alphaOverride)
 		{
 			float ownAlpha = timer;
-			UnityEngine.Color ownColor = ((UnityEngine.Component)this).renderer.material.color;
+			UnityEngine.Color ownColor = renderer.material.color;
 			ownColor.a = ownAlpha;
-			((UnityEngine.Component)this).renderer.material.color = ownColor;
+			renderer.material.color = ownColor;
 		}
 	}
 
@@ -242,10 +242,10 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		{
 			gameManager.SendMessage("ChangeText", text2, UnityEngine.SendMessageOptions.DontRequireReceiver);
 		}
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+		if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 		{
-			((UnityEngine.Component)this).audio.volume = 0.01f * COD_GameManager.soundVolume;
-			((UnityEngine.Component)this).audio.Play();
+			audio.volume = 0.01f * COD_GameManager.soundVolume;
+			audio.Play();
 		}
 		// The pick-up and fade run only once: activated and countdown stay set after the first
 		// run.
@@ -293,7 +293,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 						{
 							target.collider.enabled = false;
 						}
-						((UnityEngine.Component)this).collider.enabled = false;
+						collider.enabled = false;
 					}
 				}
 			}
@@ -301,7 +301,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		// Requires a child named "SpecAction" when specActions is set; it is looked up in Start.
 		if (specActions)
 		{
-			((UnityEngine.Component)specContainer).SendMessage("SpecialActions");
+			specContainer.SendMessage("SpecialActions");
 		}
 	}
 
@@ -329,7 +329,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 				}
 				if (isDestroyed || destOverride)
 				{
-					UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+					UnityEngine.Object.Destroy(gameObject);
 				}
 			}
 		}
@@ -386,7 +386,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 			}
 			if (isDestroyed || destOverride)
 			{
-				UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 	}
@@ -399,7 +399,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 			{
 				target.collider.enabled = true;
 			}
-			((UnityEngine.Component)transform).collider.enabled = true;
+			transform.collider.enabled = true;
 			// Used one-shot objects come back with no text and neither need nor give an item, so
 			// they stay inert.
 			if (oneShot && UnityEngine.PlayerPrefs.HasKey(reference) && UnityEngine.PlayerPrefs.GetInt(reference) == 1)

@@ -58,7 +58,7 @@ public class COD_Hallway : MonoBehaviour
     public virtual IEnumerator BeginSequence()
     {
         // Controls stay enabled during this delay; references are looked up after the wait.
-        yield return new WaitForSeconds((float)15);
+        yield return new WaitForSeconds(15);
         gM = GameObject.Find("GameManager");
         gM.SendMessage("DisableControls");
         gText = ((COD_TextManager)(gM.GetComponent(typeof(COD_TextManager))));
@@ -80,7 +80,7 @@ public class COD_Hallway : MonoBehaviour
         gM.SendMessage("ChangeText", "I\'ve enjoyed watching you far too much!");
         gText.textTimer = 4.4f;
         // Waits 5 seconds while the text timer is 4.4, leaving a brief gap with no text.
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5);
         figure.audio.volume = (0.01f * COD_GameManager.soundVolume);
         figure.audio.Play();
         mCS.rotationY = 60;
@@ -90,7 +90,7 @@ public class COD_Hallway : MonoBehaviour
     public virtual IEnumerator Credits()
     {
         // Credits set up 5 seconds after the screen reaches black.
-        yield return new WaitForSeconds((float)5);
+        yield return new WaitForSeconds(5);
         creditsScr.Setup();
         mCS.rotOverride = false;
         gM.SendMessage("EnableControls");

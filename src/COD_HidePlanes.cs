@@ -13,7 +13,7 @@ public class COD_HidePlanes : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator HidePlanes()
 	{
 		// Includes renderers on this object itself. Renderers tagged "envInteract" stay visible.
-		UnityEngine.Component[] renderers = ((UnityEngine.Component)this).GetComponentsInChildren(typeof(UnityEngine.Renderer));
+		UnityEngine.Component[] renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
 		int index = 0;
 		UnityEngine.Component[] list = renderers;
 		for (int count = list.Length; index < count; index++)
@@ -23,19 +23,19 @@ public class COD_HidePlanes : UnityEngine.MonoBehaviour
 				((UnityEngine.Renderer)list[index]).enabled = false;
 			}
 		}
-		((UnityEngine.Component)transform).BroadcastMessage("HideTemporary", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		((UnityEngine.Component)transform).BroadcastMessage("ReEnable", UnityEngine.SendMessageOptions.DontRequireReceiver);
-		if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+		transform.BroadcastMessage("HideTemporary", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		transform.BroadcastMessage("ReEnable", UnityEngine.SendMessageOptions.DontRequireReceiver);
+		if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 		{
-			if (((UnityEngine.Component)this).audio.isPlaying)
+			if (audio.isPlaying)
 			{
 				// Waits one full clip length before asking this object to disable its sound.
-				yield return new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).audio.clip.length);
-				((UnityEngine.Component)transform).SendMessage("DisableSound", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				yield return new UnityEngine.WaitForSeconds(audio.clip.length);
+				transform.SendMessage("DisableSound", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				((UnityEngine.Component)transform).SendMessage("DisableSound", UnityEngine.SendMessageOptions.DontRequireReceiver);
+				transform.SendMessage("DisableSound", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -45,7 +45,7 @@ public class COD_HidePlanes : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void ShowPlanes()
 	{
-		UnityEngine.Component[] renderers = ((UnityEngine.Component)this).GetComponentsInChildren(typeof(UnityEngine.Renderer));
+		UnityEngine.Component[] renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
 		int index = 0;
 		UnityEngine.Component[] list = renderers;
 		for (int count = list.Length; index < count; index++)

@@ -36,7 +36,7 @@ public class COD_IntroSequence : MonoBehaviour
     {
         // Centres the texture and stretches it to cover the screen; integer division means odd
         // sizes are off by half a pixel.
-        guiTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), Screen.width, Screen.height);
+        guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
         var currentAlpha = alpha;
         var guiColor = guiTexture.color;
         guiColor.a = currentAlpha;
@@ -48,19 +48,19 @@ public class COD_IntroSequence : MonoBehaviour
         mM = GameObject.Find("MusicMgr");
         mM.audio.Pause();
         gM.SendMessage("ChangeText", "Please ensure your device has sound enabled.");
-        yield return new WaitForSeconds(((float)(3)));
+        yield return new WaitForSeconds(3);
         audio.volume = 0.01f * COD_GameManager.soundVolume;
         audio.Play();
         // Subtitles run in parallel; their waits total about 47 seconds, close to the 52 seconds
         // of waits here, so changing either timing desynchronises text from the audio.
         StartCoroutine_Auto(Subtitles());
-        yield return new WaitForSeconds(((float)(15)));
+        yield return new WaitForSeconds(15);
         companyLogo.SendMessage("FadeIn");
-        yield return new WaitForSeconds(((float)(6)));
+        yield return new WaitForSeconds(6);
         companyLogo.SendMessage("FadeOut");
-        yield return new WaitForSeconds(((float)(25)));
+        yield return new WaitForSeconds(25);
         quabetraLogo.SendMessage("FadeIn");
-        yield return new WaitForSeconds(((float)(6)));
+        yield return new WaitForSeconds(6);
         quabetraLogo.SendMessage("FadeOut");
         mM.audio.Play();
         gM.SendMessage("EnableControls");
@@ -115,7 +115,7 @@ public class COD_IntroSequence : MonoBehaviour
         gM.SendMessage("ChangeText", "Woman: I wonder if this one will be different.");
         yield return new WaitForSeconds(((float)(4.55f)));
         gM.SendMessage("ChangeText", "*Car door opens*");
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         gM.SendMessage("ChangeText", "*Footsteps and body being dragged*");
         yield return new WaitForSeconds(((float)(3.85f)));
         gM.SendMessage("ChangeText", "*Metal door opens and closes*");
@@ -123,13 +123,13 @@ public class COD_IntroSequence : MonoBehaviour
         gM.SendMessage("ChangeText", "*Interior footsteps*");
         yield return new WaitForSeconds(((float)(4.5f)));
         gM.SendMessage("ChangeText", "*Door is unlocked and opened*");
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         gM.SendMessage("ChangeText", "*Body thrown in to room*");
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         gM.SendMessage("ChangeText", "*Door is locked*");
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         gM.SendMessage("ChangeText", "Woman: Guard the door.");
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         gM.SendMessage("ChangeText", "Man: Yes ma\'am, understood.");
     }
 	

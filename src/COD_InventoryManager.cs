@@ -113,7 +113,7 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
 	}
 
 	/// <summary>
@@ -123,11 +123,11 @@ public class COD_InventoryManager : MonoBehaviour
 	{
 		if (level > 0 && level < 4)
 		{
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(true);
+			gameObject.SetActiveRecursively(true);
 		}
 		else
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -180,7 +180,7 @@ public class COD_InventoryManager : MonoBehaviour
 		for (int slotIndex = 0; slotIndex < 12; slotIndex++)
 		{
 			invArray[slotIndex] = null;
-			GameObject tile = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)invTile, transform.position, transform.rotation);
+			GameObject tile = (GameObject)UnityEngine.Object.Instantiate(invTile, transform.position, transform.rotation);
 			tile.name = slotIndex.ToString();
 			tile.tag = "invSlot";
 			tile.guiTexture.enabled = true;
@@ -232,7 +232,7 @@ public class COD_InventoryManager : MonoBehaviour
 
 		// Dragging starts only when the pointer is within 11 units of screen mid-height and the
 		// touched GUI element is the arrow.
-		if (gMScript.cM.y < (Screen.height / 2 + 11 * posUnit) && gMScript.cM.y > (Screen.height / 2 - 11 * posUnit) && ((UnityEngine.Object)gMScript.gTarget).name == "Arrow")
+		if (gMScript.cM.y < (Screen.height / 2 + 11 * posUnit) && gMScript.cM.y > (Screen.height / 2 - 11 * posUnit) && gMScript.gTarget.name == "Arrow")
 		{
 			opening = true;
 		}
@@ -359,7 +359,7 @@ public class COD_InventoryManager : MonoBehaviour
 		}
 		if (draggingItem)
 		{
-			if ((UnityEngine.Object)crosshairObj != (UnityEngine.Object)null)
+			if (crosshairObj != null)
 			{
 				Rect crosshairInset = crosshairObj.guiTexture.pixelInset;
 				crosshairInset.y = gMScript.cM.y - crosshairObj.guiTexture.pixelInset.height / 2;
@@ -384,12 +384,12 @@ public class COD_InventoryManager : MonoBehaviour
 			if (gMScript.cM.x > offset && !outOfBounds)
 			{
 				outOfBounds = true;
-				((UnityEngine.Behaviour)crosshairObj.guiTexture).enabled = true;
-				if ((UnityEngine.Object)lS != (UnityEngine.Object)null)
+				crosshairObj.guiTexture.enabled = true;
+				if (lS != null)
 				{
 					lS.SendMessage("Deselect");
 				}
-				if ((UnityEngine.Object)rS != (UnityEngine.Object)null)
+				if (rS != null)
 				{
 					rS.SendMessage("Deselect");
 				}
@@ -484,7 +484,7 @@ public class COD_InventoryManager : MonoBehaviour
 				}
 				GameObject slot = (GameObject)obj;
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
-				if (slotItem.filled && (UnityEngine.Object)slotItem.linkedItem != (UnityEngine.Object)null)
+				if (slotItem.filled && slotItem.linkedItem != null)
 				{
 					object obj2 = invArray[i - 1];
 					if (!(obj2 is GameObject))
@@ -511,11 +511,11 @@ public class COD_InventoryManager : MonoBehaviour
 							GameObject movingSlot = (GameObject)obj3;
 							COD_InvItem movingItem = (COD_InvItem)movingSlot.GetComponent(typeof(COD_InvItem));
 							movingItem.cleaning = 1;
-							if ((UnityEngine.Object)lS != (UnityEngine.Object)null)
+							if (lS != null)
 							{
 								lS.SendMessage("Deselect");
 							}
-							if ((UnityEngine.Object)rS != (UnityEngine.Object)null)
+							if (rS != null)
 							{
 								rS.SendMessage("Deselect");
 							}
@@ -526,7 +526,7 @@ public class COD_InventoryManager : MonoBehaviour
 						cleaning = true;
 					}
 				}
-				else if (slotItem.filled && (UnityEngine.Object)slotItem.linkedItem == (UnityEngine.Object)null)
+				else if (slotItem.filled && slotItem.linkedItem == null)
 				{
 					// A slot marked filled with no linked item is corrected to empty.
 					slotItem.filled = false;
@@ -573,8 +573,8 @@ public class COD_InventoryManager : MonoBehaviour
 			movedSlot.name = (i - 1).ToString();
 		}
 		// The empty tile is appended before RemoveAt, so the list keeps twelve entries throughout.
-		invArray.Push((object)invArray[lowerIndex]);
-		((System.Collections.CollectionBase)invArray).RemoveAt(lowerIndex);
+		invArray.Push(invArray[lowerIndex]);
+		invArray.RemoveAt(lowerIndex);
 		for (int j = 0; j < invArray.length; j++)
 		{
 			object obj3 = invArray[j];
@@ -586,7 +586,7 @@ public class COD_InventoryManager : MonoBehaviour
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			slotItem.removing = 0;
 			slotItem.cleaning = 0;
-			if ((UnityEngine.Object)slotItem.linkedItem != (UnityEngine.Object)null)
+			if (slotItem.linkedItem != null)
 			{
 				slotItem.linkedItem.SendMessage("Deselect", SendMessageOptions.DontRequireReceiver);
 			}
@@ -610,9 +610,9 @@ public class COD_InventoryManager : MonoBehaviour
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			// Counts as a click only if the pointer moved less than 30 px on each axis since the
 			// press.
-			if (slotItem.filled && gMScript.cM.y < gMScript.guiImpact.y + 30 && gMScript.cM.y > gMScript.guiImpact.y - 30 && gMScript.guiImpact.x < gMScript.cM.x + 30 && gMScript.guiImpact.x > gMScript.cM.x - 30 && (UnityEngine.Object)slotItem.linkedItem != (UnityEngine.Object)null)
+			if (slotItem.filled && gMScript.cM.y < gMScript.guiImpact.y + 30 && gMScript.cM.y > gMScript.guiImpact.y - 30 && gMScript.guiImpact.x < gMScript.cM.x + 30 && gMScript.guiImpact.x > gMScript.cM.x - 30 && slotItem.linkedItem != null)
 			{
-				slotItem.linkedItem.SendMessage("Click", (object)num);
+				slotItem.linkedItem.SendMessage("Click", num);
 				CombinationChecker(slotItem.linkedItem);
 			}
 		}
@@ -630,16 +630,16 @@ public class COD_InventoryManager : MonoBehaviour
 			rS = c;
 			// Picking the same item twice does not combine. In either case both selections are
 			// cleared.
-			if ((UnityEngine.Object)rS != (UnityEngine.Object)lS && (UnityEngine.Object)lS != (UnityEngine.Object)null)
+			if (rS != lS && lS != null)
 			{
-				lS.SendMessage("Combine", (object)rS, SendMessageOptions.DontRequireReceiver);
+				lS.SendMessage("Combine", rS, SendMessageOptions.DontRequireReceiver);
 			}
 			sIndex = 0;
-			if ((UnityEngine.Object)lS != (UnityEngine.Object)null)
+			if (lS != null)
 			{
 				lS.SendMessage("Deselect");
 			}
-			if ((UnityEngine.Object)rS != (UnityEngine.Object)null)
+			if (rS != null)
 			{
 				rS.SendMessage("Deselect");
 			}
@@ -665,8 +665,8 @@ public class COD_InventoryManager : MonoBehaviour
 			draggingItem = true;
 			outOfBounds = false;
 			// Crosshair stays hidden until the drag leaves the panel in Update.
-			crosshairObj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)crosshair, new Vector3(0f, 0f, -1f), ((UnityEngine.Component)this).transform.rotation);
-			((UnityEngine.Behaviour)crosshairObj.guiTexture).enabled = false;
+			crosshairObj = (GameObject)UnityEngine.Object.Instantiate(crosshair, new Vector3(0f, 0f, -1f), transform.rotation);
+			crosshairObj.guiTexture.enabled = false;
 			COD_DragItem dragItem = (COD_DragItem)crosshairObj.GetComponent(typeof(COD_DragItem));
 			dragItem.itemName = item.itemName;
 			dragItem.itemIndex = dragIndex;
@@ -692,7 +692,7 @@ public class COD_InventoryManager : MonoBehaviour
 			}
 			dragIndex = -1;
 			draggingItem = false;
-			if ((UnityEngine.Object)crosshairObj != (UnityEngine.Object)null)
+			if (crosshairObj != null)
 			{
 				crosshairObj.SendMessage("Release", gMScript.cM, SendMessageOptions.DontRequireReceiver);
 			}
@@ -702,7 +702,7 @@ public class COD_InventoryManager : MonoBehaviour
 		{
 			dragIndex = -1;
 			draggingItem = false;
-			if ((UnityEngine.Object)crosshairObj != (UnityEngine.Object)null)
+			if (crosshairObj != null)
 			{
 				crosshairObj.SendMessage("Abort");
 			}
@@ -802,7 +802,7 @@ public class COD_InventoryManager : MonoBehaviour
 				}
 				GameObject slot = (GameObject)obj;
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
-				if ((UnityEngine.Object)slotItem.linkedItem != (UnityEngine.Object)null)
+				if (slotItem.linkedItem != null)
 				{
 					GameObject linkedItem = slotItem.linkedItem;
 					COD_Item item = (COD_Item)linkedItem.GetComponent(typeof(COD_Item));

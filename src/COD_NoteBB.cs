@@ -13,7 +13,7 @@ public class COD_NoteBB : MonoBehaviour
         // Fixed width-to-height ratio, used so the button keeps its proportions at any posUnit.
         bRat = 1.7066667f;
         posUnit = COD_GameManager.posUnit;
-        guiTexture.pixelInset = new Rect((float)(Screen.width / 2) - 18 * posUnit * bRat + posUnit, (float)(-Screen.height / 2 + 8), 16 * posUnit * bRat, 16 * posUnit);
+        guiTexture.pixelInset = new Rect(Screen.width / 2 - 18 * posUnit * bRat + posUnit, -Screen.height / 2 + 8, 16 * posUnit * bRat, 16 * posUnit);
     }
 
     public virtual void Actions()

@@ -75,12 +75,12 @@ public class COD_NoteInteract : UnityEngine.MonoBehaviour
 			target.renderer.material.color = targetColor;
 		}
 		// Own alpha is only faded when this object itself is destroyed.
-		if (isDestroyed && ((UnityEngine.Component)this).gameObject.GetComponent(typeof(UnityEngine.Renderer)) && ((UnityEngine.Component)this).renderer.enabled == isVisible && !alphaOverride)
+		if (isDestroyed && gameObject.GetComponent(typeof(UnityEngine.Renderer)) && renderer.enabled == isVisible && !alphaOverride)
 		{
 			float ownAlpha = timer;
-			UnityEngine.Color ownColor = ((UnityEngine.Component)this).renderer.material.color;
+			UnityEngine.Color ownColor = renderer.material.color;
 			ownColor.a = ownAlpha;
-			((UnityEngine.Component)this).renderer.material.color = ownColor;
+			renderer.material.color = ownColor;
 		}
 	}
 
@@ -90,14 +90,14 @@ public class COD_NoteInteract : UnityEngine.MonoBehaviour
 		if (!used)
 		{
 			noteMgr.SendMessage("AddNote", note);
-			if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+			if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 			{
-				UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource audioSource = (UnityEngine.AudioSource)transform.GetComponent(typeof(UnityEngine.AudioSource));
 				// A disabled AudioSource, as set by DisableSound, keeps the pick-up silent.
-				if (((UnityEngine.Behaviour)audioSource).enabled)
+				if (audioSource.enabled)
 				{
-					((UnityEngine.Component)this).audio.volume = 0.01f * COD_GameManager.soundVolume;
-					((UnityEngine.Component)this).audio.Play();
+					audio.volume = 0.01f * COD_GameManager.soundVolume;
+					audio.Play();
 				}
 			}
 			if (hasText)
@@ -134,7 +134,7 @@ public class COD_NoteInteract : UnityEngine.MonoBehaviour
 		timer = UnityEngine.Mathf.Clamp(timer, 0, 1);
 		if (timer == 0)
 		{
-			UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 			if (target != null)
 			{
 				UnityEngine.Object.Destroy(target);
@@ -152,7 +152,7 @@ public class COD_NoteInteract : UnityEngine.MonoBehaviour
 			}
 			if (isDestroyed)
 			{
-				UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 			// A kept note is marked used so it cannot be added again.
 			if (!isDestroyed)

@@ -132,7 +132,7 @@ public class COD_NoteManager : MonoBehaviour
 		noteDB = transform.FindChild("NoteDB");
 		noteDBScr = (COD_NoteDB)noteDB.GetComponent(typeof(COD_NoteDB));
 		base.guiTexture.enabled = true;
-		base.guiTexture.pixelInset = new Rect((float)(Screen.width / 2) - 19f * posUnit, (float)(Screen.height / 2) - 19f * posUnit, 18f * posUnit, 18f * posUnit);
+		base.guiTexture.pixelInset = new Rect(Screen.width / 2 - 19f * posUnit, Screen.height / 2 - 19f * posUnit, 18f * posUnit, 18f * posUnit);
 		// This is null only on the first Start. Later scene loads must not clear the notes already
 		// gathered.
 		if (noteArray == null)
@@ -157,16 +157,16 @@ public class COD_NoteManager : MonoBehaviour
 		tBG = bG.transform.FindChild("NF_TBG");
 		bBG = bG.transform.FindChild("NF_BBG");
 		closeButton = bG.transform.FindChild("CloseButton");
-		tL.guiTexture.pixelInset = new Rect(-Screen.width / 2, (float)(Screen.height / 2) - 11f * posUnit, 11f * posUnit, 11f * posUnit);
-		t.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2) + 11f * posUnit, (float)(Screen.height / 2) - 11f * posUnit, (float)Screen.width - 22f * posUnit, 11f * posUnit);
-		tR.guiTexture.pixelInset = new Rect((float)(Screen.width / 2) - 11f * posUnit, (float)(Screen.height / 2) - 11f * posUnit, 11f * posUnit, 11f * posUnit);
-		l.guiTexture.pixelInset = new Rect(-Screen.width / 2, (float)(-Screen.height / 2) + 11f * posUnit, 11f * posUnit, (float)Screen.height - 22f * posUnit);
-		m.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2) + 11f * posUnit, (float)(-Screen.height / 2) + 11f * posUnit, (float)Screen.width - 22f * posUnit, (float)Screen.height - 22f * posUnit);
-		r.guiTexture.pixelInset = new Rect((float)(Screen.width / 2) - 11f * posUnit, (float)(-Screen.height / 2) + 11f * posUnit, 11f * posUnit, (float)Screen.height - 22f * posUnit);
+		tL.guiTexture.pixelInset = new Rect(-Screen.width / 2, Screen.height / 2 - 11f * posUnit, 11f * posUnit, 11f * posUnit);
+		t.guiTexture.pixelInset = new Rect(-Screen.width / 2 + 11f * posUnit, Screen.height / 2 - 11f * posUnit, Screen.width - 22f * posUnit, 11f * posUnit);
+		tR.guiTexture.pixelInset = new Rect(Screen.width / 2 - 11f * posUnit, Screen.height / 2 - 11f * posUnit, 11f * posUnit, 11f * posUnit);
+		l.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2 + 11f * posUnit, 11f * posUnit, Screen.height - 22f * posUnit);
+		m.guiTexture.pixelInset = new Rect(-Screen.width / 2 + 11f * posUnit, -Screen.height / 2 + 11f * posUnit, Screen.width - 22f * posUnit, Screen.height - 22f * posUnit);
+		r.guiTexture.pixelInset = new Rect(Screen.width / 2 - 11f * posUnit, -Screen.height / 2 + 11f * posUnit, 11f * posUnit, Screen.height - 22f * posUnit);
 		bL.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, 11f * posUnit, 11f * posUnit);
-		b.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2) + 11f * posUnit, -Screen.height / 2, (float)Screen.width - 22f * posUnit, 11f * posUnit);
-		bR.guiTexture.pixelInset = new Rect((float)(Screen.width / 2) - 11f * posUnit, -Screen.height / 2, 11f * posUnit, 11f * posUnit);
-		tBG.guiTexture.pixelInset = new Rect(-Screen.width / 2, (float)(Screen.height / 2) - 11f * posUnit, Screen.width, 11f * posUnit);
+		b.guiTexture.pixelInset = new Rect(-Screen.width / 2 + 11f * posUnit, -Screen.height / 2, Screen.width - 22f * posUnit, 11f * posUnit);
+		bR.guiTexture.pixelInset = new Rect(Screen.width / 2 - 11f * posUnit, -Screen.height / 2, 11f * posUnit, 11f * posUnit);
+		tBG.guiTexture.pixelInset = new Rect(-Screen.width / 2, Screen.height / 2 - 11f * posUnit, Screen.width, 11f * posUnit);
 		bBG.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, 11f * posUnit);
 		// Saved notes are loaded only once per lifetime, and never for a new game. Otherwise each
 		// scene load would add the saved notes again.
@@ -259,7 +259,7 @@ public class COD_NoteManager : MonoBehaviour
 			Rect pixelInset = note.guiTexture.pixelInset;
 			// Entries are stacked 13 units apart with the newest at the top. For example, with 3
 			// notes the last one sits at Screen.height/2 - 13u + initY + offset.
-			pixelInset.y = Screen.height / 2 - 13f * posUnit * (float)(noteArray.length - i) + initY + offset;
+			pixelInset.y = Screen.height / 2 - 13f * posUnit * (noteArray.length - i) + initY + offset;
 			note.guiTexture.pixelInset = pixelInset;
 			SetAlpha(note.transform, alpha);
 			i++;
@@ -268,7 +268,7 @@ public class COD_NoteManager : MonoBehaviour
 		{
 			// Scrolling is allowed only past 6 entries. With 8 notes, maxOffset = 2*13u - 22u =
 			// 4u. The lower limit is always -22u.
-			maxOffset = (float)(noteArray.length - 6) * 13f * posUnit - 22f * posUnit;
+			maxOffset = (noteArray.length - 6) * 13f * posUnit - 22f * posUnit;
 		}
 		else
 		{
@@ -323,7 +323,7 @@ public class COD_NoteManager : MonoBehaviour
 		GameObject noteObject = (GameObject)Object.Instantiate(notePrefab, transform.position, Quaternion.identity);
 		noteObject.transform.parent = bG;
 		Rect pixelInset = noteObject.guiTexture.pixelInset;
-		pixelInset.x = (float)(-Screen.width / 2) + 11f * posUnit + 1f;
+		pixelInset.x = -Screen.width / 2 + 11f * posUnit + 1f;
 		noteObject.guiTexture.pixelInset = pixelInset;
 		Vector3 localPosition = noteObject.transform.localPosition;
 		// z 4 puts entries in front of the pane background, which is at z 2.

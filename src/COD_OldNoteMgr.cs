@@ -144,84 +144,84 @@ public class COD_OldNoteMgr : MonoBehaviour
 
 	public virtual void Start()
 	{
-		a = ((Transform) ((Component) this).transform.FindChild("A"));
-		b = ((Transform) ((Component) this).transform.FindChild("B"));
-		c = ((Transform) ((Component) this).transform.FindChild("C"));
-		d = ((Transform) ((Component) this).transform.FindChild("D"));
-		e = ((Transform) ((Component) this).transform.FindChild("E"));
-		f = ((Transform) ((Component) this).transform.FindChild("F"));
-		g = ((Transform) ((Component) this).transform.FindChild("G"));
-		h = ((Transform) ((Component) this).transform.FindChild("H"));
-		i = ((Transform) ((Component) this).transform.FindChild("I"));
-		k = ((Transform) ((Component) this).transform.FindChild("K"));
-		l = ((Transform) ((Component) this).transform.FindChild("L"));
-		m = ((Transform) ((Component) this).transform.FindChild("M"));
-		n = ((Transform) ((Component) this).transform.FindChild("N"));
-		o = ((Transform) ((Component) this).transform.FindChild("O"));
-		p = ((Transform) ((Component) this).transform.FindChild("P"));
-		r = ((Transform) ((Component) this).transform.FindChild("R"));
-		s = ((Transform) ((Component) this).transform.FindChild("S"));
-		t = ((Transform) ((Component) this).transform.FindChild("T"));
-		u = ((Transform) ((Component) this).transform.FindChild("U"));
-		v = ((Transform) ((Component) this).transform.FindChild("V"));
-		w = ((Transform) ((Component) this).transform.FindChild("W"));
-		y = ((Transform) ((Component) this).transform.FindChild("Y"));
+		a = transform.FindChild("A");
+		b = transform.FindChild("B");
+		c = transform.FindChild("C");
+		d = transform.FindChild("D");
+		e = transform.FindChild("E");
+		f = transform.FindChild("F");
+		g = transform.FindChild("G");
+		h = transform.FindChild("H");
+		i = transform.FindChild("I");
+		k = transform.FindChild("K");
+		l = transform.FindChild("L");
+		m = transform.FindChild("M");
+		n = transform.FindChild("N");
+		o = transform.FindChild("O");
+		p = transform.FindChild("P");
+		r = transform.FindChild("R");
+		s = transform.FindChild("S");
+		t = transform.FindChild("T");
+		u = transform.FindChild("U");
+		v = transform.FindChild("V");
+		w = transform.FindChild("W");
+		y = transform.FindChild("Y");
 
-		upperSymbols = ((Transform) ((Component) this).transform.FindChild("SymbolsUpper"));
-		lowerSymbols = ((Transform) ((Component) this).transform.FindChild("SymbolsLower"));
+		upperSymbols = transform.FindChild("SymbolsUpper");
+		lowerSymbols = transform.FindChild("SymbolsLower");
 
-		s2 = ((Transform) ((Component) upperSymbols).transform.FindChild("2"));
-		s5 = ((Transform) ((Component) upperSymbols).transform.FindChild("5"));
-		s6 = ((Transform) ((Component) upperSymbols).transform.FindChild("6"));
-		s8 = ((Transform) ((Component) upperSymbols).transform.FindChild("8"));
-		s9 = ((Transform) ((Component) upperSymbols).transform.FindChild("9"));
-		s10 = ((Transform) ((Component) upperSymbols).transform.FindChild("10"));
-		s12 = ((Transform) ((Component) upperSymbols).transform.FindChild("12"));
-		s15 = ((Transform) ((Component) upperSymbols).transform.FindChild("15"));
-		s17 = ((Transform) ((Component) upperSymbols).transform.FindChild("17"));
-		s19 = ((Transform) ((Component) upperSymbols).transform.FindChild("19"));
-		s21 = ((Transform) ((Component) upperSymbols).transform.FindChild("21"));
+		s2 = upperSymbols.transform.FindChild("2");
+		s5 = upperSymbols.transform.FindChild("5");
+		s6 = upperSymbols.transform.FindChild("6");
+		s8 = upperSymbols.transform.FindChild("8");
+		s9 = upperSymbols.transform.FindChild("9");
+		s10 = upperSymbols.transform.FindChild("10");
+		s12 = upperSymbols.transform.FindChild("12");
+		s15 = upperSymbols.transform.FindChild("15");
+		s17 = upperSymbols.transform.FindChild("17");
+		s19 = upperSymbols.transform.FindChild("19");
+		s21 = upperSymbols.transform.FindChild("21");
 
-		s1 = ((Transform) ((Component) lowerSymbols).transform.FindChild("1"));
-		s3 = ((Transform) ((Component) lowerSymbols).transform.FindChild("3"));
-		s4 = ((Transform) ((Component) lowerSymbols).transform.FindChild("4"));
-		s7 = ((Transform) ((Component) lowerSymbols).transform.FindChild("7"));
-		s11 = ((Transform) ((Component) lowerSymbols).transform.FindChild("11"));
-		s13 = ((Transform) ((Component) lowerSymbols).transform.FindChild("13"));
-		s14 = ((Transform) ((Component) lowerSymbols).transform.FindChild("14"));
-		s16 = ((Transform) ((Component) lowerSymbols).transform.FindChild("16"));
-		s18 = ((Transform) ((Component) lowerSymbols).transform.FindChild("18"));
-		s20 = ((Transform) ((Component) lowerSymbols).transform.FindChild("20"));
+		s1 = lowerSymbols.transform.FindChild("1");
+		s3 = lowerSymbols.transform.FindChild("3");
+		s4 = lowerSymbols.transform.FindChild("4");
+		s7 = lowerSymbols.transform.FindChild("7");
+		s11 = lowerSymbols.transform.FindChild("11");
+		s13 = lowerSymbols.transform.FindChild("13");
+		s14 = lowerSymbols.transform.FindChild("14");
+		s16 = lowerSymbols.transform.FindChild("16");
+		s18 = lowerSymbols.transform.FindChild("18");
+		s20 = lowerSymbols.transform.FindChild("20");
 		// The reset button is the child named "21" of the lower row, filling the eleventh slot
 		// beside the ten lower symbols.
-		reset = ((Transform) ((Component) lowerSymbols).transform.FindChild("21"));
+		reset = lowerSymbols.transform.FindChild("21");
 		
-		upperGradient = ((Transform) ((Component) this).transform.FindChild("GradientUpper"));
-		lowerGradient = ((Transform) ((Component) this).transform.FindChild("GradientLower"));
+		upperGradient = transform.FindChild("GradientUpper");
+		lowerGradient = transform.FindChild("GradientLower");
 
-		upperDividers = ((Transform) ((Component) this).transform.FindChild("DividersUpper"));
-		ud1 = ((Transform) ((Component) upperDividers).transform.FindChild("1"));
-		ud2 = ((Transform) ((Component) upperDividers).transform.FindChild("2"));
-		ud3 = ((Transform) ((Component) upperDividers).transform.FindChild("3"));
-		ud4 = ((Transform) ((Component) upperDividers).transform.FindChild("4"));
-		ud5 = ((Transform) ((Component) upperDividers).transform.FindChild("5"));
-		ud6 = ((Transform) ((Component) upperDividers).transform.FindChild("6"));
-		ud7 = ((Transform) ((Component) upperDividers).transform.FindChild("7"));
-		ud8 = ((Transform) ((Component) upperDividers).transform.FindChild("8"));
-		ud9 = ((Transform) ((Component) upperDividers).transform.FindChild("9"));
-		ud10 = ((Transform) ((Component) upperDividers).transform.FindChild("10"));
+		upperDividers = transform.FindChild("DividersUpper");
+		ud1 = upperDividers.transform.FindChild("1");
+		ud2 = upperDividers.transform.FindChild("2");
+		ud3 = upperDividers.transform.FindChild("3");
+		ud4 = upperDividers.transform.FindChild("4");
+		ud5 = upperDividers.transform.FindChild("5");
+		ud6 = upperDividers.transform.FindChild("6");
+		ud7 = upperDividers.transform.FindChild("7");
+		ud8 = upperDividers.transform.FindChild("8");
+		ud9 = upperDividers.transform.FindChild("9");
+		ud10 = upperDividers.transform.FindChild("10");
 
-		lowerDividers = ((Transform) ((Component) this).transform.FindChild("DividersLower"));
-		ld1 = ((Transform) ((Component) lowerDividers).transform.FindChild("1"));
-		ld2 = ((Transform) ((Component) lowerDividers).transform.FindChild("2"));
-		ld3 = ((Transform) ((Component) lowerDividers).transform.FindChild("3"));
-		ld4 = ((Transform) ((Component) lowerDividers).transform.FindChild("4"));
-		ld5 = ((Transform) ((Component) lowerDividers).transform.FindChild("5"));
-		ld6 = ((Transform) ((Component) lowerDividers).transform.FindChild("6"));
-		ld7 = ((Transform) ((Component) lowerDividers).transform.FindChild("7"));
-		ld8 = ((Transform) ((Component) lowerDividers).transform.FindChild("8"));
-		ld9 = ((Transform) ((Component) lowerDividers).transform.FindChild("9"));
-		ld10 = ((Transform) ((Component) lowerDividers).transform.FindChild("10"));
+		lowerDividers = transform.FindChild("DividersLower");
+		ld1 = lowerDividers.transform.FindChild("1");
+		ld2 = lowerDividers.transform.FindChild("2");
+		ld3 = lowerDividers.transform.FindChild("3");
+		ld4 = lowerDividers.transform.FindChild("4");
+		ld5 = lowerDividers.transform.FindChild("5");
+		ld6 = lowerDividers.transform.FindChild("6");
+		ld7 = lowerDividers.transform.FindChild("7");
+		ld8 = lowerDividers.transform.FindChild("8");
+		ld9 = lowerDividers.transform.FindChild("9");
+		ld10 = lowerDividers.transform.FindChild("10");
 
 		// Screen.width / 11 is integer division, so uRat is a whole pixel count; for example 1024
 		// / 11 gives 93.
@@ -238,63 +238,63 @@ public class COD_OldNoteMgr : MonoBehaviour
 		
 		// The close-hit area fills the band between the two 2.25-button-high strips at the top and
 		// bottom of the screen.
-		bgHit = ((Transform) ((Component) this).transform.FindChild("CloseHit"));
-		((Transform) bgHit).guiTexture.pixelInset = new Rect((-1 * Screen.width / 2), 2.25f * uRat, (Screen.width), (Screen.height - 4.5f * uRat));
+		bgHit = transform.FindChild("CloseHit");
+		bgHit.guiTexture.pixelInset = new Rect((-1 * Screen.width / 2), 2.25f * uRat, (Screen.width), (Screen.height - 4.5f * uRat));
 
 		//Upper dividers
-		((Transform) ud1).guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud2).guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud3).guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud4).guiTexture.pixelInset = new Rect((-1.5f * uRat) - (1.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud5).guiTexture.pixelInset = new Rect((-0.5f * uRat) - (0.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud6).guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (0.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud7).guiTexture.pixelInset = new Rect(( 1.5f * uRat) + (1.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud8).guiTexture.pixelInset = new Rect(( 2.5f * uRat) + (2.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud9).guiTexture.pixelInset = new Rect(( 3.5f * uRat) + (3.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
-		((Transform) ud10).guiTexture.pixelInset = new Rect(( 4.5f * uRat) + (4.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud1.guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud2.guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud3.guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud4.guiTexture.pixelInset = new Rect((-1.5f * uRat) - (1.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud5.guiTexture.pixelInset = new Rect((-0.5f * uRat) - (0.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud6.guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (0.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud7.guiTexture.pixelInset = new Rect(( 1.5f * uRat) + (1.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud8.guiTexture.pixelInset = new Rect(( 2.5f * uRat) + (2.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud9.guiTexture.pixelInset = new Rect(( 3.5f * uRat) + (3.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
+		ud10.guiTexture.pixelInset = new Rect(( 4.5f * uRat) + (4.5f * uGap), Screen.height - (2 * uRat), 1, (2 * uRat));
 
 		//Symbols position
-		((Transform) s10).guiTexture.pixelInset = new Rect((-5.5f * uRat) - (5 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s5).guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s2).guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s12).guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s15).guiTexture.pixelInset = new Rect((-1.5f * uRat) - (		 uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s6).guiTexture.pixelInset = new Rect((-0.5f * uRat) + (		   0), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s17).guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (     uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s21).guiTexture.pixelInset = new Rect(( 1.5f * uRat) + ( 2 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s8).guiTexture.pixelInset = new Rect(( 2.5f * uRat) + ( 3 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s19).guiTexture.pixelInset = new Rect(( 3.5f * uRat) + ( 4 * uGap), Screen.height - (   uRat), (uRat), (uRat));
-		((Transform) s9).guiTexture.pixelInset = new Rect(( 4.5f * uRat) + ( 5 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s10.guiTexture.pixelInset = new Rect((-5.5f * uRat) - (5 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s5.guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s2.guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s12.guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s15.guiTexture.pixelInset = new Rect((-1.5f * uRat) - (		 uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s6.guiTexture.pixelInset = new Rect((-0.5f * uRat) + (		   0), Screen.height - (   uRat), (uRat), (uRat));
+		s17.guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (     uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s21.guiTexture.pixelInset = new Rect(( 1.5f * uRat) + ( 2 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s8.guiTexture.pixelInset = new Rect(( 2.5f * uRat) + ( 3 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s19.guiTexture.pixelInset = new Rect(( 3.5f * uRat) + ( 4 * uGap), Screen.height - (   uRat), (uRat), (uRat));
+		s9.guiTexture.pixelInset = new Rect(( 4.5f * uRat) + ( 5 * uGap), Screen.height - (   uRat), (uRat), (uRat));
 
 		//Lower dividers
-		((Transform) ld1).guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld2).guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld3).guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld4).guiTexture.pixelInset = new Rect((-1.5f * uRat) - (1.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld5).guiTexture.pixelInset = new Rect((-0.5f * uRat) - (0.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld6).guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (0.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld7).guiTexture.pixelInset = new Rect(( 1.5f * uRat) + (1.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld8).guiTexture.pixelInset = new Rect(( 2.5f * uRat) + (2.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld9).guiTexture.pixelInset = new Rect(( 3.5f * uRat) + (3.5f * uGap), 2 * uRat, 1, -(2 * uRat));
-		((Transform) ld10).guiTexture.pixelInset = new Rect(( 4.5f * uRat) + (4.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld1.guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld2.guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld3.guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld4.guiTexture.pixelInset = new Rect((-1.5f * uRat) - (1.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld5.guiTexture.pixelInset = new Rect((-0.5f * uRat) - (0.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld6.guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (0.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld7.guiTexture.pixelInset = new Rect(( 1.5f * uRat) + (1.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld8.guiTexture.pixelInset = new Rect(( 2.5f * uRat) + (2.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld9.guiTexture.pixelInset = new Rect(( 3.5f * uRat) + (3.5f * uGap), 2 * uRat, 1, -(2 * uRat));
+		ld10.guiTexture.pixelInset = new Rect(( 4.5f * uRat) + (4.5f * uGap), 2 * uRat, 1, -(2 * uRat));
 
 		//Symbols position
-		((Transform) s1).guiTexture.pixelInset = new Rect((-5.5f * uRat) - (5 * uGap),        0, uRat, uRat);
-		((Transform) s13).guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4 * uGap),        0, uRat, uRat);
-		((Transform) s4).guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3 * uGap),        0, uRat, uRat);
-		((Transform) s3).guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2 * uGap),        0, uRat, uRat);
-		((Transform) s20).guiTexture.pixelInset = new Rect((-1.5f * uRat) - (		 uGap),        0, uRat, uRat);
-		((Transform) s18).guiTexture.pixelInset = new Rect((-0.5f * uRat) + (		   0),        0, uRat, uRat);
-		((Transform) s7).guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (     uGap),        0, uRat, uRat);
-		((Transform) s16).guiTexture.pixelInset = new Rect(( 1.5f * uRat) + ( 2 * uGap),        0, uRat, uRat);
-		((Transform) s11).guiTexture.pixelInset = new Rect(( 2.5f * uRat) + ( 3 * uGap),        0, uRat, uRat);
-		((Transform) s14).guiTexture.pixelInset = new Rect(( 3.5f * uRat) + ( 4 * uGap),        0, uRat, uRat);
-		((Transform) reset).guiTexture.pixelInset = new Rect(( 4.5f * uRat) + ( 5 * uGap),        0, uRat, uRat);
+		s1.guiTexture.pixelInset = new Rect((-5.5f * uRat) - (5 * uGap),        0, uRat, uRat);
+		s13.guiTexture.pixelInset = new Rect((-4.5f * uRat) - (4 * uGap),        0, uRat, uRat);
+		s4.guiTexture.pixelInset = new Rect((-3.5f * uRat) - (3 * uGap),        0, uRat, uRat);
+		s3.guiTexture.pixelInset = new Rect((-2.5f * uRat) - (2 * uGap),        0, uRat, uRat);
+		s20.guiTexture.pixelInset = new Rect((-1.5f * uRat) - (		 uGap),        0, uRat, uRat);
+		s18.guiTexture.pixelInset = new Rect((-0.5f * uRat) + (		   0),        0, uRat, uRat);
+		s7.guiTexture.pixelInset = new Rect(( 0.5f * uRat) + (     uGap),        0, uRat, uRat);
+		s16.guiTexture.pixelInset = new Rect(( 1.5f * uRat) + ( 2 * uGap),        0, uRat, uRat);
+		s11.guiTexture.pixelInset = new Rect(( 2.5f * uRat) + ( 3 * uGap),        0, uRat, uRat);
+		s14.guiTexture.pixelInset = new Rect(( 3.5f * uRat) + ( 4 * uGap),        0, uRat, uRat);
+		reset.guiTexture.pixelInset = new Rect(( 4.5f * uRat) + ( 5 * uGap),        0, uRat, uRat);
 	
-		((Transform) ((Component) this).transform).BroadcastMessage("Setup", SendMessageOptions.DontRequireReceiver);
+		transform.BroadcastMessage("Setup", SendMessageOptions.DontRequireReceiver);
 
-		((Transform) lowerGradient).guiTexture.pixelInset = new Rect((-1 * Screen.width / 2),  2 * uRat,  Screen.width, -2 * uRat);
-		((Transform) upperGradient).guiTexture.pixelInset = new Rect((-1 * Screen.width / 2), Screen.height - 2 * uRat,  Screen.width,  2 * uRat);
+		lowerGradient.guiTexture.pixelInset = new Rect((-1 * Screen.width / 2),  2 * uRat,  Screen.width, -2 * uRat);
+		upperGradient.guiTexture.pixelInset = new Rect((-1 * Screen.width / 2), Screen.height - 2 * uRat,  Screen.width,  2 * uRat);
 
 		gameManager = (GameObject.Find("GameManager"));
 
@@ -306,9 +306,9 @@ public class COD_OldNoteMgr : MonoBehaviour
 	{
 		mainCam = (GameObject.FindGameObjectWithTag("MainCamera"));
 
-		backButton = ((Transform) mainCam.transform.FindChild("BackButton"));
+		backButton = mainCam.transform.FindChild("BackButton");
 
-		camPos = ((Transform) ((Component) this).transform.FindChild("CamPos"));
+		camPos = transform.FindChild("CamPos");
 
 		oldPosition = mainCam.transform.localPosition;
 		oldParent = mainCam.transform.parent;
@@ -329,7 +329,7 @@ public class COD_OldNoteMgr : MonoBehaviour
 		// Close puts the old parent back.
 		mainCam.transform.parent = (camPos);
 		mainCam.transform.localPosition = (new Vector3(0, 0, 0));
-		mainCam.transform.rotation = (((Transform) camPos).transform.rotation);
+		mainCam.transform.rotation = (camPos.transform.rotation);
 
 		mainCam.camera.isOrthoGraphic = (true);
 		// This fixed size, with the layer mask set next, gives the same close-up every time,
@@ -340,12 +340,12 @@ public class COD_OldNoteMgr : MonoBehaviour
 
 		// All GUITextures under the manager are turned on here and off again in Close, so the
 		// screen shows only between those two calls.
-		Component[] guiTextures = ((Component) this).GetComponentsInChildren(typeof(GUITexture));
+		Component[] guiTextures = GetComponentsInChildren(typeof(GUITexture));
 		foreach (GUITexture texture in guiTextures)
-			((GUITexture) texture).enabled = (true);
+			texture.enabled = (true);
 
 		if (backButton != null) 
-			((GUITexture) ((Transform) backButton).guiTexture).enabled = (false);
+			backButton.guiTexture.enabled = (false);
 	}
 
 	/// <summary>
@@ -439,7 +439,7 @@ public class COD_OldNoteMgr : MonoBehaviour
 	public virtual void Close()
 	{
 		if (backButton != null)
-			((GUITexture) ((Transform) backButton).guiTexture).enabled = true;
+			backButton.guiTexture.enabled = true;
 
 		mainCam.transform.parent = (oldParent);
 		mainCam.transform.localPosition =(oldPosition);
@@ -460,9 +460,9 @@ public class COD_OldNoteMgr : MonoBehaviour
 		// A mask of -1 shows every layer, not whatever mask was set before SetupCamera.
 		mainCam.camera.cullingMask = (-1);
 
-		Component[] guiTextures = ((Component) this).GetComponentsInChildren(typeof(GUITexture));
+		Component[] guiTextures = GetComponentsInChildren(typeof(GUITexture));
 		foreach (GUITexture texture in guiTextures)
-			((GUITexture) texture).enabled = (false);
+			texture.enabled = (false);
 
 		GameObject.Find("NoteManager").SendMessage("CloseDisplay");
 	}
@@ -496,7 +496,7 @@ public class COD_OldNoteMgr : MonoBehaviour
 		if (resetTaps > 1) 
 		{
 			resetTaps = 0;
-			((Transform) ((Component) this).transform).BroadcastMessage("Reset", SendMessageOptions.DontRequireReceiver);
+			transform.BroadcastMessage("Reset", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

@@ -13,19 +13,19 @@ public class COD_OldNoteReset : MonoBehaviour
 	{
 		// Setup expects this object to sit two levels below the COD_OldNoteMgr object, which is
 		// how the manager's Setup broadcast reaches it.
-		mgr = ((Transform) this.transform.parent).parent;
-		mgrScr = (COD_OldNoteMgr) ((Transform) mgr).GetComponent(typeof(COD_OldNoteMgr));
+		mgr = transform.parent.parent;
+		mgrScr = (COD_OldNoteMgr)mgr.GetComponent(typeof(COD_OldNoteMgr));
 
-		text = ((Transform) this.transform.FindChild("Letter"));
+		text = this.transform.FindChild("Letter");
 
-		((GUITexture) ((Transform) text).guiTexture).pixelInset = ((GUITexture) ((Component) this).guiTexture).pixelInset;
+		text.guiTexture.pixelInset = guiTexture.pixelInset;
 
 		// The letter's inset is first copied from this button, then shifted up by the button
 		// height so the letter sits directly above it.
-		float posY = ((GUITexture) ((Transform) text).guiTexture).pixelInset.y + ((GUITexture) ((Component) this).guiTexture).pixelInset.height;
-		Rect newInset = ((GUITexture) ((Transform) text).guiTexture).pixelInset;
+		float posY = text.guiTexture.pixelInset.y + guiTexture.pixelInset.height;
+		Rect newInset = text.guiTexture.pixelInset;
 		newInset.y = posY;
-		((GUITexture) ((Transform) text).guiTexture).pixelInset = newInset;
+		text.guiTexture.pixelInset = newInset;
 	}
 
 	public virtual void Actions()

@@ -13,16 +13,16 @@ public class COD_PhaseDecrease : MonoBehaviour
 	{
 		// The COD_PhasePuzzle component must be on the direct parent, because Select calls it
 		// without a null check.
-		mgr = ((Transform) this.transform.parent);
-		mgrScr = (COD_PhasePuzzle) ((Transform) mgr).GetComponent(typeof(COD_PhasePuzzle));
+		mgr = transform.parent;
+		mgrScr = (COD_PhasePuzzle)mgr.GetComponent(typeof(COD_PhasePuzzle));
 	}
 
 	public virtual void Select()
 	{
 		// soundVolume is scaled by 0.01, so a value of 100 plays at full volume 1.0.
 		mgrScr.DecreaseN(n);
-		((AudioSource) ((Component) this).audio).volume = (0.01f * COD_GameManager.soundVolume);
-		((AudioSource) ((Component) this).audio).Play();
+		audio.volume = (0.01f * COD_GameManager.soundVolume);
+		audio.Play();
 	}
 	
 	public virtual void Main()

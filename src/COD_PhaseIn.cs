@@ -45,7 +45,7 @@ public class COD_PhaseIn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		guiTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+		guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
 		mainCam = GameObject.FindWithTag("MainCamera");
 		mainCamScr = (COD_SphericalCamera)mainCam.GetComponent(typeof(COD_SphericalCamera));
 		music = GameObject.Find("MusicMgr");

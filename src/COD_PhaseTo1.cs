@@ -23,7 +23,7 @@ public class COD_PhaseTo1 : MonoBehaviour
     {
         mainCam = GameObject.FindWithTag("MainCamera");
         mainCamScr = (COD_SphericalCamera)mainCam.GetComponent(typeof(COD_SphericalCamera));
-        whiteOut.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+        whiteOut.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
         Vector3 vector = whiteOut.transform.position;
         // Pushes the overlay to z 200 so it draws above other GUI elements.
         vector.z = 200;

@@ -42,7 +42,7 @@ public class COD_PhaseTo2 : MonoBehaviour
         mainCamScr = (COD_SphericalCamera)mainCam.GetComponent(typeof(COD_SphericalCamera));
         transitionMgr = GameObject.Find("TransitionManager");
         transitionScr = (COD_FadeCamera)transitionMgr.GetComponent(typeof(COD_FadeCamera));
-        whiteOut.guiTexture.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+        whiteOut.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
         Vector3 vector = whiteOut.transform.position;
         vector.z = 200;
         whiteOut.transform.position = vector;

@@ -55,10 +55,10 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 	{
 		if (!activated)
 		{
-			if (((UnityEngine.Component)transform).GetComponent(typeof(UnityEngine.AudioSource)))
+			if (transform.GetComponent(typeof(UnityEngine.AudioSource)))
 			{
-				((UnityEngine.Component)this).audio.volume = 0.01f * COD_GameManager.soundVolume;
-				((UnityEngine.Component)this).audio.Play();
+				audio.volume = 0.01f * COD_GameManager.soundVolume;
+				audio.Play();
 			}
 			if (item != null)
 			{
@@ -101,11 +101,11 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, 1);
 		timer = newTimer;
 		// Waits for the sound, if any, to end before destroying and saving the used state.
-		if (timer == 0 && !(((UnityEngine.Component)this).audio != null && ((UnityEngine.Component)this).audio.isPlaying))
+		if (timer == 0 && !(audio != null && audio.isPlaying))
 		{
 			countdown = false;
 			UnityEngine.Object.Destroy(target);
-			UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 			UnityEngine.PlayerPrefs.SetInt(reference, 1);
 			UnityEngine.PlayerPrefs.Save();
 		}
@@ -114,7 +114,7 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 	public virtual void Remove()
 	{
 		UnityEngine.Object.Destroy(target);
-		UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 
 	public virtual void Main()

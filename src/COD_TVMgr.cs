@@ -76,7 +76,7 @@ public class COD_TVMgr : MonoBehaviour
 		
 		// Each wait matches the spoken line; textTimer keeps the subtitle up at least that long.
 		gM.SendMessage ("ChangeText", "Well done, you have finished my test.");
-		yield return new WaitForSeconds((float)3);
+		yield return new WaitForSeconds(3);
 		
 		gM.SendMessage ("ChangeText", "As I said before we are Futura Vitae, and we are proud of you on this day.");
 		gText.textTimer = 10;

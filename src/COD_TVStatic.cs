@@ -32,10 +32,10 @@ public class COD_TVStatic : MonoBehaviour
 		cyclePos ++;
 		
 		if (cyclePos > 3) cyclePos = 0;
-		if (cyclePos == 0) renderer.material.mainTexture = (Texture)t1;
-		if (cyclePos == 1) renderer.material.mainTexture = (Texture)t2;
-		if (cyclePos == 2) renderer.material.mainTexture = (Texture)t3;
-		if (cyclePos == 3) renderer.material.mainTexture = (Texture)t2;
+		if (cyclePos == 0) renderer.material.mainTexture = t1;
+		if (cyclePos == 1) renderer.material.mainTexture = t2;
+		if (cyclePos == 2) renderer.material.mainTexture = t3;
+		if (cyclePos == 3) renderer.material.mainTexture = t2;
 	}
 
 	public virtual void Main ()

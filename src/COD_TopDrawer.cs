@@ -70,7 +70,7 @@ public class COD_TopDrawer : MonoBehaviour
 			{
 				// The fade rate is 1 per second, so a full fade takes about one second.
 				alpha += (1 * Time.deltaTime);
-				alpha = Mathf.Clamp(alpha, (float)0, (float)1);
+				alpha = Mathf.Clamp(alpha, 0, 1);
 				
 				// Clamping makes alpha reach exactly 1 or 0, so these equality checks do end the
 				// fade.
@@ -98,7 +98,7 @@ public class COD_TopDrawer : MonoBehaviour
 			else if (!(fadeIn))
 			{
 				alpha -= (1 * Time.deltaTime);
-				alpha = Mathf.Clamp(alpha, (float)0, (float)1);
+				alpha = Mathf.Clamp(alpha, 0, 1);
 				
 				if (alpha == 0)
 				{

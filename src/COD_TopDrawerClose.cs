@@ -7,7 +7,7 @@ public class COD_TopDrawerClose : MonoBehaviour
 
 	public virtual void SpecialActions ()
 	{
-		((Transform)transform.parent.transform.parent).SendMessage("FadeOut", (SendMessageOptions.DontRequireReceiver));
+		transform.parent.transform.parent.SendMessage("FadeOut", (SendMessageOptions.DontRequireReceiver));
 		root.audio.volume = (0.01F * COD_GameManager.soundVolume);
 		root.audio.Play();
 		root.SendMessage("DisableSound");
