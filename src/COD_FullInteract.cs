@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class COD_FullInteract : UnityEngine.MonoBehaviour
@@ -60,7 +59,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 
 	private int clickIndex;
 
-	private object dblClickSpeed;
+	private float dblClickSpeed;
 
 	private float clickTimer;
 
@@ -231,7 +230,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		// A blocked release starts no sequence, so nothing is reduced that was not enlarged.
 		if (!clickCounter && clickIndex > 0)
 		{
-			clickTimer = RuntimeServices.UnboxSingle(dblClickSpeed);
+			clickTimer = dblClickSpeed;
 			clickCounter = true;
 		}
 	}
@@ -255,12 +254,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 			{
 				// Slot 11 is treated as the last inventory slot; if it is occupied, picking up a
 				// new item is refused and nothing changes.
-				object lastSlot = invMgrScr.invArray[11];
-				if (!(lastSlot is UnityEngine.GameObject))
-				{
-					lastSlot = RuntimeServices.Coerce(lastSlot, typeof(UnityEngine.GameObject));
-				}
-				UnityEngine.GameObject slotObject = (UnityEngine.GameObject)lastSlot;
+				UnityEngine.GameObject slotObject = (UnityEngine.GameObject)invMgrScr.invArray[11];
 				COD_InvItem slotItem = (COD_InvItem)slotObject.GetComponent(typeof(COD_InvItem));
 				if (item != null && slotItem.linkedItem != null)
 				{
@@ -339,7 +333,7 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 	{
 		float newTimer = clickTimer;
 		newTimer -= 1f * UnityEngine.Time.deltaTime;
-		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, RuntimeServices.UnboxSingle(dblClickSpeed));
+		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, dblClickSpeed);
 		clickTimer = newTimer;
 		// Ends the sequence when the window runs out or a double click is counted; a single click
 		// only shows text.

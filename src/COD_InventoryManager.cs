@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 /// <summary>
@@ -329,12 +328,7 @@ public class COD_InventoryManager : MonoBehaviour
 			offsetPos = default(Vector2);
 			offsetPos.x = -(Screen.width / 2) - offsetMax + posUnit + offset;
 			offsetPos.y = -(guiTexture.pixelInset.height / 2 + 10 * posUnit) + (i * 24 + 14) * posUnit - gridOffsetY;
-			object obj = invArray[i];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			tile = (GameObject)obj;
+			tile = (GameObject)invArray[i];
 			invItem = (COD_InvItem)tile.GetComponent(typeof(COD_InvItem));
 
 			Rect tileInset = tile.guiTexture.pixelInset;
@@ -455,12 +449,7 @@ public class COD_InventoryManager : MonoBehaviour
 		currentMax = 0;
 		for (int i = 0; i < invArray.length; i++)
 		{
-			object obj = invArray[i];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			GameObject slot = (GameObject)obj;
+			GameObject slot = (GameObject)invArray[i];
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			if (slotItem.filled)
 			{
@@ -477,21 +466,11 @@ public class COD_InventoryManager : MonoBehaviour
 			// one gap is closed per animation cycle.
 			for (int i = 1; i < invArray.length; i++)
 			{
-				object obj = invArray[i];
-				if (!(obj is GameObject))
-				{
-					obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-				}
-				GameObject slot = (GameObject)obj;
+				GameObject slot = (GameObject)invArray[i];
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 				if (slotItem.filled && slotItem.linkedItem != null)
 				{
-					object obj2 = invArray[i - 1];
-					if (!(obj2 is GameObject))
-					{
-						obj2 = RuntimeServices.Coerce(obj2, typeof(GameObject));
-					}
-					GameObject previousSlot = (GameObject)obj2;
+					GameObject previousSlot = (GameObject)invArray[i - 1];
 					COD_InvItem previousItem = (COD_InvItem)previousSlot.GetComponent(typeof(COD_InvItem));
 					if (!previousItem.filled)
 					{
@@ -503,12 +482,7 @@ public class COD_InventoryManager : MonoBehaviour
 						previousItem.removing = 1;
 						for (int j = lowerIndex + 1; j < invArray.length; j++)
 						{
-							object obj3 = invArray[j];
-							if (!(obj3 is GameObject))
-							{
-								obj3 = RuntimeServices.Coerce(obj3, typeof(GameObject));
-							}
-							GameObject movingSlot = (GameObject)obj3;
+							GameObject movingSlot = (GameObject)invArray[j];
 							COD_InvItem movingItem = (COD_InvItem)movingSlot.GetComponent(typeof(COD_InvItem));
 							movingItem.cleaning = 1;
 							if (lS != null)
@@ -553,23 +527,13 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void ShuffleInv()
 	{
-		object obj = invArray[lowerIndex];
-		if (!(obj is GameObject))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-		}
-		GameObject emptySlot = (GameObject)obj;
+		GameObject emptySlot = (GameObject)invArray[lowerIndex];
 		// Tile names are reindexed before the array is reordered. The emptied tile moves to the
 		// end and every later tile shifts down by one.
 		emptySlot.name = (invArray.length - 1).ToString();
 		for (int i = lowerIndex + 1; i < invArray.length; i++)
 		{
-			object obj2 = invArray[i];
-			if (!(obj2 is GameObject))
-			{
-				obj2 = RuntimeServices.Coerce(obj2, typeof(GameObject));
-			}
-			GameObject movedSlot = (GameObject)obj2;
+			GameObject movedSlot = (GameObject)invArray[i];
 			movedSlot.name = (i - 1).ToString();
 		}
 		// The empty tile is appended before RemoveAt, so the list keeps twelve entries throughout.
@@ -577,12 +541,7 @@ public class COD_InventoryManager : MonoBehaviour
 		invArray.RemoveAt(lowerIndex);
 		for (int j = 0; j < invArray.length; j++)
 		{
-			object obj3 = invArray[j];
-			if (!(obj3 is GameObject))
-			{
-				obj3 = RuntimeServices.Coerce(obj3, typeof(GameObject));
-			}
-			GameObject slot = (GameObject)obj3;
+			GameObject slot = (GameObject)invArray[j];
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			slotItem.removing = 0;
 			slotItem.cleaning = 0;
@@ -601,12 +560,7 @@ public class COD_InventoryManager : MonoBehaviour
 		{
 			// The tile name is its index into invArray, as kept by ShuffleInv.
 			int num = int.Parse(gMScript.lastGTarget.name);
-			object obj = invArray[num];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			GameObject slot = (GameObject)obj;
+			GameObject slot = (GameObject)invArray[num];
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			// Counts as a click only if the pointer moved less than 30 px on each axis since the
 			// press.
@@ -651,12 +605,7 @@ public class COD_InventoryManager : MonoBehaviour
 	public virtual void DragItem(int targ)
 	{
 		dragIndex = targ;
-		object obj = invArray[dragIndex];
-		if (!(obj is GameObject))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-		}
-		GameObject slot = (GameObject)obj;
+		GameObject slot = (GameObject)invArray[dragIndex];
 		COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 		if (slotItem.filled)
 		{
@@ -679,12 +628,7 @@ public class COD_InventoryManager : MonoBehaviour
 		{
 			if (dragIndex > -1)
 			{
-				object obj = invArray[dragIndex];
-				if (!(obj is GameObject))
-				{
-					obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-				}
-				GameObject slot = (GameObject)obj;
+				GameObject slot = (GameObject)invArray[dragIndex];
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 				GameObject linkedItem = slotItem.linkedItem;
 				COD_Item item = (COD_Item)linkedItem.GetComponent(typeof(COD_Item));
@@ -711,12 +655,7 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void RemoveItem(int index)
 	{
-		object obj = invArray[index];
-		if (!(obj is GameObject))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-		}
-		GameObject slot = (GameObject)obj;
+		GameObject slot = (GameObject)invArray[index];
 		COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 		GameObject linkedItem = slotItem.linkedItem;
 		linkedItem.SendMessage("Deselect", SendMessageOptions.DontRequireReceiver);
@@ -726,12 +665,7 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void RemoveDragged(int index)
 	{
-		object obj = invArray[index];
-		if (!(obj is GameObject))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-		}
-		GameObject slot = (GameObject)obj;
+		GameObject slot = (GameObject)invArray[index];
 		COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 		GameObject linkedItem = slotItem.linkedItem;
 		COD_Item item = (COD_Item)linkedItem.GetComponent(typeof(COD_Item));
@@ -771,12 +705,7 @@ public class COD_InventoryManager : MonoBehaviour
 				{
 					string itemName = UnityEngine.PlayerPrefs.GetString(text);
 					itemDBScr.LoadItem(itemName);
-					object obj = invArray[i];
-					if (!(obj is GameObject))
-					{
-						obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-					}
-					GameObject slot = (GameObject)obj;
+					GameObject slot = (GameObject)invArray[i];
 					COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 					slotItem.filled = true;
 				}
@@ -795,12 +724,7 @@ public class COD_InventoryManager : MonoBehaviour
 			for (int i = 0; i < invArray.length; i++)
 			{
 				string text = "item" + i.ToString();
-				object obj = invArray[i];
-				if (!(obj is GameObject))
-				{
-					obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-				}
-				GameObject slot = (GameObject)obj;
+				GameObject slot = (GameObject)invArray[i];
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 				if (slotItem.linkedItem != null)
 				{

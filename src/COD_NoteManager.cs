@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using Array = UnityScript.Lang.Array;
 using Object = UnityEngine.Object;
@@ -250,12 +249,7 @@ public class COD_NoteManager : MonoBehaviour
 		int i = 0;
 		while (i < noteArray.length)
 		{
-			object obj = noteArray[i];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			GameObject note = (GameObject)obj;
+			GameObject note = (GameObject)noteArray[i];
 			Rect pixelInset = note.guiTexture.pixelInset;
 			// Entries are stacked 13 units apart with the newest at the top. For example, with 3
 			// notes the last one sits at Screen.height/2 - 13u + initY + offset.
@@ -434,12 +428,7 @@ public class COD_NoteManager : MonoBehaviour
 		for (int i = 0; i < noteArray.length; i++)
 		{
 			string key = "note" + i.ToString();
-			object obj = noteArray[i];
-			if (!(obj is GameObject))
-			{
-				obj = RuntimeServices.Coerce(obj, typeof(GameObject));
-			}
-			GameObject note = (GameObject)obj;
+			GameObject note = (GameObject)noteArray[i];
 			COD_NoteButton noteButton = (COD_NoteButton)note.GetComponent(typeof(COD_NoteButton));
 			if (noteButton != null)
 			{
