@@ -47,7 +47,7 @@ public class CardReaderTests : RoomTest {
 		Engine.Run(1.1f);
 	}
 
-	// J18: refused before the swipe; a wrong code errs and clears, Clear clears, 3 1 Enter opens,
+	// Refused before the swipe; a wrong code errs and clears, Clear clears, 3 1 Enter opens,
 	// and the solved reader comes back after a reload.
 	[Fact]
 	public void CardReaderOpensWith31AfterTheCardIsSwiped() {

@@ -146,7 +146,7 @@ public class ChemistryTests : RoomTest {
 		Engine.Run(0.6f);
 	}
 
-	// J19: each box opens the keyboard for its answer; 25, 30 and 750 complete the sheet, a wrong
+	// Each box opens the keyboard for its answer; 25, 30 and 750 complete the sheet, a wrong
 	// one does not; the answers are kept and two taps close the sheet.
 	[Fact]
 	public void ChemistrySheetChecksTheThreeAnswers() {
@@ -178,7 +178,7 @@ public class ChemistryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J20: a chemical before the sheet only gives the hint; after it the three go in, the lighter
+	// A chemical before the sheet only gives the hint; after it the three go in, the lighter
 	// lights the hob only once all three are in, and the spoon starts the molecule puzzle.
 	[Fact]
 	public void ChemicalsHobAndSpoonStartTheMoleculePuzzle() {
@@ -226,9 +226,9 @@ public class ChemistryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J21: a centre dot goes to the first free inner slot, a ring dot moves along its ray to a
+	// A centre dot goes to the first free inner slot, a ring dot moves along its ray to a
 	// free slot or turns its ring when both are taken, a handle turns its ring and the outer ring
-	// turns by itself; all 24 home completes the puzzle. Then (J20) the towel becomes the acid
+	// turns by itself; all 24 home completes the puzzle. Then the towel becomes the acid
 	// towel and the pan is too hot.
 	[Fact]
 	public void MoleculePuzzleIsSolvedByMovingDotsAndTurningRings() {

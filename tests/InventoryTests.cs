@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class InventoryTests : RoomTest {
-	// J12: pick-ups fill the first empty slots and are saved, and go with the player through a door;
+	// Pick-ups fill the first empty slots and are saved, and go with the player through a door;
 	// the arrow drag opens the panel; a tap selects, a double tap describes; two matching items
 	// combine and the gap closes; an item dragged onto an interact object that needs it is taken.
 	[Fact]
@@ -55,7 +55,7 @@ public class InventoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J12: Continue rebuilds the saved slots through the item database; the open panel scrolls; with
+	// Continue rebuilds the saved slots through the item database; the open panel scrolls; with
 	// the last slot full an interact object keeps its item.
 	[Fact]
 	public void ContinueRebuildsTheSlotsAndAFullInventoryRefusesMore() {
@@ -95,7 +95,7 @@ public class InventoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J13: a double-tapped item runs its action: the gum is chewed in its slot; the old photo is
+	// A double-tapped item runs its action: the gum is chewed in its slot; the old photo is
 	// shown, closed by a tap and turned into a note; the phone view is left by the back button,
 	// which then leads where it did before the phone (COD_RootOverride).
 	[Fact]

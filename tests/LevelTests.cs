@@ -29,7 +29,7 @@ public class LevelTests : RoomTest {
 		Assert.InRange(Vector3.Distance(Camera.main.transform.forward, Quaternion.Euler(euler) * Vector3.forward), 0, 0.01f);
 	}
 
-	// J9: managers made once and kept over levels 1-3, dropped in level 0; progress saved; the
+	// Managers made once and kept over levels 1-3, dropped in level 0; progress saved; the
 	// level's fade-in with the music ramp, the phase-in, and the intro played once.
 	[Fact]
 	public void LevelStartKeepsManagersFadesInAndPlaysTheIntroOnce() {
@@ -109,7 +109,7 @@ public class LevelTests : RoomTest {
 		NoErrors();
 	}
 
-	// J10: drags on the background turn the camera, the pitch kept within minY..maxY; the angle
+	// Drags on the background turn the camera, the pitch kept within minY..maxY; the angle
 	// saved on leaving (Escape, Yes) comes back when the level is loaded again.
 	[Fact]
 	public void DragTurnsCameraAndSavedAngleComesBack() {
@@ -159,7 +159,7 @@ public class LevelTests : RoomTest {
 		Spec(hatch, typeof(COD_BlackBox)).GetComponent<COD_BlackBox>().destination = destination;
 	}
 
-	// J11: a trigger cross-fades to its view with rotation off; black boxes jump between hidden
+	// A trigger cross-fades to its view with rotation off; black boxes jump between hidden
 	// areas without a fade, and a used one-shot comes back in its area inert; the back button cross-fades back to the start view, rotation on.
 	[Fact]
 	public void TriggersBlackBoxesAndBackButtonMoveBetweenViews() {
@@ -234,7 +234,7 @@ public class LevelTests : RoomTest {
 		NoErrors();
 	}
 
-	// J15: the options button fades the pane in over the notes button; Audio and Controls open
+	// The options button fades the pane in over the notes button; Audio and Controls open
 	// their panels and come back; the back button closes the pane.
 	[Fact]
 	public void InGameOptionsOpenPanelsCloseAndExit() {

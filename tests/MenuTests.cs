@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The start menu's jobs J1 to J8, driven by taps on level 0 as the player drives them.</summary>
+/// <summary>The start menu's jobs, driven by taps on level 0 as the player drives them.</summary>
 public class MenuTests : GameTest {
 	const float U = 6; // posUnit at 1024 x 600: 1% of the screen height
 	static readonly float Button = 430f / 73;
@@ -19,7 +19,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(x, r.x, 2); Assert.Equal(y, r.y, 2); Assert.Equal(w, r.width, 2); Assert.Equal(h, r.height, 2);
 	}
 
-	// J1: title and buttons from posUnit, one GameManager and OptionsPane, Load only with a game in progress, music volume.
+	// Title and buttons from posUnit, one GameManager and OptionsPane, Load only with a game in progress, music volume.
 	[Fact]
 	public void StartMenuLaysOutAndShowsLoadOnlyForAGameInProgress() {
 		Saved("MusicVolume", 70f);
@@ -43,7 +43,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J2: New Game wipes the save but keeps the volumes and loads level 1; with a game in progress it asks first.
+	// New Game wipes the save but keeps the volumes and loads level 1; with a game in progress it asks first.
 	[Fact]
 	public void NewGameStartsAfreshOrAsksWhenAGameIsInProgress() {
 		Saved("SoundVolume", 40f, "MusicVolume", 70f, "L1CX", 30f);
@@ -86,7 +86,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J3: Continue loads the saved level with newGame cleared.
+	// Continue loads the saved level with newGame cleared.
 	[Fact]
 	public void LoadGameContinuesAtTheSavedLevel() {
 		Saved("GameInProgress", 1, "lastLevel", 2);
@@ -101,7 +101,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J4 with COD_OptionsGroup: the menu fades out, the group waits 0.5 s then fades 0 -> 0.5 at 1/s;
+	// With COD_OptionsGroup: the menu fades out, the group waits 0.5 s then fades 0 -> 0.5 at 1/s;
 	// its back button fades it to 0 and deactivates it while the menu comes back.
 	[Fact]
 	public void OptionsFadeInOverTheMenuAndBackRestoresIt() {
@@ -132,7 +132,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J5: sliders from the stored volumes, a live music drag saved on release, the sound slider, back.
+	// Sliders from the stored volumes, a live music drag saved on release, the sound slider, back.
 	[Fact]
 	public void AudioSlidersSetAndSaveTheVolumes() {
 		Saved("SoundVolume", 25f);
@@ -175,7 +175,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J6 with COD_ControlsGroup: waits 0.5 s, fades 0 -> 0.5 at 1/s; back fades it to 0 and deactivates it.
+	// With COD_ControlsGroup: waits 0.5 s, fades 0 -> 0.5 at 1/s; back fades it to 0 and deactivates it.
 	[Fact]
 	public void ControlsPanelOpensAndGoesBackToTheOptions() {
 		StartMenu();
@@ -201,7 +201,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J7: the credits fade in over the faded menu, scroll, and a tap skips them back to the menu; run
+	// The credits fade in over the faded menu, scroll, and a tap skips them back to the menu; run
 	// to their end they hold 10 s and fade back to the menu. The menu music plays on.
 	[Fact]
 	public void CreditsScrollAndATapSkipsBackToTheMenu() {
@@ -249,7 +249,7 @@ public class MenuTests : GameTest {
 		NoErrors();
 	}
 
-	// J8: Escape asks; No closes; Yes quits (with the camera angle saved inside a level: J10); the in-game Exit quits at once.
+	// Escape asks; No closes; Yes quits (with the camera angle saved inside a level); the in-game Exit quits at once.
 	[Fact]
 	public void EscapeAsksBeforeQuittingAndExitQuitsAtOnce() {
 		StartMenu();

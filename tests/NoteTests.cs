@@ -5,7 +5,7 @@ using Xunit;
 public class NoteTests : RoomTest {
 	static readonly string Long = string.Join("\n", Enumerable.Repeat("The ink has run.", 30));
 
-	// J14: notes picked up (COD_NoteInteract, COD_BottleNote) appear in the notes pane, which opens
+	// Notes picked up (COD_NoteInteract, COD_BottleNote) appear in the notes pane, which opens
 	// and closes; a tap shows the note, a drag scrolls it, two taps close it.
 	[Fact]
 	public void NotesAreCollectedReadScrolledAndClosed() {
@@ -55,7 +55,7 @@ public class NoteTests : RoomTest {
 		NoErrors();
 	}
 
-	// J14: Continue rebuilds the list from noteLength and note0.. through COD_NoteDB; more than six
+	// Continue rebuilds the list from noteLength and note0.. through COD_NoteDB; more than six
 	// notes scroll; the other kinds of note show their own displays (COD_NoteDisplayAlt, COD_NoteDisplayImg).
 	[Fact]
 	public void ContinueRebuildsNotesThatScrollAndShowTheirKinds() {

@@ -3,10 +3,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J22 to J25: the drawer puzzles, the 3x3 puzzle, the phase dial and the old note cipher,
+/// <summary>The drawer puzzles, the 3x3 puzzle, the phase dial and the old note cipher,
 /// each in level 1's frame with its room built by the helpers at the end of this file.</summary>
 public class PuzzleTests : RoomTest {
-	// J22: the chest opens the sliding puzzle; the key block at the exit leads on to the rotating puzzle, whose
+	// The chest opens the sliding puzzle; the key block at the exit leads on to the rotating puzzle, whose
 	// pieces turned upright open the drawers; then the chest opens them at once.
 	[Fact]
 	public void DrawerPuzzlesRunInOrderAndOpenTheDrawers() {
@@ -64,7 +64,7 @@ public class PuzzleTests : RoomTest {
 		NoErrors();
 	}
 
-	// J22: COD_SlidingStart cross-fades to its puzzle with the back button on its origin (the desk), where
+	// COD_SlidingStart cross-fades to its puzzle with the back button on its origin (the desk), where
 	// COD_RotatingStart puts the camera straight on its puzzle, orthographic.
 	[Fact]
 	public void SlidingStartAndRotatingStartOpenTheirPuzzles() {
@@ -91,7 +91,7 @@ public class PuzzleTests : RoomTest {
 		NoErrors();
 	}
 
-	// J23 with COD_GridPuzzle: the piece unlocks the box and starts the grid, a piece follows the drag at
+	// With COD_GridPuzzle: the piece unlocks the box and starts the grid, a piece follows the drag at
 	// 30 px a unit (600 / 20), slides one slot and snaps, and the solved grid finishes once.
 	[Fact]
 	public void GridPuzzleNeedsThePieceAndFinishesOnce() {
@@ -145,7 +145,7 @@ public class PuzzleTests : RoomTest {
 		NoErrors();
 	}
 
-	// J24: the dial opens after the clue, 1-8-7-8 phases to level 1, and then COD_PhaseTo2 phases to level 2.
+	// The dial opens after the clue, 1-8-7-8 phases to level 1, and then COD_PhaseTo2 phases to level 2.
 	[Fact]
 	public void PhaseDialOpensAfterTheClueAndPhasesBetweenLevels() {
 		Level(1, PhaseRoom);
@@ -191,7 +191,7 @@ public class PuzzleTests : RoomTest {
 		NoErrors();
 	}
 
-	// J25: a symbol tap steps its value with wrap and sets, flashes and saves its letter; reset asks first;
+	// A symbol tap steps its value with wrap and sets, flashes and saves its letter; reset asks first;
 	// two taps close the note and free the notes list; opening it again reuses the one set of hitboxes,
 	// and the board's back button closes it.
 	[Fact]
@@ -422,7 +422,7 @@ public class PuzzleTests : RoomTest {
 
 	const string Letters = "ABCDEFGHIKLMNOPRSTUVWY";
 
-	// J25: a board that the scene already holds waits for the note without an error, and the note
+	// A board that the scene already holds waits for the note without an error, and the note
 	// opens it.
 	[Fact]
 	public void OldNoteBoardInTheSceneWaitsForTheNote() {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class RoomTests : RoomTest {
-	// J17: a tap on a COD_FullInteract shows its text and enlarges its hitbox until the double-tap
+	// A tap on a COD_FullInteract shows its text and enlarges its hitbox until the double-tap
 	// window ends (a blocked tap leaves it as it is); a double tap gives its
 	// item, saves the one-shot, fades and removes the target and runs the SpecAction child (here
 	// COD_ShowFolder, taken by a tap); one that needs an item shows fText; on the next load the used
@@ -74,7 +74,7 @@ public class RoomTests : RoomTest {
 		NoErrors();
 	}
 
-	// J17: COD_EnableGUI shows its element; COD_GenericText speaks; COD_SimpleInteract gives its item,
+	// COD_EnableGUI shows its element; COD_GenericText speaks; COD_SimpleInteract gives its item,
 	// fades its target and goes once its sound ends, or at once without one; COD_DrawerError hints at a wrong item; COD_ShelvesTrigger is locked
 	// until the right item is dropped on it, then leads to its view for good, where COD_GhostSound
 	// plays once.
@@ -145,7 +145,7 @@ public class RoomTests : RoomTest {
 		NoErrors();
 	}
 
-	// J17: the drawers of a chest whose puzzles are solved (COD_DrawerPuzzles opens the bottom one):
+	// The drawers of a chest whose puzzles are solved (COD_DrawerPuzzles opens the bottom one):
 	// COD_DrawerMgr shuts the bottom drawer with the root's sound, then opens the top one with its own;
 	// COD_TopDrawer / COD_BotDrawer fade and switch their colliders, the note in the top drawer can be
 	// taken once it is open; COD_TopDrawerClose and COD_BotDrawerClose shut them with the root's sound,

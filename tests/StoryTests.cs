@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J26 to J29: the phone, the TV and DVD, the doors and the ending hallway (level 4).</summary>
+/// <summary>The phone, the TV and DVD, the doors and the ending hallway (level 4).</summary>
 public class StoryTests : RoomTest {
 	// Where the phone call turns the view: the dining room door stands that way.
 	static readonly Quaternion DoorWay = Quaternion.Euler(10.4f, 120.2f, 0);
@@ -91,7 +91,7 @@ public class StoryTests : RoomTest {
 		SoundChild(hall, "Audio", 11);
 	}
 
-	// J26: keys dial digits shown as the subtitle; # clears; a wrong number shows the error; the
+	// Keys dial digits shown as the subtitle; # clears; a wrong number shows the error; the
 	// right one plays the call in time with its clip, adds the note once and dips the music; a
 	// hidden number plays its clip; taps are refused while a sequence plays.
 	[Fact]
@@ -130,7 +130,7 @@ public class StoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J27: the DVD player saves DVD1 and fades to the TV, which plays the recording: back button
+	// The DVD player saves DVD1 and fades to the TV, which plays the recording: back button
 	// locked and faded, static flickering, the five lines in time, music down and back,
 	// DVDWatched saved; then the back button leads to the DVD's return view.
 	[Fact]
@@ -173,7 +173,7 @@ public class StoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J27, the TV seen before the DVD went in: its idle screen, no recording.
+	// The TV seen before the DVD went in: its idle screen, no recording.
 	[Fact]
 	public void TVWithoutTheDVDShowsItsIdleScreen() {
 		Level(1, TVRoom);
@@ -187,7 +187,7 @@ public class StoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J28: each door shows the loading screen and loads its level after its sound; the door to 3
+	// Each door shows the loading screen and loads its level after its sound; the door to 3
 	// wants CRComplete (else its error and sound), the exit door is locked until the call, and
 	// COD_SwitchLevel loads its level.
 	[Fact]
@@ -219,7 +219,7 @@ public class StoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J28: the dining room loaded after the DVD: the call plays behind the blocker, the view turns
+	// The dining room loaded after the DVD: the call plays behind the blocker, the view turns
 	// to the door with the controls off, the door unlocks for good and opens onto level 4.
 	[Fact]
 	public void CallAfterTheDVDUnlocksTheExitDoor() {
@@ -250,7 +250,7 @@ public class StoryTests : RoomTest {
 		NoErrors();
 	}
 
-	// J29: through the unlocked door into level 4: 15 s later the controls lock, the figure fades
+	// Through the unlocked door into level 4: 15 s later the controls lock, the figure fades
 	// in and speaks, the light goes to black, 5 s later the credits run and their end loads level 0.
 	[Fact]
 	public void HallwayEndsInTheCreditsAndTheMenu() {

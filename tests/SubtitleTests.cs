@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class SubtitleTests : GameTest {
-	// J16: the subtitle shows for 3 s, for textTimer seconds when that is set, and EndText clears it.
+	// The subtitle shows for 3 s, for textTimer seconds when that is set, and EndText clears it.
 	[Fact]
 	public void SubtitleShowsForItsTimeAndEndTextClearsIt() {
 		StartMenu();
