@@ -12,9 +12,9 @@ public class COD_CloseNotes : MonoBehaviour
 
     public virtual void Start()
     {
-        float num = guiTexture.texture.width;
-        float num2 = guiTexture.texture.height;
-        ratio = num / num2;
+        float width = guiTexture.texture.width;
+        float height = guiTexture.texture.height;
+        ratio = width / height;
         posUnit = COD_GameManager.posUnit;
         noteMgr = GameObject.Find("NoteManager");
         guiTexture.enabled = true;

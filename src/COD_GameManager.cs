@@ -104,24 +104,21 @@ public class COD_GameManager : MonoBehaviour
                 iManager = GameObject.Find("InventoryManager");
                 if (iManager == null)
                 {
-                    GameObject inventory = ((GameObject)Instantiate(iMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
-                    iManager = inventory;
-                    inventory.name = "InventoryManager";
+                    iManager = ((GameObject)Instantiate(iMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
+                    iManager.name = "InventoryManager";
                 }
                 iMgrScr = (COD_InventoryManager)iManager.GetComponent(typeof(COD_InventoryManager));
                 noteManager = GameObject.Find("NoteManager");
                 if (noteManager == null)
                 {
-                    GameObject notes = ((GameObject)Instantiate(nMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
-                    noteManager = notes;
-                    notes.name = "NoteManager";
+                    noteManager = ((GameObject)Instantiate(nMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
+                    noteManager.name = "NoteManager";
                 }
                 optionsManager = GameObject.Find("OptionsManager");
                 if (optionsManager == null)
                 {
-                    GameObject optionsObject = ((GameObject)Instantiate(oMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
-                    optionsManager = optionsObject;
-                    optionsObject.name = "OptionsManager";
+                    optionsManager = ((GameObject)Instantiate(oMgrPrefab, new Vector3(0.5f, 0.5f, 0), Quaternion.identity));
+                    optionsManager.name = "OptionsManager";
                 }
                 PlayerPrefs.SetInt("lastLevel", level);
                 PlayerPrefs.SetInt("GameInProgress", 1);

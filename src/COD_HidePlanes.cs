@@ -14,13 +14,11 @@ public class COD_HidePlanes : UnityEngine.MonoBehaviour
 	{
 		// Includes renderers on this object itself. Renderers tagged "envInteract" stay visible.
 		UnityEngine.Component[] renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
-		int index = 0;
-		UnityEngine.Component[] list = renderers;
-		for (int count = list.Length; index < count; index++)
+		for (int index = 0; index < renderers.Length; index++)
 		{
-			if (!list[index].CompareTag("envInteract"))
+			if (!renderers[index].CompareTag("envInteract"))
 			{
-				((UnityEngine.Renderer)list[index]).enabled = false;
+				((UnityEngine.Renderer)renderers[index]).enabled = false;
 			}
 		}
 		transform.BroadcastMessage("HideTemporary", UnityEngine.SendMessageOptions.DontRequireReceiver);
@@ -46,13 +44,11 @@ public class COD_HidePlanes : UnityEngine.MonoBehaviour
 	public virtual void ShowPlanes()
 	{
 		UnityEngine.Component[] renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
-		int index = 0;
-		UnityEngine.Component[] list = renderers;
-		for (int count = list.Length; index < count; index++)
+		for (int index = 0; index < renderers.Length; index++)
 		{
-			if (!list[index].CompareTag("envInteract"))
+			if (!renderers[index].CompareTag("envInteract"))
 			{
-				((UnityEngine.Renderer)list[index]).enabled = true;
+				((UnityEngine.Renderer)renderers[index]).enabled = true;
 			}
 		}
 	}

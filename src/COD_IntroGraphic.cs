@@ -14,18 +14,16 @@ public class COD_IntroGraphic : MonoBehaviour {
 		guiTexture.pixelInset = new Rect(-h/2,-h/2,h,h);
 
 		alpha = 0;
-		Color temp = guiTexture.color;
+		Color color = guiTexture.color;
 		// Alpha is stored halved, so a full fade-in reaches at most half opacity.
-		temp.a = alpha/2;
-		Color temp1;
-		guiTexture.color = temp1 = temp;
+		color.a = alpha/2;
+		guiTexture.color = color;
 	}
 
 	public virtual void Update () {
-		Color temp = guiTexture.color;
-		temp.a = alpha/2;
-		Color temp1;
-		guiTexture.color = temp1 = temp;
+		Color color = guiTexture.color;
+		color.a = alpha/2;
+		guiTexture.color = color;
 
 		if(fadeIn) {
 			// At 1 per second, a full fade takes about one second whatever the frame rate.

@@ -272,7 +272,7 @@ public class COD_InventoryManager : MonoBehaviour
 			// given angle 0, and that case is treated as a scroll.
 			if (xDist > 0 && yDist > 0)
 			{
-				angle = 57.29578f * Mathf.Atan(yDist / xDist);
+				angle = Mathf.Rad2Deg * Mathf.Atan(yDist / xDist);
 			}
 			else
 			{
@@ -406,18 +406,14 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void inventoryScroll(float amount)
 	{
-		float num = gridOffsetY - amount;
-		num = UnityEngine.Mathf.Clamp(num, 0f, currentLimit);
-		gridOffsetY = num;
+		gridOffsetY = UnityEngine.Mathf.Clamp(gridOffsetY - amount, 0f, currentLimit);
 	}
 
 	public virtual void SlowDown()
 	{
 		// Exponential decay. The fling is considered stopped once |velocity| falls below 0.01.
 		velocity = UnityEngine.Mathf.Lerp(velocity, 0f, 5 * UnityEngine.Time.deltaTime);
-		float num = gridOffsetY + velocity;
-		num = UnityEngine.Mathf.Clamp(num, 0f, currentLimit);
-		gridOffsetY = num;
+		gridOffsetY = UnityEngine.Mathf.Clamp(gridOffsetY + velocity, 0f, currentLimit);
 		if (!(velocity >= 0.01f) && !(velocity <= -0.01f))
 		{
 			velSet = false;
@@ -427,21 +423,18 @@ public class COD_InventoryManager : MonoBehaviour
 
 	public virtual void inventoryOpen(float amount)
 	{
-		float num = offset - amount;
-		num = UnityEngine.Mathf.Clamp(num, 0f, offsetMax);
+		float newOffset = UnityEngine.Mathf.Clamp(offset - amount, 0f, offsetMax);
 		// Rounded up to whole pixels so that the offset == 0 and offset == offsetMax state checks
 		// can match exactly.
-		offset = UnityEngine.Mathf.CeilToInt(num);
+		offset = UnityEngine.Mathf.CeilToInt(newOffset);
 	}
 
 	public virtual void inventoryAutoScroll(float amount)
 	{
 		// Pulls gridOffsetY back down toward currentLimit by at most amount per call when the
 		// scroll limit has shrunk.
-		float num = gridOffsetY - currentLimit;
-		float num2 = 0f;
-		num2 = UnityEngine.Mathf.Clamp(num2 + amount, 0f, num);
-		gridOffsetY -= num2;
+		float overshoot = gridOffsetY - currentLimit;
+		gridOffsetY -= UnityEngine.Mathf.Clamp(amount, 0f, overshoot);
 	}
 
 	public virtual void UpdateLimits()
@@ -559,14 +552,14 @@ public class COD_InventoryManager : MonoBehaviour
 		if (gMScript.lastGTarget.tag == "invSlot")
 		{
 			// The tile name is its index into invArray, as kept by ShuffleInv.
-			int num = int.Parse(gMScript.lastGTarget.name);
-			GameObject slot = (GameObject)invArray[num];
+			int index = int.Parse(gMScript.lastGTarget.name);
+			GameObject slot = (GameObject)invArray[index];
 			COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 			// Counts as a click only if the pointer moved less than 30 px on each axis since the
 			// press.
 			if (slotItem.filled && gMScript.cM.y < gMScript.guiImpact.y + 30 && gMScript.cM.y > gMScript.guiImpact.y - 30 && gMScript.guiImpact.x < gMScript.cM.x + 30 && gMScript.guiImpact.x > gMScript.cM.x - 30 && slotItem.linkedItem != null)
 			{
-				slotItem.linkedItem.SendMessage("Click", num);
+				slotItem.linkedItem.SendMessage("Click", index);
 				CombinationChecker(slotItem.linkedItem);
 			}
 		}
@@ -700,10 +693,10 @@ public class COD_InventoryManager : MonoBehaviour
 		{
 			for (int i = 0; i < invArray.length; i++)
 			{
-				string text = "item" + i.ToString();
-				if (UnityEngine.PlayerPrefs.HasKey(text))
+				string key = "item" + i.ToString();
+				if (UnityEngine.PlayerPrefs.HasKey(key))
 				{
-					string itemName = UnityEngine.PlayerPrefs.GetString(text);
+					string itemName = UnityEngine.PlayerPrefs.GetString(key);
 					itemDBScr.LoadItem(itemName);
 					GameObject slot = (GameObject)invArray[i];
 					COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
@@ -723,18 +716,18 @@ public class COD_InventoryManager : MonoBehaviour
 			saved = false;
 			for (int i = 0; i < invArray.length; i++)
 			{
-				string text = "item" + i.ToString();
+				string key = "item" + i.ToString();
 				GameObject slot = (GameObject)invArray[i];
 				COD_InvItem slotItem = (COD_InvItem)slot.GetComponent(typeof(COD_InvItem));
 				if (slotItem.linkedItem != null)
 				{
 					GameObject linkedItem = slotItem.linkedItem;
 					COD_Item item = (COD_Item)linkedItem.GetComponent(typeof(COD_Item));
-					UnityEngine.PlayerPrefs.SetString(text, item.itemName);
+					UnityEngine.PlayerPrefs.SetString(key, item.itemName);
 				}
-				else if (UnityEngine.PlayerPrefs.HasKey(text))
+				else if (UnityEngine.PlayerPrefs.HasKey(key))
 				{
-					UnityEngine.PlayerPrefs.DeleteKey(text);
+					UnityEngine.PlayerPrefs.DeleteKey(key);
 				}
 			}
 			UnityEngine.PlayerPrefs.Save();

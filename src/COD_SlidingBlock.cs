@@ -192,21 +192,19 @@ public class COD_SlidingBlock : MonoBehaviour {
 
 	public virtual void setVelocity (int d) {
 		if(d == 1) {
-			Vector3 temp = transform.localPosition;
-			temp.x = temp.x+pMScript.normDelta.x;
-			temp.x = Mathf.Clamp(temp.x,maxLeft,maxRight);
-			float clampX = temp.x;
-			Vector3 temp1;
-			transform.localPosition = temp1 = new Vector3(clampX,transform.localPosition.y,transform.localPosition.z);
+			Vector3 position = transform.localPosition;
+			position.x = position.x+pMScript.normDelta.x;
+			position.x = Mathf.Clamp(position.x,maxLeft,maxRight);
+			float clampX = position.x;
+			transform.localPosition = new Vector3(clampX,transform.localPosition.y,transform.localPosition.z);
 		}
 		if(d == 0) {
-			Vector3 temp = transform.localPosition;
+			Vector3 position = transform.localPosition;
 			// Screen y is subtracted because the mouse delta runs opposite to local y here.
-			temp.y = temp.y-pMScript.normDelta.y;
-			temp.y = Mathf.Clamp(temp.y,maxBot,maxTop);
-			float clampY = temp.y;
-			Vector3 temp1;
-			transform.localPosition = temp1 = new Vector3(transform.localPosition.x,clampY,transform.localPosition.z);
+			position.y = position.y-pMScript.normDelta.y;
+			position.y = Mathf.Clamp(position.y,maxBot,maxTop);
+			float clampY = position.y;
+			transform.localPosition = new Vector3(transform.localPosition.x,clampY,transform.localPosition.z);
 		}
 	}
 }

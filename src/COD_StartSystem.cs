@@ -49,9 +49,8 @@ public class COD_StartSystem : MonoBehaviour
         // match the Find above.
         if (gM == null)
         {
-            GameObject manager = ((GameObject)Instantiate(gMPrefab, new Vector3(0, 0, 0), Quaternion.identity));
-            gM = manager;
-            manager.name = "GameManager";
+            gM = ((GameObject)Instantiate(gMPrefab, new Vector3(0, 0, 0), Quaternion.identity));
+            gM.name = "GameManager";
         }
         if (GameObject.Find("OptionsPane") == null)
         {
