@@ -79,7 +79,7 @@ public class COD_3x3Start : MonoBehaviour {
 		pCam = puzzle.transform.Find("PuzzleCamera");	
 
 		Component[] ren = puzzle.GetComponentsInChildren(typeof(Renderer));
-		foreach(Renderer ua in ren) ua.enabled = true;
+		foreach(Renderer rend in ren) rend.enabled = true;
 
 		transitionScr.ResizeCam(10);
 		transitionScr.CrossFade(mainCam.camera, puzzle.transform);

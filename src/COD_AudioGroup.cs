@@ -153,12 +153,10 @@ public class COD_AudioGroup : MonoBehaviour {
 		
 		if (fading) {
 			if (fadeOut) {
-				float Alpha = alpha;
-				Alpha -= 1 * Time.deltaTime;
+				alpha -= 1 * Time.deltaTime;
 				// Clamped to 0..0.5, so the exact checks for 0 and 0.5 below are bound to be
 				// reached.
-				Alpha = Mathf.Clamp(Alpha, 0, 0.5f);
-				alpha = Alpha;
+				alpha = Mathf.Clamp(alpha, 0, 0.5f);
 				if (alpha == 0) {
 					fadeOut = false;
 					fading = false;
@@ -171,10 +169,8 @@ public class COD_AudioGroup : MonoBehaviour {
 				
 				
 				
-				float Alpha = alpha;
-				Alpha += 1 * Time.deltaTime;
-				Alpha = Mathf.Clamp(Alpha, 0, 0.5f);
-				alpha = Alpha;
+				alpha += 1 * Time.deltaTime;
+				alpha = Mathf.Clamp(alpha, 0, 0.5f);
 				if (alpha == 0.5f) {
 					fadeIn = false;
 					fading = false;

@@ -171,9 +171,9 @@ public class COD_ChemPuzzleMgr : MonoBehaviour
 		{
 			invMgrScr.RemoveDragged(caller.itemIndex);
 			// The spawn point at z -200 keeps the new item out of the normal scene view.
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(acidCloth, new Vector3(0f, 0f, -200f), Quaternion.identity);
-			gameObject.transform.parent = itemDB;
-			gameObject.SendMessage("Pickup", 20);
+			GameObject cloth = (GameObject)UnityEngine.Object.Instantiate(acidCloth, new Vector3(0f, 0f, -200f), Quaternion.identity);
+			cloth.transform.parent = itemDB;
+			cloth.SendMessage("Pickup", 20);
 		}
 	}
 

@@ -82,20 +82,20 @@ public class COD_DoorMgr : MonoBehaviour
         phone.audio.volume = (0.01f * COD_GameManager.soundVolume);
         phone.audio.Play();
         mM.SendMessage("ChangeModifier", 0.0025f);
-        yield return new WaitForSeconds(((float)(6.4f)));
+        yield return new WaitForSeconds(6.4f);
         gM.SendMessage("ChangeText", "Hello there my test subject, well done, I\'m very proud.");
         // Each line's display time is set to cover the wait before the next line.
         gText.textTimer = 10;
-        yield return new WaitForSeconds(((float)(4.7f)));
+        yield return new WaitForSeconds(4.7f);
         gM.SendMessage("ChangeText", "So proud, I want you to leave here and never come back.");
         gText.textTimer = 10;
-        yield return new WaitForSeconds(((float)(4.9f)));
+        yield return new WaitForSeconds(4.9f);
         gM.SendMessage("ChangeText", "There is no job for you. Take a step through the door and leave.");
         gText.textTimer = 10;
-        yield return new WaitForSeconds(((float)(5.55f)));
+        yield return new WaitForSeconds(5.55f);
         gM.SendMessage("ChangeText", "All I ask, is that you stay on the phone.");
         gText.textTimer = 3.75f;
-        yield return new WaitForSeconds(((float)(3.75f)));
+        yield return new WaitForSeconds(3.75f);
         gM.SendMessage("DisableControls");
         // Forces the view towards the door while the unlock sound plays.
         mCS.rotOverride = true;
@@ -119,7 +119,7 @@ public class COD_DoorMgr : MonoBehaviour
         {
             gM.SendMessage("ChangeText", errorText, SendMessageOptions.DontRequireReceiver);
             // The error sound is optional; doors with no AudioSource only show the text.
-            if ((transform.GetComponent(typeof(AudioSource)) as AudioSource))
+            if (transform.GetComponent(typeof(AudioSource)))
             {
                 audio.volume = (0.01f * COD_GameManager.soundVolume);
                 audio.Play();

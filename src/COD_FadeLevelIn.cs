@@ -86,9 +86,9 @@ public class COD_FadeLevelIn : MonoBehaviour
         this.guiTexture.color = color;
         if (hasText)
         {
-            Color color2 = text.guiTexture.color;
-            color2.a = tAlpha;
-            text.guiTexture.color = color2;
+            Color textColor = text.guiTexture.color;
+            textColor.a = tAlpha;
+            text.guiTexture.color = textColor;
             // Text fades at 0.5 per second, so from 0.75 it is gone in 1.5 s.
             tAlpha -= 0.5f * Time.deltaTime;
             tAlpha = Mathf.Clamp(tAlpha, 0f, 1f);

@@ -11,9 +11,8 @@ public class COD_Figure : MonoBehaviour
 	
     public virtual void Update()
     {
-        var currentAlpha = alpha;
         var materialColor = renderer.material.color;
-        materialColor.a = currentAlpha;
+        materialColor.a = alpha;
         renderer.material.color = materialColor;
         if (fadeIn)
         {

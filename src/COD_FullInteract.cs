@@ -179,16 +179,14 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 		if (target != null && !alphaOverride)
 		{
 			// The timer doubles as alpha; values above 1 still read as fully opaque.
-			float alpha = timer;
 			UnityEngine.Color targetColor = target.renderer.material.color;
-			targetColor.a = alpha;
+			targetColor.a = timer;
 			target.renderer.material.color = targetColor;
 		}
 		if (gameObject.GetComponent(typeof(UnityEngine.Renderer)) && renderer.enabled == isVisible && !alphaOverride)
 		{
-			float ownAlpha = timer;
 			UnityEngine.Color ownColor = renderer.material.color;
-			ownColor.a = ownAlpha;
+			ownColor.a = timer;
 			renderer.material.color = ownColor;
 		}
 	}
@@ -301,12 +299,10 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 
 	public virtual void ReduceTimer()
 	{
-		float newTimer = timer;
-		newTimer -= 1 * UnityEngine.Time.deltaTime;
+		timer -= 1 * UnityEngine.Time.deltaTime;
 		// Clamped to 0..5, so the timer never goes negative and the equality check with 0 below is
 		// reached.
-		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, 5);
-		timer = newTimer;
+		timer = UnityEngine.Mathf.Clamp(timer, 0, 5);
 		if (targetSelf)
 		{
 			// Keeps the target's fade in step with this object through its ExternalFade.
@@ -331,10 +327,8 @@ public class COD_FullInteract : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator ReduceClickTimer()
 	{
-		float newTimer = clickTimer;
-		newTimer -= 1f * UnityEngine.Time.deltaTime;
-		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, dblClickSpeed);
-		clickTimer = newTimer;
+		clickTimer -= 1f * UnityEngine.Time.deltaTime;
+		clickTimer = UnityEngine.Mathf.Clamp(clickTimer, 0, dblClickSpeed);
 		// Ends the sequence when the window runs out or a double click is counted; a single click
 		// only shows text.
 		if (clickTimer == 0 || clickIndex >= 2)

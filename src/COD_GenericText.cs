@@ -17,7 +17,7 @@ public class COD_GenericText : MonoBehaviour
 	{
 		gM.SendMessage ("ChangeText", text, (SendMessageOptions.DontRequireReceiver));
 		// Sound plays only if this object has an AudioSource.
-		if ((bool)(AudioSource)transform.GetComponent(typeof(AudioSource)))
+		if (transform.GetComponent(typeof(AudioSource)))
 		{
 			audio.volume = (0.01F * COD_GameManager.soundVolume);
 			audio.Play();

@@ -29,17 +29,14 @@ public class COD_Hallway : MonoBehaviour
     {
         // Writes the same level into the red, green and blue ambient channels, giving grey from
         // white to black.
-        var redLevel = lLevel;
         var ambientRed = RenderSettings.ambientLight;
-        ambientRed.r = redLevel;
+        ambientRed.r = lLevel;
         RenderSettings.ambientLight = ambientRed;
-        var blueLevel = lLevel;
         var ambientBlue = RenderSettings.ambientLight;
-        ambientBlue.b = blueLevel;
+        ambientBlue.b = lLevel;
         RenderSettings.ambientLight = ambientBlue;
-        var greenLevel = lLevel;
         var ambientGreen = RenderSettings.ambientLight;
-        ambientGreen.g = greenLevel;
+        ambientGreen.g = lLevel;
         RenderSettings.ambientLight = ambientGreen;
         if (fadeOut)
         {
@@ -76,7 +73,7 @@ public class COD_Hallway : MonoBehaviour
         mCS.rotationX = 90;
         gM.SendMessage("ChangeText", "Did you really think I would just let you leave?");
         gText.textTimer = 5.5f;
-        yield return new WaitForSeconds(((float)(5.5f)));
+        yield return new WaitForSeconds(5.5f);
         gM.SendMessage("ChangeText", "I\'ve enjoyed watching you far too much!");
         gText.textTimer = 4.4f;
         // Waits 5 seconds while the text timer is 4.4, leaving a brief gap with no text.

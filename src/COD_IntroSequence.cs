@@ -37,9 +37,8 @@ public class COD_IntroSequence : MonoBehaviour
         // Centres the texture and stretches it to cover the screen; integer division means odd
         // sizes are off by half a pixel.
         guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
-        var currentAlpha = alpha;
         var guiColor = guiTexture.color;
-        guiColor.a = currentAlpha;
+        guiColor.a = alpha;
         guiTexture.color = guiColor;
         gM = GameObject.Find("GameManager");
         // Controls and music stay off until the sequence ends; aborting the coroutine would leave
@@ -74,9 +73,8 @@ public class COD_IntroSequence : MonoBehaviour
     public virtual void Update()
     {
         // Alpha is reapplied every frame, so the overlay stays opaque until fadeOut is set.
-        var currentAlpha = alpha;
         var guiColor = guiTexture.color;
-        guiColor.a = currentAlpha;
+        guiColor.a = alpha;
         guiTexture.color = guiColor;
         if (fadeOut)
         {
@@ -97,31 +95,31 @@ public class COD_IntroSequence : MonoBehaviour
     public virtual IEnumerator Subtitles()
     {
         gM.SendMessage("ChangeText", "*Footsteps*");
-        yield return new WaitForSeconds(((float)(2.1f)));
+        yield return new WaitForSeconds(2.1f);
         gM.SendMessage("ChangeText", "Man: Sir, you\'re coming with us.");
-        yield return new WaitForSeconds(((float)(2.1f)));
+        yield return new WaitForSeconds(2.1f);
         gM.SendMessage("ChangeText", "*Thump to the head*");
-        yield return new WaitForSeconds(((float)(3.2f)));
+        yield return new WaitForSeconds(3.2f);
         gM.SendMessage("ChangeText", "*Body is dragged*");
-        yield return new WaitForSeconds(((float)(1.7f)));
+        yield return new WaitForSeconds(1.7f);
         gM.SendMessage("ChangeText", "Man: He\'s as light as a feather...");
-        yield return new WaitForSeconds(((float)(4.4f)));
+        yield return new WaitForSeconds(4.4f);
         gM.SendMessage("ChangeText", "*Car door opens and closes*");
-        yield return new WaitForSeconds(((float)(1.1f)));
+        yield return new WaitForSeconds(1.1f);
         gM.SendMessage("ChangeText", "*Engine starts and car drives*");
-        yield return new WaitForSeconds(((float)(3.8f)));
+        yield return new WaitForSeconds(3.8f);
         gM.SendMessage("ChangeText", "Woman: You know where to go.");
-        yield return new WaitForSeconds(((float)(5.2f)));
+        yield return new WaitForSeconds(5.2f);
         gM.SendMessage("ChangeText", "Woman: I wonder if this one will be different.");
-        yield return new WaitForSeconds(((float)(4.55f)));
+        yield return new WaitForSeconds(4.55f);
         gM.SendMessage("ChangeText", "*Car door opens*");
         yield return new WaitForSeconds(1);
         gM.SendMessage("ChangeText", "*Footsteps and body being dragged*");
-        yield return new WaitForSeconds(((float)(3.85f)));
+        yield return new WaitForSeconds(3.85f);
         gM.SendMessage("ChangeText", "*Metal door opens and closes*");
-        yield return new WaitForSeconds(((float)(3.5f)));
+        yield return new WaitForSeconds(3.5f);
         gM.SendMessage("ChangeText", "*Interior footsteps*");
-        yield return new WaitForSeconds(((float)(4.5f)));
+        yield return new WaitForSeconds(4.5f);
         gM.SendMessage("ChangeText", "*Door is unlocked and opened*");
         yield return new WaitForSeconds(3);
         gM.SendMessage("ChangeText", "*Body thrown in to room*");

@@ -81,8 +81,8 @@ public class COD_Item : MonoBehaviour {
 		// Searches the array by position, if it finds that the closest empty slot to current position, it assigns the inventory item script with this one's info.
 		for (var i=0; i < iScript.invArray.length; i++) {
 			var target = iScript.invArray[i];
-			var temp = target as GameObject;
-			var tarScript = temp.GetComponent(typeof(COD_InvItem)) as COD_InvItem;
+			var slot = target as GameObject;
+			var tarScript = slot.GetComponent(typeof(COD_InvItem)) as COD_InvItem;
 			if (tarScript.filled == false) {
 				tarScript.linkedItem = gameObject;
 				tarScript.texture = cuTex;

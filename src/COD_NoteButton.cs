@@ -50,16 +50,16 @@ public class COD_NoteButton : MonoBehaviour
         }
         posUnit = COD_GameManager.posUnit;
         guiTexture.enabled = true;
-        Rect rect = guiTexture.pixelInset;
-        rect.height = 13 * posUnit;
-        guiTexture.pixelInset = rect;
-        Rect rect2 = guiTexture.pixelInset;
+        Rect inset = guiTexture.pixelInset;
+        inset.height = 13 * posUnit;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
         // Width leaves a 22-posUnit margin plus 2 pixels.
-        rect2.width = Screen.width - 22 * posUnit - 2;
-        guiTexture.pixelInset = rect2;
-        Vector3 vector = title.transform.localPosition;
-        vector.z = 5;
-        title.transform.localPosition = vector;
+        inset.width = Screen.width - 22 * posUnit - 2;
+        guiTexture.pixelInset = inset;
+        Vector3 titlePos = title.transform.localPosition;
+        titlePos.z = 5;
+        title.transform.localPosition = titlePos;
         Color color = title.guiText.font.material.color;
         // The title starts fully transparent; Update then ties it to the button alpha.
         color.a = 0;
@@ -71,12 +71,12 @@ public class COD_NoteButton : MonoBehaviour
 
     public virtual void Update()
     {
-        Vector2 vector = title.guiText.pixelOffset;
-        vector.x = 0;
-        title.guiText.pixelOffset = vector;
-        Vector2 vector2 = title.guiText.pixelOffset;
-        vector2.y = guiTexture.pixelInset.y + 10 * posUnit;
-        title.guiText.pixelOffset = vector2;
+        Vector2 titleOffset = title.guiText.pixelOffset;
+        titleOffset.x = 0;
+        title.guiText.pixelOffset = titleOffset;
+        titleOffset = title.guiText.pixelOffset;
+        titleOffset.y = guiTexture.pixelInset.y + 10 * posUnit;
+        title.guiText.pixelOffset = titleOffset;
         Color color = title.guiText.font.material.color;
         // Title alpha is twice the button alpha, so a button at 0.5 shows a fully opaque title.
         color.a = 2 * guiTexture.color.a;

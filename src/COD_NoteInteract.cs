@@ -69,17 +69,15 @@ public class COD_NoteInteract : UnityEngine.MonoBehaviour
 		}
 		if (target != null && !alphaOverride)
 		{
-			float alpha = timer;
 			UnityEngine.Color targetColor = target.renderer.material.color;
-			targetColor.a = alpha;
+			targetColor.a = timer;
 			target.renderer.material.color = targetColor;
 		}
 		// Own alpha is only faded when this object itself is destroyed.
 		if (isDestroyed && gameObject.GetComponent(typeof(UnityEngine.Renderer)) && renderer.enabled == isVisible && !alphaOverride)
 		{
-			float ownAlpha = timer;
 			UnityEngine.Color ownColor = renderer.material.color;
-			ownColor.a = ownAlpha;
+			ownColor.a = timer;
 			renderer.material.color = ownColor;
 		}
 	}

@@ -289,17 +289,13 @@ public class COD_NoteManager : MonoBehaviour
 
 	public virtual void ScrollNotes(float amount)
 	{
-		float a = offset - amount;
-		a = Mathf.Clamp(a, -22f * posUnit, maxOffset);
-		offset = a;
+		offset = Mathf.Clamp(offset - amount, -22f * posUnit, maxOffset);
 	}
 
 	public virtual void SlowDown()
 	{
 		velocity = Mathf.Lerp(velocity, 0f, 5f * Time.deltaTime);
-		float a = offset - velocity;
-		a = Mathf.Clamp(a, -22f * posUnit, maxOffset);
-		offset = a;
+		offset = Mathf.Clamp(offset - velocity, -22f * posUnit, maxOffset);
 		// The ±0.01 band ends the glide, because Lerp toward 0 only gets close and never reaches
 		// it.
 		if (velocity < 0.01f && velocity > -0.01f)

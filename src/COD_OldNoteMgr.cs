@@ -354,64 +354,62 @@ public class COD_OldNoteMgr : MonoBehaviour
 	/// </summary>
 	public virtual void SetLetter(GameObject target, int number)
 	{
-		GameObject actual = (target);
-
 		if (number == 0)
-			actual.SendMessage("ToDefault");
+			target.SendMessage("ToDefault");
 		if (number == 1)
-			actual.renderer.material.mainTexture = (t1);
+			target.renderer.material.mainTexture = (t1);
 		if (number == 2)
-			actual.renderer.material.mainTexture = (t2);
+			target.renderer.material.mainTexture = (t2);
 		if (number == 3)
-			actual.renderer.material.mainTexture = (t3);
+			target.renderer.material.mainTexture = (t3);
 		if (number == 4)
-			actual.renderer.material.mainTexture = (t4);
+			target.renderer.material.mainTexture = (t4);
 		if (number == 5)
-			actual.renderer.material.mainTexture = (t5);
+			target.renderer.material.mainTexture = (t5);
 		if (number == 6)
-			actual.renderer.material.mainTexture = (t6);
+			target.renderer.material.mainTexture = (t6);
 		if (number == 7)
-			actual.renderer.material.mainTexture = (t7);
+			target.renderer.material.mainTexture = (t7);
 		if (number == 8)
-			actual.renderer.material.mainTexture = (t8);
+			target.renderer.material.mainTexture = (t8);
 		if (number == 9)
-			actual.renderer.material.mainTexture = (t9);
+			target.renderer.material.mainTexture = (t9);
 		if (number == 10)
-			actual.renderer.material.mainTexture = (t10);
+			target.renderer.material.mainTexture = (t10);
 		if (number == 11)
-			actual.renderer.material.mainTexture = (t11);
+			target.renderer.material.mainTexture = (t11);
 		if (number == 12)
-			actual.renderer.material.mainTexture = (t12);
+			target.renderer.material.mainTexture = (t12);
 		if (number == 13)
-			actual.renderer.material.mainTexture = (t13);
+			target.renderer.material.mainTexture = (t13);
 		if (number == 14)
-			actual.renderer.material.mainTexture = (t14);
+			target.renderer.material.mainTexture = (t14);
 		if (number == 15)
-			actual.renderer.material.mainTexture = (t15);
+			target.renderer.material.mainTexture = (t15);
 		if (number == 16)
-			actual.renderer.material.mainTexture = (t16);
+			target.renderer.material.mainTexture = (t16);
 		if (number == 17)
-			actual.renderer.material.mainTexture = (t17);
+			target.renderer.material.mainTexture = (t17);
 		if (number == 18)
-			actual.renderer.material.mainTexture = (t18);
+			target.renderer.material.mainTexture = (t18);
 		if (number == 19)
-			actual.renderer.material.mainTexture = (t19);
+			target.renderer.material.mainTexture = (t19);
 		if (number == 20)
-			actual.renderer.material.mainTexture = (t20);
+			target.renderer.material.mainTexture = (t20);
 		if (number == 21)
-			actual.renderer.material.mainTexture = (t21);
+			target.renderer.material.mainTexture = (t21);
 		if (number == 22)
-			actual.renderer.material.mainTexture = (t22);
+			target.renderer.material.mainTexture = (t22);
 		if (number == 23)
-			actual.renderer.material.mainTexture = (t23);
+			target.renderer.material.mainTexture = (t23);
 		if (number == 24)
-			actual.renderer.material.mainTexture = (t24);
+			target.renderer.material.mainTexture = (t24);
 		if (number == 25)
-			actual.renderer.material.mainTexture = (t25);
+			target.renderer.material.mainTexture = (t25);
 		if (number == 26)
-			actual.renderer.material.mainTexture = (t26);
+			target.renderer.material.mainTexture = (t26);
 
-		actual.SendMessage("GreenFlash");
+		target.SendMessage("GreenFlash");
 	}
 
 	public virtual void Actions()

@@ -4,7 +4,7 @@ using System;
 [Serializable]
 public class COD_OldNoteReset : MonoBehaviour
 {
-	private Transform text;
+	private Transform letter;
 
 	private Transform mgr;
 	private COD_OldNoteMgr mgrScr;
@@ -16,16 +16,16 @@ public class COD_OldNoteReset : MonoBehaviour
 		mgr = transform.parent.parent;
 		mgrScr = (COD_OldNoteMgr)mgr.GetComponent(typeof(COD_OldNoteMgr));
 
-		text = this.transform.FindChild("Letter");
+		letter = this.transform.FindChild("Letter");
 
-		text.guiTexture.pixelInset = guiTexture.pixelInset;
+		letter.guiTexture.pixelInset = guiTexture.pixelInset;
 
 		// The letter's inset is first copied from this button, then shifted up by the button
 		// height so the letter sits directly above it.
-		float posY = text.guiTexture.pixelInset.y + guiTexture.pixelInset.height;
-		Rect newInset = text.guiTexture.pixelInset;
+		float posY = letter.guiTexture.pixelInset.y + guiTexture.pixelInset.height;
+		Rect newInset = letter.guiTexture.pixelInset;
 		newInset.y = posY;
-		text.guiTexture.pixelInset = newInset;
+		letter.guiTexture.pixelInset = newInset;
 	}
 
 	public virtual void Actions()

@@ -24,10 +24,10 @@ public class COD_PhaseTo1 : MonoBehaviour
         mainCam = GameObject.FindWithTag("MainCamera");
         mainCamScr = (COD_SphericalCamera)mainCam.GetComponent(typeof(COD_SphericalCamera));
         whiteOut.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
-        Vector3 vector = whiteOut.transform.position;
+        Vector3 whiteOutPos = whiteOut.transform.position;
         // Pushes the overlay to z 200 so it draws above other GUI elements.
-        vector.z = 200;
-        whiteOut.transform.position = vector;
+        whiteOutPos.z = 200;
+        whiteOut.transform.position = whiteOutPos;
     }
 
     public virtual void Trigger()

@@ -43,9 +43,9 @@ public class COD_PhaseTo2 : MonoBehaviour
         transitionMgr = GameObject.Find("TransitionManager");
         transitionScr = (COD_FadeCamera)transitionMgr.GetComponent(typeof(COD_FadeCamera));
         whiteOut.guiTexture.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
-        Vector3 vector = whiteOut.transform.position;
-        vector.z = 200;
-        whiteOut.transform.position = vector;
+        Vector3 whiteOutPos = whiteOut.transform.position;
+        whiteOutPos.z = 200;
+        whiteOut.transform.position = whiteOutPos;
     }
 
     public virtual void Trigger()

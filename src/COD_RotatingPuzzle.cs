@@ -11,7 +11,7 @@ public class COD_RotatingPuzzle : MonoBehaviour {
 
 	public virtual void ForceRenderers () {
 		Component[] ren = GetComponentsInChildren(typeof(Renderer));
-		foreach(Renderer ua in ren) ua.enabled = true;
+		foreach(Renderer rend in ren) rend.enabled = true;
 	}
 
 	public virtual void Update () {

@@ -30,9 +30,8 @@ public class COD_ShowFolder : MonoBehaviour
     public virtual void Update()
     {
         // The timer is the material alpha, kept between 0 and 1.
-        var currentAlpha = timer;
         var materialColor = renderer.material.color;
-        materialColor.a = currentAlpha;
+        materialColor.a = timer;
         renderer.material.color = materialColor;
         if (activated)
         {

@@ -78,15 +78,13 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 		// Alpha is applied every frame, even before activation.
 		if (target != null)
 		{
-			float alpha = timer;
 			UnityEngine.Color targetColor = target.renderer.material.color;
-			targetColor.a = alpha;
+			targetColor.a = timer;
 			target.renderer.material.color = targetColor;
 			if (activated && countdown)
 			{
-				alpha = timer;
 				targetColor = target.renderer.material.color;
-				targetColor.a = alpha;
+				targetColor.a = timer;
 				target.renderer.material.color = targetColor;
 				ReduceTimer();
 			}
@@ -95,11 +93,9 @@ public class COD_SimpleInteract : UnityEngine.MonoBehaviour
 
 	public virtual void ReduceTimer()
 	{
-		float newTimer = timer;
 		// Fades twice as fast as the other scripts, in half a second.
-		newTimer -= 2 * UnityEngine.Time.deltaTime;
-		newTimer = UnityEngine.Mathf.Clamp(newTimer, 0, 1);
-		timer = newTimer;
+		timer -= 2 * UnityEngine.Time.deltaTime;
+		timer = UnityEngine.Mathf.Clamp(timer, 0, 1);
 		// Waits for the sound, if any, to end before destroying and saving the used state.
 		if (timer == 0 && !(audio != null && audio.isPlaying))
 		{

@@ -55,7 +55,7 @@ public class COD_SlidingPuzzle : MonoBehaviour {
 
 	public virtual void ForceRenderers () {
 		Component[] ren = GetComponentsInChildren(typeof(Renderer));
-		foreach(Renderer ua in ren) ua.enabled = true;
+		foreach(Renderer rend in ren) rend.enabled = true;
 	}
 
 	public virtual void Update () {

@@ -80,7 +80,7 @@ public class COD_TVMgr : MonoBehaviour
 		
 		gM.SendMessage ("ChangeText", "As I said before we are Futura Vitae, and we are proud of you on this day.");
 		gText.textTimer = 10;
-		yield return new WaitForSeconds((float)5.8);
+		yield return new WaitForSeconds(5.8f);
 		
 		gM.SendMessage ("ChangeText", "This is of course a prerecording, for any participant who gets to the end.");
 		gText.textTimer = 10;
